@@ -1,0 +1,10 @@
+namespace briraDor
+{
+    public class clFileRelazioni
+    {
+
+        public int numero = 0;
+        public string Relazione_CDS_input_RTF = "";
+
+    }
+}
