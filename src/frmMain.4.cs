@@ -10,16 +10,12 @@ namespace briraDor
     using XPG = XtremePropertyGrid;
     using WF = System.Windows.Forms;
 
-    using TF = briraDor.frmTools;
-    using HW = briraDor.clHardWare;
 
     using Wd = Microsoft.Office.Interop.Word;
     using Ionic.Zip;
 
     using WMI = System.Management;
 
-    using FPO = RtfWriter.FontProperties;
-    using Rc = RtfWriter;
     using iTextSharp.text;
     using iTextSharp.text.pdf;
 

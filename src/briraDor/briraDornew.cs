@@ -5,7 +5,6 @@ using System.Xml;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Xml.XPath;
-using InputBoxLibrary;
 using System.Xml.Schema;
 using NorvaVio;
 

@@ -26,8 +26,6 @@ using System.Security.Cryptography;
 using System.Windows;
 //per la lettura/scrittura xml
 using System.Xml.Serialization;
-using RtfWriter;
-using document = AODL.Document.TextDocuments.TextDocument;
 
 //sperimentale per leggere le shapes in uno schizzo
 using AxVDPROLib5;

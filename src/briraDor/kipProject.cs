@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Xml.XPath;
-using InputBoxLibrary;
 using System.Xml.Schema;
 using System.Text;
 using System.IO;

@@ -8,7 +8,6 @@ using System.Xml;
 
 using System.Collections.Generic;
 using DW.RtfWriter;
-using CODEBASE;
 using BorderStyle = DW.RtfWriter.BorderStyle;
 
 namespace briraDor

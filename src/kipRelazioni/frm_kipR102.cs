@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop;
-using S1 = N_OsmosysDBLocal.ClassParametri;
 using System.Windows;
 using System.IO;
 using System.Xml;
@@ -11,15 +10,8 @@ using System.Linq;
 using System.Data.SqlClient;
 using Font = System.Drawing.Font;
 using System.Xml.XPath;
-using kipLib;
-using P1 = kipznRelazioni.Properties.Settings;
 using myV1 = VD1.Utility;
-using clFunzioni;
-using ClasseGeneraleCdS;
-using ReportClass;
 using System.ComponentModel.Design.Serialization;
-using ToolsKIPCalc;
-using kipRelazioni;
 namespace briraDor
 {
 	public partial class frmR102 : Form

@@ -10,22 +10,16 @@ using System.Management;
 using System.Security;
 using System.Linq;
 using Word = Microsoft.Office.Interop.Word;
-using RtfWriter;
 
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 using AODL.Document;
 using AODL.Document.Content;
 using AODL.Document.Content.Tables;
-using AODL.Document.SpecialElements;
 using AODL.Document.Content.Text;
 using AODL.Document.Styles;
-using AODL.Document.TextDocument;
 
-using kipCommon;
 using System.Runtime.CompilerServices;
-using kipCad;
-using kipUtility;
 namespace briraDor
 {
 	public partial  class frmMain : System.Windows.Forms.Form

@@ -1,4 +1,3 @@
-using kipCore;
 
 namespace briraDor
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Globalization;
-using kip;
-using VaryPlus;
 
 namespace briraDor
 {

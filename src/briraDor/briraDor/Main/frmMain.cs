@@ -3,61 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using melriTor;
-using melriTor._gestione_progetti;
-using melriTor.clsGestioneDatiProgetto;
-using melriTor.ClsLavorazioni;
-using melriTor.utility._main;
-using melriTor.Relazioni._main;
-using briteTo;
-using melriTor.Relazioni._main.relazioni;
-using melriTor.Relazioni._778.MAIN;
-using melriTor.Relazioni._AllA._main;
-using melriTor.special;
-using melriTor.strutture.Acciaio.Connessioni;
-using melriTor.Relazioni.arch;
 
 using Ionic.Zip;
 
 using System.Linq.Expressions;
 
 using Word = Microsoft.Office.Interop.Word;
-using melriTor._gestione_progetti._main;
-using SRGeotec.Office;
-using melriTor.utility._word;
-using melriTor.General._main;
-using melriTor.Relazioni._main.input;
-using melriTor.post._tree;
-using melriTor.post.relazioni;
-using melriTor.post.modelli2d;
-using melriTor.post.modelli2d.input;
-using melriTor.Relazioni._008_Esistente;
-using melriTor.global_objects;
-using melriTor.post.modelli2d.output;
-using melriTor.post.archivio;
-using melriTor.global_objects;
-using melriTor.Relazioni._main.com;
-using PuntoFNTC.relazioni._Geologica;
-using melriTor.post._archivio;
-using melriTor.post.modelli2D;
-using melriTor.Relazioni;
-using melriTor.relazioni._Materials;
-using melriTor.Relazioni._main.relazioni;
-using melriTor.Relazioni._main.relazioni._fondazione2;
-using melriTor.Relazioni._main.relazioni._geologica;
-using melriTor.Relazioni._main.relazioni._gruppi;
-using melriTor.Relazioni._main.relazioni._idrica;
-using melriTor.Relazioni._main.relazioni._idrica.bozza;
-using melriTor.Relazioni._main.relazioni._impalcato;
-using melriTor.Relazioni.RGF;
-using tabelle;
-using melriTor.Relazioni.blazio;
-using melriTor.Relazioni._RTI;
-using melriTor.Relazioni._R102;
-using melriTor.Relazioni._RTI;
-using melriTor.utility;
 using System.Diagnostics.Eventing.Reader;
-using ElettraDati;
 
 namespace briraDor
 {

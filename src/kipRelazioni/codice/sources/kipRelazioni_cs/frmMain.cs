@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using VDProLib5;
 
-using MSApp;
 
 namespace briraDor
 {
