@@ -82,6 +82,13 @@ namespace briraDor
             rel.numero = 3;
         }
     }
+    public class clControlli
+    {
+        public bool Relazioni_impostate_ask = true;
+    }
+    public class clRelazioniCDS
+    {
+    }
     //---------------------------------
     // Elementi di Progetto originari
     //---------------------------------
@@ -288,6 +295,7 @@ namespace briraDor
         public string relazione = "default";
         public int Wimg = 580;
         public int page_W = 600;
+        public int page_H = 848;
         public int Margini_T = 20, Margini_B = 20, Margini_L = 20, Margini_R = 20;
         public int formato = 0;
         public double r_punti_pixel = 0.75;
@@ -341,6 +349,7 @@ namespace briraDor
     {
         public int numero;
         public string tipo = "";
+        public string abbreviazione = "";
         public string nome = "";
         public string titolo = "";
         public string descrizione = "";

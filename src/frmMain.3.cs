@@ -15,10 +15,7 @@ namespace briraDor
 
     public partial class frmMain : System.Windows.Forms.Form
     {
-        public string DirFile_ext;
         public static clStampaSetting StampaSetting_Gen; // stampa_setting da usare
-        public static clRelazione RTI;
-        public static clProgetto Progetto;
 
 
         private void stampa_rtf_tabella(ref DW.RtfWriter.RtfDocument Doc, System.Xml.XmlNode xTabella, DW.RtfWriter.FontDescriptor font, string header)

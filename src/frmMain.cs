@@ -24,11 +24,11 @@ namespace briraDor
             {
                 this.inizializza_crea_directory();
                 modeTest = false;
-                this.virgoladecimale = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-                this.virgolamigliaia = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
-                if (this.virgoladecimale == this.virgolamigliaia)
+                virgoladecimale = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                virgolamigliaia = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
+                if (virgoladecimale == virgolamigliaia)
                 {
-                    MessageBox.Show("ATTENZIONE!\n Verificare le impostazioni internazionali del sistema:\n la virgola decimale e il separatore di migliaia sono identico = \"" + this.virgolamigliaia + "\"\n\n Questo impedisce di leggere correttamente i dati delle relazioni", "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("ATTENZIONE!\n Verificare le impostazioni internazionali del sistema:\n la virgola decimale e il separatore di migliaia sono identico = \"" + virgolamigliaia + "\"\n\n Questo impedisce di leggere correttamente i dati delle relazioni", "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 var officeversion = this.GetOfficeVersion();
 
@@ -284,7 +284,7 @@ namespace briraDor
 
             #region creazione filenames
 
-            if (this.fileCDSxml_Input.Contains(DirTmp) == false)
+            if (fileCDSxml_Input.Contains(DirTmp) == false)
             {
                 this.filetxt_input = DirTmp + @"\" + this.filetxt_input + "." + ExtensionCDS;
                 this.filetxt_output = DirTmp + @"\" + this.filetxt_output + "." + ExtensionCDS;
@@ -294,23 +294,23 @@ namespace briraDor
                 this.fileCDSxml_frequenze = DirTmp + @"\" + this.fileCDSxml_frequenze;
                 this.fileCDSxml_cdf = DirTmp + @"\" + this.fileCDSxml_cdf;
                 this.fileCDSxml_cdp = DirTmp + @"\" + this.fileCDSxml_cdp;
-                this.fileCDSxml_Input = DirTmp + @"\" + this.fileCDSxml_Input;
+                fileCDSxml_Input = DirTmp + @"\" + fileCDSxml_Input;
                 this.fileCDSxml_murature = DirTmp + @"\" + this.fileCDSxml_murature;
                 this.fileCDSxml_output = DirTmp + @"\" + this.fileCDSxml_output;
                 this.fileCDSxml_RisPO = DirTmp + @"\" + this.fileCDSxml_RisPO;
 
                 this.fileCDGxml = DirTmp + @"\" + this.fileCDGxml;
                 this.fileXML_PG = DirTmp + @"\" + this.fileXML_PG;
-                this.fileXML_DatiProgetto = DirTmp + @"\" + this.fileXML_DatiProgetto;
+                fileXML_DatiProgetto = DirTmp + @"\" + fileXML_DatiProgetto;
 
                 this.fileXML_Report = DirTmp + @"\" + this.fileXML_Report;     //file per creazione Modalita CDS
 
                 this.fileXML_Auxtesti = DirTmp + @"\" + this.fileXML_Auxtesti;      // file aux x ins testi e tab
 
-                this.fileXML_Dati = DirXmlBase + @"\" + this.fileXML_Dati;        // dati relazioni
-                this.fileXML_Temp = DirTmp + @"\" + this.fileXML_Temp;     // file lavoro composto
-                this.fileXML_TempMateriali = DirTmp + @"\" + this.fileXML_TempMateriali;     // file lavoro materiali
-                this.fileXML_Materiali = DirTmp + @"\" + this.fileXML_Materiali;     // file materiali
+                fileXML_Dati = DirXmlBase + @"\" + fileXML_Dati;        // dati relazioni
+                fileXML_Temp = DirTmp + @"\" + fileXML_Temp;     // file lavoro composto
+                fileXML_TempMateriali = DirTmp + @"\" + fileXML_TempMateriali;     // file lavoro materiali
+                fileXML_Materiali = DirTmp + @"\" + fileXML_Materiali;     // file materiali
 
                 
                 this.DirXmlBase = Application.StartupPath + @"\" + this.DirXmlBase;
@@ -325,7 +325,7 @@ namespace briraDor
 
                 this.filebase_SintesiRisultati = Path.Combine(DirXmlBase, filebase_SintesiRisultati);
 
-                this.Relazione_Xml_RTI = DirDoc + @"\" + this.Relazione_Xml_RTI;
+                Relazione_Xml_RTI = DirDoc + @"\" + Relazione_Xml_RTI;
                 this.Relazione_Xml_RM = DirDoc + @"\" + this.Relazione_Xml_RM;
                 this.Relazione_Xml_R102 = DirDoc + @"\" + this.Relazione_Xml_R102;
                 this.Relazione_Xml_R8 = DirDoc + @"\" + this.Relazione_Xml_R8;
@@ -397,9 +397,9 @@ namespace briraDor
             doc.AppendChild(xmldecl);
             doc = new XmlDocument();
             XmlNode eleroot;
-            if (System.IO.File.Exists(this.fileXML_DatiProgetto))
+            if (System.IO.File.Exists(fileXML_DatiProgetto))
             {
-                doc.Load(this.fileXML_DatiProgetto);
+                doc.Load(fileXML_DatiProgetto);
                 eleroot = doc.SelectSingleNode(doc.ChildNodes[doc.ChildNodes.Count - 1].Name);
             }
             else {
@@ -513,7 +513,7 @@ namespace briraDor
             node.InnerText = Progetto.Norma.ToString();
             ((XmlElement)node).SetAttribute("descrizione", Progetto.Norme[Progetto.Norma]);
 
-            doc.Save(this.fileXML_DatiProgetto);
+            doc.Save(fileXML_DatiProgetto);
         }
 
         #region Read e Write nel config
@@ -683,7 +683,7 @@ namespace briraDor
             fileCDS_input = "";
             fileCDS_output = "";
             fileCDS_outputPO = "";
-            fileMelriTor_anteoperam = "";
+            fileKipRelazioni_anteoperam = "";
             fileCDS_frequenze = "";
             fileCDS_murature = "";
             fileCDG = "";

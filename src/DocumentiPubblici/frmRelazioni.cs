@@ -16,9 +16,7 @@ namespace briraDor
 
         private static Predicate<clImg> ci;
         private static Predicate<clMateriale> di;
-        public string filebase_R102,Filexml102_F;
-        public int nLivXml = 10;
-        public static string fileXML_DatiProgetto,Relazione_Xml_RTI;
+        public static string fileXML_DatiProgetto = "DatiProgettoXml.xml",Relazione_Xml_RTI = "RTIxml.xml";
         public static List<clRelazione> Relazioni = new List<clRelazione>();
         public static clRelazione Relazione = new clRelazione();
         public static clRelazione RTI = new clRelazione();

@@ -12,7 +12,9 @@ namespace briraDor
 {
     public partial class frmR102 : Form
     {
+        public delegate void Communicate(string action, string tag, object obj);
         public event Communicate CommunicateEvent;
+        private Action<string> fp; // richiama frmMain tramite CommunicateEvent
         //
         public string FileCDSxml_input = "";
         public string FileCDSxml_output = "";
@@ -102,6 +104,7 @@ namespace briraDor
         public frmR102()
         {
             InitializeComponent();
+            fp = action => CommunicateEvent(action, "", null);
         }
         private void imposta_form(string mode)
         {

@@ -28,7 +28,6 @@ using System.Windows;
 using System.Xml.Serialization;
 
 //sperimentale per leggere le shapes in uno schizzo
-using AxVDPROLib5;
 
 
 namespace briraDor

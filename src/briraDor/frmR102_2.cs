@@ -207,7 +207,7 @@ namespace briraDor
                             w1 = w3[2].Split(new char[] { '\t' });
                             d_a1 = clFunctionGen.func_converti_string_to_db(w1[3 + iw].Trim().Replace(".", frmMain.virgoladecimale));
                             if (w1[iw + 2].Trim() == trave_legno.FiloFin && 
-                                Math.Round(trave_legno.quotaFin + 0 * trave_legno.disassamenti[5],2) == d_a1)
+                                Math.Round(trave_legno.quotaFin + 0 * trave_legno.disassamenti[5] + delta_QuotaFin,2) == d_a1)
                             {
                                 statusLabel1.Text = "ok";
                                 statusProgressBar.Value = statusProgressBar.Maximum;

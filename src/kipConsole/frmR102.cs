@@ -11,7 +11,7 @@ namespace briraDor
 {
     public partial class frmR102 : Form
     {
-        private void PG1_compila(string mode, string auxstr)
+        private void PG1_compila(string mode = "", string auxstr = "")
         {
             splitContainerTVPG.Visible = true;
             splitCMain.Panel2Collapsed = false;

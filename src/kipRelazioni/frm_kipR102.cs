@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop;
-using System.Windows;
 using System.IO;
 using System.Xml;
 using System.Drawing;
@@ -10,12 +9,14 @@ using System.Linq;
 using System.Data.SqlClient;
 using Font = System.Drawing.Font;
 using System.Xml.XPath;
-using myV1 = VD1.Utility;
 using System.ComponentModel.Design.Serialization;
 namespace briraDor
 {
 	public partial class frmR102 : Form
 	{
+
+        // ricalcola la trave corrente
+        private bool cerca_trave_legno() { return cerca_trave_legno(trave_legno.piano, trave_legno.numero); }
 
         private bool cerca_trave_legno(string piano, string Nelem)
         {
@@ -56,7 +57,7 @@ namespace briraDor
 
             
             xml_b = trave_legno.b.ToString();
-            xml_s = trave_legno.legno.ToString();
+            xml_s = trave_legno.h.ToString();
             xml_filo_sezioneQuotaIn = xml_b;
             xml_filo_sezioneQuotafin = xml_s;
             
@@ -562,7 +563,7 @@ namespace briraDor
                     cordFin[2] =YFin;
                 }
 
-                XFin = myV1.geomDistance(cordIn, cordFin);
+                XFin = VD1.Utility.geomDistance(cordIn, cordFin);
                 if (XFin == 0)
                 {
                     msg = "Trave di lunghezza nulla \n";

@@ -3435,12 +3435,12 @@ namespace briraDor
 
                     if (Progetto.Anteoperam_Tipi[Progetto.Anteoperam_Tipo] == "cds")
                     {
-                        if (File.Exists(Progetto.fileKipRelazioni_anteoperam))
+                        if (File.Exists(Progetto.fileMelriTor_anteoperam))
                         {
                             paragrafoISAnte = true;
 
                             XmlDocument filread = new XmlDocument();
-                            filread.Load(Progetto.fileKipRelazioni_anteoperam);
+                            filread.Load(Progetto.fileMelriTor_anteoperam);
                             XmlNode xxxlocal = null;
                             for (ncomp = 0; ncomp < 5; ncomp++)
                             {

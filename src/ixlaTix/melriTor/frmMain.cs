@@ -432,7 +432,7 @@ namespace briraDor
 
                 if (File.Exists(imgfilename) )
                 {
-                    clImg oimg = Progetto.Immagini.Find(delegate(clImg di) { return di.Path == imgfilename; });
+                    clImg oimg = Progetto.Immagini.Find(delegate(clImg di) { return di.fullfilename == imgfilename; });
 
                     string sfilename = "";
                     

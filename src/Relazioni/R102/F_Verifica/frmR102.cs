@@ -61,7 +61,7 @@ namespace briraDor
 
                 if (tipo_elemento == "trave_legno")
                 { }
-                delta_QuotaFin = Math.Round(func_converti_string_to_db(e.item.Value.ToString()) - trave_legno.quoatIn, 2);
+                delta_QuotaFin = Math.Round(func_converti_string_to_db(e.item.Value.ToString()) - trave_legno.quotaFin, 2);
                 cerca_elemento();
                 PG1_compila();
             }
@@ -396,7 +396,7 @@ namespace briraDor
             //AGGIUNGO L'IMMAGINE
             if (File.Exists(file_jpg))
             {
-                string file_R102_F_jpg = file_jpg.Replace("\\temp\\", "\\doc\\");
+                string file_R102_F_jpg = file_jpg.Replace(Path.DirectorySeparatorChar + "temp" + Path.DirectorySeparatorChar, Path.DirectorySeparatorChar + "doc" + Path.DirectorySeparatorChar);
                 File.Copy(file_jpg, file_R102_F_jpg, true);
 
                 //creo il nodo che contiene le immagini
@@ -506,7 +506,7 @@ namespace briraDor
             saveFileBitmap.Filter = "immagine jpeg|*.jpg|immagine bitmap (*.bmp)|*.bmp";
             saveFileBitmap.InitialDirectory = Application.StartupPath +"\\temp";
            
-            saveFileBitmap.ShowDialog();
+            if (saveFileBitmap.ShowDialog() != DialogResult.OK) return;
             string file_jpg_save = saveFileBitmap.FileName;
             salva_bmp(file_jpg_save, false,"",true,false);
 

@@ -69,6 +69,31 @@ namespace briraDor
         public string Relazione_Xml_R8 = "R8xml.xml";
         public string Relazione_Xml_RBLazio = "RBLazioxml.xml";
         public string fileConfig = "config.xml";
+        public string Relazione_Xml_RM = "RMxml.xml";
+        public string Relazione_Xml_SintesiRisultati = "SRxml.xml";
+        public string fileXML_Report = "ReportXml.xml";
+        public static string fileCDSxml_Input = "CDSinputXml.xml";
+        public static string fileXML_Dati = "DatiXml.xml";
+        public static string fileXML_Temp = "TempXml.xml";
+        public static string fileXML_TempMateriali = "TempMaterialiXml.xml";
+        public static string fileXML_Materiali = "MaterialiXml.xml";
+
+        public static string DirTmp = "temp";
+        public static string DirPrjCDS = "";
+        public static string DirRelazioni = "";
+        public string NomeStampaCDS = "STAMPA";
+        public static string fileCDS_input = "", fileCDS_output = "", fileCDS_outputPO = "", fileCDS_frequenze = "", fileCDS_murature = "", fileCDS_setti = "";
+        public static string fileCDS_unioni_met = "", fileCDS_Dutt_ca = "", fileCDS_Dutt_acciaio = "", fileCDS_fuoco = "", fileCDS_tamponature = "", fileCDS_calcoli_semplificati = "";
+        public static string fileCDG = "", fileCDP = "", fileCDF = "";
+        public string fileKipRelazioni_anteoperam = "";
+        public string Temp_XML = "";
+        public static string virgoladecimale = ",", virgolamigliaia = ".";
+        public int Auth = 0;
+        public clStampaSetting Stampa = new clStampaSetting();
+        public List<clMateriale> Materiali = new List<clMateriale>();
+        public List<clMaterialeMuratura> MaterialiMuratura = new List<clMaterialeMuratura>();
+        public static clRelazione RM = new clRelazione();
+        public static clRelazione R8 = new clRelazione();
 
         public clDatiGenerali DatiGenerali = new clDatiGenerali();
 

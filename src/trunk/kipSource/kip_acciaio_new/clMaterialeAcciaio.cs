@@ -1,0 +1,6 @@
+namespace briraDor
+{
+    public class clMaterialeAcciaio
+    {
+    }
+}
