@@ -307,13 +307,13 @@ namespace briraDor
 
                 this.fileXML_Auxtesti = DirTmp + @"\" + this.fileXML_Auxtesti;      // file aux x ins testi e tab
 
+                this.DirXmlBase = Application.StartupPath + @"\" + this.DirXmlBase;
                 fileXML_Dati = DirXmlBase + @"\" + fileXML_Dati;        // dati relazioni
                 fileXML_Temp = DirTmp + @"\" + fileXML_Temp;     // file lavoro composto
                 fileXML_TempMateriali = DirTmp + @"\" + fileXML_TempMateriali;     // file lavoro materiali
                 fileXML_Materiali = DirTmp + @"\" + fileXML_Materiali;     // file materiali
 
                 
-                this.DirXmlBase = Application.StartupPath + @"\" + this.DirXmlBase;
                 this.filebase_R102 = DirXmlBase + @"\" + this.filebase_R102;
                 this.filebase_RM = DirXmlBase + @"\" + this.filebase_RM;
                 this.filebase_RTI = DirXmlBase + @"\" + this.filebase_RTI;

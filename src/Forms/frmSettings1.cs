@@ -152,13 +152,13 @@ namespace briraDor
 
             // dati progetto
             XmlElement node;
-            nodo(root, "Descrizione_sintetica").InnerText = txtDescrizioneSintetica.Text;
-            nodo(root, "Descrizione").InnerText = txtDescrizione.Text;
-            nodo(root, "Progettista1").InnerText = txtProgettista1.Text;
-            nodo(root, "Progettista2").InnerText = txtProgettista2.Text;
-            nodo(root, "Geologo").InnerText = txtGeologo.Text;
-            nodo(root, "Committente").InnerText = txtCommittente.Text;
-            nodo(root, "DirPrjCDS").InnerText = txtDirPrjCDS.Text;
+            imposta_testo(nodo(root, "Descrizione_sintetica"), txtDescrizioneSintetica.Text);
+            imposta_testo(nodo(root, "Descrizione"), txtDescrizione.Text);
+            imposta_testo(nodo(root, "Progettista1"), txtProgettista1.Text);
+            imposta_testo(nodo(root, "Progettista2"), txtProgettista2.Text);
+            imposta_testo(nodo(root, "Geologo"), txtGeologo.Text);
+            imposta_testo(nodo(root, "Committente"), txtCommittente.Text);
+            imposta_testo(nodo(root, "DirPrjCDS"), txtDirPrjCDS.Text);
 
             node = nodo(root, "Progetto_Tipo");
             node.InnerText = cboProgettoTipo.SelectedIndex.ToString();
@@ -177,7 +177,7 @@ namespace briraDor
             node.InnerText = cboNorma.SelectedIndex.ToString();
             node.SetAttribute("descrizione", cboNorma.Text);
 
-            nodo(root, "Esistente_anteoperam").InnerText = cboAnteoperam.Text;
+            imposta_testo(nodo(root, "Esistente_anteoperam"), cboAnteoperam.Text);
 
             // parametri generali relazioni
             XmlElement xRel = (XmlElement)root.SelectSingleNode("RELAZIONI");
@@ -325,6 +325,12 @@ namespace briraDor
                 padre.AppendChild(x);
             }
             return (XmlElement)x;
+        }
+
+        private static void imposta_testo(XmlElement x, string valore)
+        {
+            if (valore == "") x.IsEmpty = true;
+            else x.InnerText = valore;
         }
 
         // valore vuoto = attributo rimosso (frmMain usa il proprio predefinito)

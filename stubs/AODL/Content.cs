@@ -19,7 +19,8 @@ namespace AODL.Document.Content
     internal class XmlContent : IContent
     {
         internal XElement Element;
-        internal Dictionary<string, byte[]> Pictures;   // the files of the document it came from
+        internal Dictionary<string, byte[]> Pictures;   // the files and automatic styles
+        internal List<XElement> Styles;                 // of the document it came from
     }
 }
 

@@ -108,19 +108,19 @@ namespace AODL.Document.TextDocuments
 
             var keep = new[] { T + "p", T + "h", T + "list", T + "section", T + "table-of-content", Tb + "table" };
             foreach (var e in text.Elements().Where(e => keep.Contains(e.Name) || e.Name.Namespace == Draw))
-                Content.Add(new XmlContent { Element = e, Pictures = pictures });
+                Content.Add(new XmlContent { Element = e, Pictures = pictures, Styles = autoStyles });
         }
 
         public void SaveTo(string file)
         {
             var w = new OdtWriter();
-            foreach (var kv in pictures) w.Files[kv.Key] = kv.Value;
+            w.Source(pictures, autoStyles);
             var body = Content.Select(w.Block).ToList();
             var decls = Decls().ToList();
             decls.AddRange(nsDecls.Where(a => !decls.Any(d => d.Name == a.Name)));
             var content = new XElement(O + "document-content", decls, new XAttribute(O + "version", "1.2"),
                 fontDecls == null ? null : new XElement(fontDecls),
-                new XElement(O + "automatic-styles", autoStyles.Select(e => new XElement(e)), w.Auto),
+                new XElement(O + "automatic-styles", w.Auto),
                 new XElement(O + "body", new XElement(O + "text", body)));
             var manifest = new XElement(M + "manifest", new XAttribute(XNamespace.Xmlns + "manifest", M.NamespaceName), new XAttribute(M + "version", "1.2"),
                 Entry("/", MimeType), Entry("content.xml", "text/xml"), Entry("styles.xml", "text/xml"),
@@ -182,7 +182,16 @@ namespace AODL.Document.TextDocuments
         internal readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         readonly HashSet<string> tableNames = new HashSet<string>();
         readonly Dictionary<string, string> seen = new Dictionary<string, string>();
+        readonly HashSet<object> sources = new HashSet<object>();
         int n;
+
+        // the files and automatic styles of a loaded document, taken once
+        internal void Source(Dictionary<string, byte[]> pictures, List<XElement> styles)
+        {
+            if (!sources.Add(styles)) return;
+            foreach (var kv in pictures) Files[kv.Key] = kv.Value;
+            Auto.AddRange(styles.Select(e => new XElement(e)));
+        }
 
         // equal styles share one name
         string AddStyle(string prefix, string family, string parent, params object[] props)
@@ -205,8 +214,10 @@ namespace AODL.Document.TextDocuments
                 case Table t: return Table(t);
                 case FormatedText f: return new XElement(T + "p", Span(f));
                 case XmlContent x:
-                    foreach (var kv in x.Pictures) Files[kv.Key] = kv.Value;
-                    return new XElement(x.Element);
+                    Source(x.Pictures, x.Styles);
+                    var e = new XElement(x.Element);
+                    if (e.Name == Tb + "table") e.SetAttributeValue(Tb + "name", TableName((string)e.Attribute(Tb + "name")));
+                    return e;
             }
             return null;
         }
@@ -256,6 +267,14 @@ namespace AODL.Document.TextDocuments
             switch (m.Groups[2].Value) { case "cm": return v * 10; case "in": return v * 25.4; case "pt": return v * 25.4 / 72; default: return v; }
         }
 
+        // table names must differ within a document
+        string TableName(string name)
+        {
+            string s = name = name ?? "Table";
+            for (int k = 2; !tableNames.Add(s); k++) s = name + k;
+            return s;
+        }
+
         XElement Table(Table t)
         {
             int cols = Math.Max(t.ColumnCollection.Count, t.Rows.Select(r => r.Cells.Sum(c => c.Span)).DefaultIfEmpty(0).Max());
@@ -267,9 +286,7 @@ namespace AODL.Document.TextDocuments
             else if (t.RelativeWidth) tp.Add(new XAttribute(Tb + "align", "margins"));
             else tp.Add(new XAttribute(S + "width", t.WidthCm.ToString("0.##", Inv) + "cm"), new XAttribute(Tb + "align", "center"));
 
-            string name = t.Name ?? "Table";
-            for (int k = 2; !tableNames.Add(name); k++) name = (t.Name ?? "Table") + k;
-            var x = new XElement(Tb + "table", new XAttribute(Tb + "name", name), new XAttribute(Tb + "style-name", AddStyle("Ta", "table", null, tp)));
+            var x = new XElement(Tb + "table", new XAttribute(Tb + "name", TableName(t.Name)), new XAttribute(Tb + "style-name", AddStyle("Ta", "table", null, tp)));
             foreach (var w in widths)
                 x.Add(new XElement(Tb + "table-column", new XAttribute(Tb + "style-name", AddStyle("Co", "table-column", null,
                     new XElement(S + "table-column-properties",
@@ -280,7 +297,7 @@ namespace AODL.Document.TextDocuments
             foreach (var r in t.Rows)
             {
                 var row = new XElement(Tb + "table-row");
-                foreach (var c in r.Cells)
+                foreach (var c in r.Cells.Concat(Enumerable.Range(0, cols - r.Cells.Sum(c => c.Span)).Select(k => t.CreateCell())))
                 {
                     var content = c.Content.Select(Block).ToList();
                     row.Add(new XElement(Tb + "table-cell", cs == null ? null : new XAttribute(Tb + "style-name", cs),

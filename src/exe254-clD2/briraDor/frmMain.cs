@@ -30,7 +30,8 @@ namespace briraDor
             if (tipoR == "RM") xmlf = Relazione_Xml_RM;
             if (tipoR == "RGF") xmlf = Relazione_Xml_RGF;
             if (tipoR == "TC" || tipoR == "RCDS") xmlf = Relazione_Xml_RCDS;
-            if (tipoR == "R102") xmlf = Relazione_Xml_R8;
+            if (tipoR == "R102") xmlf = Relazione_Xml_R102;
+            if (tipoR == "R8") xmlf = Relazione_Xml_R8;
 
             if (xNode != null)
             {

@@ -73,7 +73,7 @@ namespace briraDor
         public string Relazione_Xml_SintesiRisultati = "SRxml.xml";
         public string fileXML_Report = "ReportXml.xml";
         public static string fileCDSxml_Input = "CDSinputXml.xml";
-        public static string fileXML_Dati = "DatiXml.xml";
+        public static string fileXML_Dati = "XmlDati.xml";
         public static string fileXML_Temp = "TempXml.xml";
         public static string fileXML_TempMateriali = "TempMaterialiXml.xml";
         public static string fileXML_Materiali = "MaterialiXml.xml";
