@@ -15,7 +15,7 @@ namespace briraDor
 
     public partial class frmMain : System.Windows.Forms.Form
     {
-        public static clStampaSetting StampaSetting_Gen; // stampa_setting da usare
+        public static clStampaSetting StampaSetting_Gen = new clStampaSetting(); // stampa_setting da usare
 
 
         private void stampa_rtf_tabella(ref DW.RtfWriter.RtfDocument Doc, System.Xml.XmlNode xTabella, DW.RtfWriter.FontDescriptor font, string header)

@@ -476,7 +476,7 @@ namespace briraDor
             });
             return;
         }
-        private XmlNode stampa_xml_addText(string testo, ref XmlNode XParent,string newpage, string classe, int size, string style, string align, string extra)
+        private XmlNode stampa_xml_addText(string testo, ref XmlNode XParent,string newpage, string classe, int size, string style, string align = "", string extra = "")
         {
             XmlNode xTesto;
             string w_classe = "";

@@ -354,22 +354,22 @@ namespace briraDor
                 if (xProg != null)
                 {
                     //impostazioni di stampa pagina
-                    if (xRel.Attributes.GetNamedItem("titolo") != null) RTI.titolo = xRel.Attributes.GetNamedItem("titolo").Value;
+                    if (xProg.Attributes.GetNamedItem("titolo") != null) RTI.titolo = xProg.Attributes.GetNamedItem("titolo").Value;
 
-                    if (xRel.Attributes.GetNamedItem("NpagIn") != null)
+                    if (xProg.Attributes.GetNamedItem("NpagIn") != null)
                     {
                         try
                         {
-                            RTI.stampa_num_pagin = int.Parse(xRel.Attributes.GetNamedItem("NpagIn").Value);
+                            RTI.stampa_num_pagin = int.Parse(xProg.Attributes.GetNamedItem("NpagIn").Value);
 
                         }
                         catch
                         { }
 
                     }
-                    if (xRel.Attributes.GetNamedItem("margini") != null)
+                    if (xProg.Attributes.GetNamedItem("margini") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("margini").Value;
+                        str = xProg.Attributes.GetNamedItem("margini").Value;
                         string[] margine = str.Split('|');
                         //margine = (aa)(aa-dx)|(aa)(aa-sx)|(aa)(aa-hi)|(aa)(aa-lo)
                         if (margine.Length > 3)
@@ -387,18 +387,18 @@ namespace briraDor
                             { }
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("header") != null)
+                    if (xProg.Attributes.GetNamedItem("header") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("header").Value;
+                        str = xProg.Attributes.GetNamedItem("header").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RTI.stampa_header.Length); num++)
                         {
                             RTI.stampa_header[num] = mArray[num];
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("footer") != null)
+                    if (xProg.Attributes.GetNamedItem("footer") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("footer").Value;
+                        str = xProg.Attributes.GetNamedItem("footer").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RTI.stampa_footer.Length); num++)
                         {
@@ -411,22 +411,22 @@ namespace briraDor
                 if (xProg !=null)
                 {
                     //impostazioni di stampa pagina
-                    if (xRel.Attributes.GetNamedItem("titolo") != null) RM.titolo = xRel.Attributes.GetNamedItem("titolo").Value;
+                    if (xProg.Attributes.GetNamedItem("titolo") != null) RM.titolo = xProg.Attributes.GetNamedItem("titolo").Value;
 
-                    if (xRel.Attributes.GetNamedItem("NpagIn") != null)
+                    if (xProg.Attributes.GetNamedItem("NpagIn") != null)
                     {
                         try
                         {
-                            RM.stampa_num_pagin = int.Parse(xRel.Attributes.GetNamedItem("NpagIn").Value);
+                            RM.stampa_num_pagin = int.Parse(xProg.Attributes.GetNamedItem("NpagIn").Value);
 
                         }
                         catch
                         { }
 
                     }
-                    if (xRel.Attributes.GetNamedItem("margini") != null)
+                    if (xProg.Attributes.GetNamedItem("margini") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("margini").Value;
+                        str = xProg.Attributes.GetNamedItem("margini").Value;
                         string[] margine = str.Split('|');
                         //margine = (aa)(aa-dx)|(aa)(aa-sx)|(aa)(aa-hi)|(aa)(aa-lo)
                         if (margine.Length > 3)
@@ -442,18 +442,18 @@ namespace briraDor
                             { }
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("header") != null)
+                    if (xProg.Attributes.GetNamedItem("header") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("header").Value;
+                        str = xProg.Attributes.GetNamedItem("header").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RM.stampa_header.Length); num++)
                         {
                             RM.stampa_header[num] = mArray[num];
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("footer") != null)
+                    if (xProg.Attributes.GetNamedItem("footer") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("footer").Value;
+                        str = xProg.Attributes.GetNamedItem("footer").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RM.stampa_footer.Length); num++)
                         {
@@ -465,22 +465,22 @@ namespace briraDor
                 if (xProg != null)
                 {
                     //impostazioni di stampa pagina
-                    if (xRel.Attributes.GetNamedItem("titolo") != null) RGF.titolo = xRel.Attributes.GetNamedItem("titolo").Value;
+                    if (xProg.Attributes.GetNamedItem("titolo") != null) RGF.titolo = xProg.Attributes.GetNamedItem("titolo").Value;
 
-                    if (xRel.Attributes.GetNamedItem("NpagIn") != null)
+                    if (xProg.Attributes.GetNamedItem("NpagIn") != null)
                     {
                         try
                         {
-                            RGF.stampa_num_pagin = int.Parse(xRel.Attributes.GetNamedItem("NpagIn").Value);
+                            RGF.stampa_num_pagin = int.Parse(xProg.Attributes.GetNamedItem("NpagIn").Value);
 
                         }
                         catch
                         { }
 
                     }
-                    if (xRel.Attributes.GetNamedItem("margini") != null)
+                    if (xProg.Attributes.GetNamedItem("margini") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("margini").Value;
+                        str = xProg.Attributes.GetNamedItem("margini").Value;
                         string[] margine = str.Split('|');
                         //margine = (aa)(aa-dx)|(aa)(aa-sx)|(aa)(aa-hi)|(aa)(aa-lo)
                         if (margine.Length > 3)
@@ -496,18 +496,18 @@ namespace briraDor
                             { }
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("header") != null)
+                    if (xProg.Attributes.GetNamedItem("header") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("header").Value;
+                        str = xProg.Attributes.GetNamedItem("header").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RGF.stampa_header.Length); num++)
                         {
                             RGF.stampa_header[num] = mArray[num];
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("footer") != null)
+                    if (xProg.Attributes.GetNamedItem("footer") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("footer").Value;
+                        str = xProg.Attributes.GetNamedItem("footer").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RGF.stampa_footer.Length); num++)
                         {
@@ -519,22 +519,22 @@ namespace briraDor
                 if (xProg != null)
                 {
                     //impostazioni di stampa pagina
-                    if (xRel.Attributes.GetNamedItem("titolo") != null) RCDS.titolo = xRel.Attributes.GetNamedItem("titolo").Value;
+                    if (xProg.Attributes.GetNamedItem("titolo") != null) RCDS.titolo = xProg.Attributes.GetNamedItem("titolo").Value;
 
-                    if (xRel.Attributes.GetNamedItem("NpagIn") != null)
+                    if (xProg.Attributes.GetNamedItem("NpagIn") != null)
                     {
                         try
                         {
-                            RCDS.stampa_num_pagin = int.Parse(xRel.Attributes.GetNamedItem("NpagIn").Value);
+                            RCDS.stampa_num_pagin = int.Parse(xProg.Attributes.GetNamedItem("NpagIn").Value);
 
                         }
                         catch
                         { }
 
                     }
-                    if (xRel.Attributes.GetNamedItem("margini") != null)
+                    if (xProg.Attributes.GetNamedItem("margini") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("margini").Value;
+                        str = xProg.Attributes.GetNamedItem("margini").Value;
                         string[] margine = str.Split('|');
                         //margine = (aa)(aa-dx)|(aa)(aa-sx)|(aa)(aa-hi)|(aa)(aa-lo)
                         if (margine.Length > 3)
@@ -550,18 +550,18 @@ namespace briraDor
                             { }
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("header") != null)
+                    if (xProg.Attributes.GetNamedItem("header") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("header").Value;
+                        str = xProg.Attributes.GetNamedItem("header").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RCDS.stampa_header.Length); num++)
                         {
                             RCDS.stampa_header[num] = mArray[num];
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("footer") != null)
+                    if (xProg.Attributes.GetNamedItem("footer") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("footer").Value;
+                        str = xProg.Attributes.GetNamedItem("footer").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, RCDS.stampa_footer.Length); num++)
                         {
@@ -574,22 +574,22 @@ namespace briraDor
                 if (xProg != null)
                 {
                     //impostazioni di stampa pagina
-                    if (xRel.Attributes.GetNamedItem("titolo") != null) R8.titolo = xRel.Attributes.GetNamedItem("titolo").Value;
+                    if (xProg.Attributes.GetNamedItem("titolo") != null) R8.titolo = xProg.Attributes.GetNamedItem("titolo").Value;
 
-                    if (xRel.Attributes.GetNamedItem("NpagIn") != null)
+                    if (xProg.Attributes.GetNamedItem("NpagIn") != null)
                     {
                         try
                         {
-                            R8.stampa_num_pagin = int.Parse(xRel.Attributes.GetNamedItem("NpagIn").Value);
+                            R8.stampa_num_pagin = int.Parse(xProg.Attributes.GetNamedItem("NpagIn").Value);
 
                         }
                         catch
                         { }
 
                     }
-                    if (xRel.Attributes.GetNamedItem("margini") != null)
+                    if (xProg.Attributes.GetNamedItem("margini") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("margini").Value;
+                        str = xProg.Attributes.GetNamedItem("margini").Value;
                         string[] margine = str.Split('|');
                         //margine = (aa)(aa-dx)|(aa)(aa-sx)|(aa)(aa-hi)|(aa)(aa-lo)
                         if (margine.Length > 3)
@@ -605,18 +605,18 @@ namespace briraDor
                             { }
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("header") != null)
+                    if (xProg.Attributes.GetNamedItem("header") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("header").Value;
+                        str = xProg.Attributes.GetNamedItem("header").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, R8.stampa_header.Length); num++)
                         {
                             R8.stampa_header[num] = mArray[num];
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("footer") != null)
+                    if (xProg.Attributes.GetNamedItem("footer") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("footer").Value;
+                        str = xProg.Attributes.GetNamedItem("footer").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, R8.stampa_footer.Length); num++)
                         {
@@ -629,22 +629,22 @@ namespace briraDor
                 if (xProg != null)
                 {
                     //impostazioni di stampa pagina
-                    if (xRel.Attributes.GetNamedItem("titolo") != null) R102.titolo = xRel.Attributes.GetNamedItem("titolo").Value;
+                    if (xProg.Attributes.GetNamedItem("titolo") != null) R102.titolo = xProg.Attributes.GetNamedItem("titolo").Value;
 
-                    if (xRel.Attributes.GetNamedItem("NpagIn") != null)
+                    if (xProg.Attributes.GetNamedItem("NpagIn") != null)
                     {
                         try
                         {
-                            R102.stampa_num_pagin = int.Parse(xRel.Attributes.GetNamedItem("NpagIn").Value);
+                            R102.stampa_num_pagin = int.Parse(xProg.Attributes.GetNamedItem("NpagIn").Value);
 
                         }
                         catch
                         { }
 
                     }
-                    if (xRel.Attributes.GetNamedItem("margini") != null)
+                    if (xProg.Attributes.GetNamedItem("margini") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("margini").Value;
+                        str = xProg.Attributes.GetNamedItem("margini").Value;
                         string[] margine = str.Split('|');
                         //margine = (aa)(aa-dx)|(aa)(aa-sx)|(aa)(aa-hi)|(aa)(aa-lo)
                         if (margine.Length > 3)
@@ -660,18 +660,18 @@ namespace briraDor
                             { }
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("header") != null)
+                    if (xProg.Attributes.GetNamedItem("header") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("header").Value;
+                        str = xProg.Attributes.GetNamedItem("header").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, R102.stampa_header.Length); num++)
                         {
                             R102.stampa_header[num] = mArray[num];
                         }
                     }
-                    if (xRel.Attributes.GetNamedItem("footer") != null)
+                    if (xProg.Attributes.GetNamedItem("footer") != null)
                     {
-                        str = xRel.Attributes.GetNamedItem("footer").Value;
+                        str = xProg.Attributes.GetNamedItem("footer").Value;
                         string[] mArray = str.Split('|');
                         for (num = 0; num < Math.Min(mArray.Length, R102.stampa_footer.Length); num++)
                         {

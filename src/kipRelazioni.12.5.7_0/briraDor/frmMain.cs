@@ -393,7 +393,7 @@ namespace briraDor
                 category.Expanded = true;
 
                 category = PG1.AddCategory("Directory immagini");
-                for (int i1 = 0; i1 < Progetto.DirImmaginiList.Length; i1++)
+                for (int i1 = 0; i1 < Progetto.DirImmaginiList.Count; i1++)
                 {
                     XMLoutputFile_x = Progetto.DirImmaginiList[i1];
                     child = category.AddChildItem(XtremePropertyGrid.PropertyItemType.Text,
