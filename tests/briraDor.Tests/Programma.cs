@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace briraDor.Tests
+{
+    /// <summary>il frmMain reale, creato una volta come fa Program, e l'accesso ai suoi membri privati</summary>
+    public static class Programma
+    {
+        static frmMain main;
+
+        public static frmMain Main
+        {
+            get
+            {
+                if (main == null)
+                {
+                    Application.EnableVisualStyles();
+                    main = new frmMain();
+                    frmMain.Progetto.Controlli.Relazioni_impostate_ask = false;
+                }
+                return main;
+            }
+        }
+
+        public static object Call(string nome, params object[] args)
+        {
+            var m = typeof(frmMain).GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(x => x.Name == nome && x.GetParameters().Length == args.Length);
+            try { return m.Invoke(m.IsStatic ? null : Main, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        public static T Get<T>(string nome)
+        {
+            var f = typeof(frmMain).GetField(nome, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return (T)f.GetValue(f.IsStatic ? null : Main);
+        }
+
+        public static void Set(string nome, object valore)
+        {
+            var f = typeof(frmMain).GetField(nome, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            f.SetValue(f.IsStatic ? null : Main, valore);
+        }
+    }
+}
