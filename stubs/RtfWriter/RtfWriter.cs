@@ -183,13 +183,17 @@ namespace DW.RtfWriter
             }
         }
 
-        // setting one side keeps the aspect ratio
-        public float Width { get { return w; } set { w = value; h = value * ph / pw; } }
-        public float Heigth { get { return h; } set { h = value; w = value * pw / ph; } }
+        // a side that is not set follows the other one, keeping the aspect ratio
+        bool wSet, hSet;
+        public float Width { get { return w; } set { w = value; wSet = true; } }
+        public float Heigth { get { return h; } set { h = value; hSet = true; } }
 
         internal override void Render(StringBuilder sb, RtfCharFormat fmt, Align? al, int depth, bool last)
         {
-            var t = new StringBuilder(@"{\pict\" + blip + @"\picw" + pw + @"\pich" + ph + @"\picwgoal" + Rtf.Tw(w) + @"\pichgoal" + Rtf.Tw(h) + "\n");
+            float rw = w, rh = h;
+            if (wSet && !hSet) rh = w * ph / pw;
+            if (hSet && !wSet) rw = h * pw / ph;
+            var t = new StringBuilder(@"{\pict\" + blip + @"\picw" + pw + @"\pich" + ph + @"\picwgoal" + Rtf.Tw(rw) + @"\pichgoal" + Rtf.Tw(rh) + "\n");
             for (int i = 0; i < data.Length; i++) t.Append(data[i].ToString("x2")).Append(i % 64 == 63 ? "\n" : "");
             Rtf.Para(sb, fmt, align ?? al, depth, StartNewPage, "", t.Append('}').ToString(), last);
         }
