@@ -335,7 +335,7 @@ namespace briraDor
                             xTmpNode = stampa_xml_addText(xTitolo.InnerText, ref xNodeStampaTmp, "", "H1", 14, "b", "c");
 
                         }
-                        foreach (XmlNode node in xStampaTmp.ChildNodes)
+                        foreach (XmlNode node in xStampaTmp.SelectNodes("*|paragrafi/*"))
                         {
                             if (node.Name == "breakPage")
                                 xNodeStampaTmp.AppendChild(clFunctionGen.xmlNode_get_copy(node, node.OwnerDocument, "", true, true));
@@ -383,7 +383,7 @@ namespace briraDor
 
                                 }
 
-                                foreach (XmlNode nodefig in node.ChildNodes)
+                                foreach (XmlNode nodefig in node.SelectNodes("*|subparagrafi/*"))
                                 {
                                     if (nodefig.Name == "breakPage")
                                         xNodeStampaTmp.AppendChild(clFunctionGen.xmlNode_get_copy(nodefig, null, "", true, true));
@@ -475,7 +475,7 @@ namespace briraDor
                                                 xTmpNode = stampa_xml_addText(xTitolo.InnerText, ref xNodeStampaTmp, "", "H2", 12, "b");
 
                                             }
-                                            foreach (XmlNode nodefigp in nodefig.ChildNodes)
+                                            foreach (XmlNode nodefigp in nodefig.SelectNodes("*|subparagrafi/*"))
                                             {
                                                 if (nodefigp.Name == "breakPage")
                                                     xNodeStampaTmp.AppendChild(clFunctionGen.xmlNode_get_copy(nodefigp, null, "", true, true));

@@ -534,7 +534,7 @@ namespace briraDor
 
 
 
-                        foreach (XmlNode xpar1 in xpar.ChildNodes)
+                        foreach (XmlNode xpar1 in xpar.SelectNodes("*|subparagrafi/*"))
                         {
 
                             if (xpar1.Name == "testo")
@@ -655,6 +655,7 @@ namespace briraDor
             if (nomerel == "") nomerel = "relazione";
 
             oOO_FileName = DirTmp + "\\" + nomerel + ".odt";
+            if (RelCur != null) oOO_FileName = DirDoc + @"\" + nomerel + ".odt";
 
             oOO_MyDocument.SaveTo(oOO_FileName.ToString());
 

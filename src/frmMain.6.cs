@@ -48,7 +48,7 @@ namespace briraDor
         private void nuovoProgettoToolStripMenuItem_Click(object sender, EventArgs e) { nuovo_progetto(true); }
         private void nuovoToolStripButton_Click(object sender, EventArgs e) { nuovo_progetto(true); }
         private void apriToolStripButton_Click(object sender, EventArgs e) { file_apri_progetto(""); }
-        private void datiProgettoToolStripMenuItem_Click(object sender, EventArgs e) { apri_frmSettings(0); }
+        private void datiProgettoToolStripMenuItem_Click(object sender, EventArgs e) { }
         private void direcoryDiLavoroCDSToolStripMenuItem_Click(object sender, EventArgs e) { file_apri_dirCDS(true); }
         private void apriFileToolStripMenuItem_Click(object sender, EventArgs e) { file_carica_daCDS("input", true); }
         private void tXTToolStripMenuItem_Click(object sender, EventArgs e) { file_carica_daCDS("output", true); }
@@ -95,7 +95,10 @@ namespace briraDor
         {
             string tag = butRelSave.Tag == null ? "" : butRelSave.Tag.ToString();
             if (tag.StartsWith("savetesto|") || tag.StartsWith("savefile|"))
+            {
                 salva_testo(tag, true);
+                salva_paragrafo(false);     // riporta nella relazione il paragrafo del file temporaneo (immagini e file aggiunti)
+            }
             else
                 salva_paragrafo(true);
         }

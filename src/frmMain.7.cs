@@ -181,7 +181,7 @@ namespace briraDor
                 {
                     string valore = xSub.Attributes.GetNamedItem("valore") != null ? xSub.Attributes.GetNamedItem("valore").Value : "";
                     string descrSub = xSub.Attributes.GetNamedItem("descrizione") != null ? xSub.Attributes.GetNamedItem("descrizione").Value : xSub.Name;
-                    xTabella_add_row(xTabella, ref xDoc, new string[] { "   " + descrSub, valore });
+                    xTabella_add_row(xTabella, ref xDoc, new string[] { descrSub, valore });
                     if (xSub.Name == "moltipl_min" || xSub.Name == "coeff_sic_minimo") coeff = valore;
                 }
                 if (aggiungi) sintesi.Add(new string[] { "Verifica geotecnica: " + descr, coeff, esito });

@@ -117,7 +117,7 @@ namespace briraDor
                 if (lastLine.Length > kipCripta.CharIni + 8)
                     dataString = lastLine.Substring(kipCripta.CharIni, 8);
 
-                var cpuid = func_get_CPU_number();
+                var cpuid = kipCripta.func_get_CPU_number();
                 var cpuLicenza = "";
                 if (lastLine.Length > kipCripta.CharIni + 8 + kipCripta.CharFin)
                 {
@@ -746,6 +746,8 @@ namespace briraDor
             this.panel_gp_testo_files.Controls.Clear();
             this.gp_Testo_immagini.Controls.Clear();
             this.RTB1.Text = "";
+            this.txt_testo.Text = "";
+            this.txt_titolo.Visible = true;     // visualizza_testo la nasconde
             if (mode == "" || mode == "std")
             {
                 this.splitContainer2_VD.Visible = true;

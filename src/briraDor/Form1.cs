@@ -49,7 +49,7 @@ namespace briraDor
                 if (d == DialogResult.Yes)
                 {
                     str2 = frmMain.fileCDF;
-                    if (File.Exists(str2)) zip.AddFile(str2, CDSfolder);
+                    if (File.Exists(str2)) zip.AddFile(str2, CDSfolder + "\\sol");
                     str2 = frmMain.fileCDG;
                     if (File.Exists(str2)) zip.AddFile(str2, CDSfolder);
                     str2 = frmMain.fileCDP;
@@ -64,6 +64,8 @@ namespace briraDor
                     str2 = frmMain.fileCDS_fuoco;
                     if (File.Exists(str2)) zip.AddFile(str2, CDSfolder);
                     str2 = frmMain.fileCDS_input;
+                    if (File.Exists(str2)) zip.AddFile(str2, CDSfolder);
+                    str2 = frmMain.fileCDS_output;
                     if (File.Exists(str2)) zip.AddFile(str2, CDSfolder);
                     str2 = frmMain.fileCDS_murature;
                     if (File.Exists(str2)) zip.AddFile(str2, CDSfolder);

@@ -1905,7 +1905,7 @@ namespace briraDor
             }
 
             #region go compila
-            PG1_compila("verifica_murature");
+            PG1_compila("RisultatiMurature");
             #endregion
 
         }

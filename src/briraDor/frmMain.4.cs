@@ -26,7 +26,7 @@ namespace briraDor
             category = PG1.AddCategory("DATI GENERALI DI STRUTTURA");
 
             v = "non selezionato";
-            if (File.Exists(DirPrjCDS + "\\" + fileCDS_input)) v = DirPrjCDS + "\\" + fileCDS_input;
+            if (File.Exists(fileCDS_input)) v = fileCDS_input;
 
             item_root = category.AddChildItem(PropertyItemType.PropertyItemString, "File Stampa CDS Input", v);
             item_root.Tag = "CDSInputRTF";
@@ -359,6 +359,7 @@ namespace briraDor
                     if (Directory.Exists(DirPrjCDS)) torna = false;
                     file_apri_dirCDS(torna);
                     break;
+                case "CDSInputRTF":
                 case "CDS_relazione_file_input":
                     ipg = file_apri_relazioniCDS(tipo, DirPrjCDS);
                     if (File.Exists(ipg)) {
@@ -392,6 +393,18 @@ namespace briraDor
                     {
                         fileCDS_frequenze = ipg;
                     }
+                    break;
+                case "CDS_relazione_file_murature":
+                    ipg = file_apri_relazioniCDS(tipo, DirPrjCDS);
+                    if (File.Exists(ipg)) fileCDS_murature = ipg;
+                    break;
+                case "CDS_relazione_file_murtag":
+                    ipg = file_apri_relazioniCDS(tipo, DirPrjCDS);
+                    if (File.Exists(ipg)) fileCDS_setti = ipg;
+                    break;
+                case "CDS_relazione_file_CDG":
+                    ipg = file_apri_relazioniCDS(tipo, DirPrjCDS);
+                    if (File.Exists(ipg)) fileCDG = ipg;
                     break;
                 default: 
                     break;

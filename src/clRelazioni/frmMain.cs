@@ -33,7 +33,7 @@ namespace briraDor
                 }
                 else
                 {
-                    rist = frmMain.Relazioni.Find(r => r.abbreviazione == relazione);
+                    rist = frmMain.Relazioni.Find(r => r.nome == relazione);
                     if (rist != null)
                     {
                         filein = rist.XmlFile;
@@ -99,7 +99,7 @@ namespace briraDor
                 {
                     try
                     {
-                        ((System.Xml.XmlElement)nodi).SetAttribute("relazione", rist.nome);
+                        ((System.Xml.XmlElement)nodi).SetAttribute("relazione", rist != null ? rist.nome : "");
                         stampa_relazione_RTF(voci, nodi);
                         this.Cursor = Cursors.Default;
                         labelHelp.Visible = false;

@@ -460,7 +460,7 @@ namespace briraDor
                 System.Windows.Forms.MessageBox.Show("Impossibile salvare i dati pushover nel file PG");
             }
 
-            PG1_compila("RisultatiGeneraliPO");
+            PG1_compila("RisultatiPO");
             return;
 
         }
@@ -477,7 +477,7 @@ namespace briraDor
 
             if (!file_RTF_txt(f, f1)) return;
 
-            f = filetxt_temp;
+            f = f1;
             string temp = "";
             int ctrl = 0;
             int sc = 0;

@@ -190,17 +190,7 @@ namespace briraDor
         {
             string cpuInfo = string.Empty;
             string Risultato = "";
-            System.Management.ManagementClass cimobject = new System.Management.ManagementClass("win32_processor");
-            System.Management.ManagementObjectCollection moc = cimobject.GetInstances();
-            foreach (System.Management.ManagementObject mo in moc)
-            {
-                if (cpuInfo == "")
-                {
-                    //Get only the first CPU's ID
-                    cpuInfo = mo.Properties["processorID"].Value.ToString();
-                    break;
-                }
-            }
+            cpuInfo = new NorvaVio.clCripta().func_get_CPU_number();
             Risultato = cpuInfo;
             MessageBox.Show(Risultato);
         }
@@ -522,7 +512,7 @@ namespace briraDor
             ((XmlElement)x1).SetAttribute("ddMMyyyy", s2);
             s2 =  func_encrypt_text(s2,false);
             sbu.Append(s2);
-            s2 = func_get_CPU_number();
+            s2 = new NorvaVio.clCripta().func_get_CPU_number();
 
             ((XmlElement)x1).SetAttribute("cpu", s2);
             s2 = func_encrypt_text(s2, false);
@@ -572,7 +562,7 @@ namespace briraDor
         {
             frmTest ff = new frmTest();
 
-            ff.textcpu.Text= func_get_CPU_number();
+            ff.textcpu.Text= new NorvaVio.clCripta().func_get_CPU_number();
             ff.textdata.Text = string.Format("{0:yyyyMMdd}", System.DateTime.Now);
             string ss = RandomString(200, true);
             ss += ff.textdata.Text;//anno è a metà nella stringa
@@ -623,13 +613,13 @@ namespace briraDor
 
         private void acquistaLicenzaDusoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string ss = func_get_CPU_number();
+            string ss = new NorvaVio.clCripta().func_get_CPU_number();
             apri_formErb("req|" + ss);
         }
         private void richiediLicenzaOFFLINEToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            string ss = func_get_CPU_number();
+            string ss = new NorvaVio.clCripta().func_get_CPU_number();
             apri_formErb("reqprevoffline|" + ss);
         }
 

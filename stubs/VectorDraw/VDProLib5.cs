@@ -429,7 +429,8 @@ namespace VDProLib5
             if (format == null) return false;
             try
             {
-                picture.Save(fileName, format);
+                // through a managed stream, so that a Windows path (backslashes) is mapped as for any other file
+                using (FileStream fs = File.Create(fileName)) picture.Save(fs, format);
                 return true;
             }
             catch (Exception)

@@ -40,6 +40,7 @@ namespace AxXtremePropertyGrid
         readonly FlowLayoutPanel verbBar = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, Visible = false };
         readonly Label help = new Label { Dock = DockStyle.Bottom, Height = 48 };
         PropertyGridItem editing;          // the item shown in the editor row
+        readonly PropertyGridItem root;    // the grid's root item: the Parent of a top-level category
         internal int Generation;           // counts Categories.Clear(), to tell items still shown
 
         public event _DPropertyGridEvents_ValueChangedEventHandler ValueChanged;
@@ -51,6 +52,7 @@ namespace AxXtremePropertyGrid
         {
             Categories = new PropertyGridItems(this);
             Verbs = new PropertyGridVerbs(this);
+            root = new PropertyGridItem(this, null, true, "", "");
             editRow.Controls.Add(textBox);
             editRow.Controls.Add(comboBox);
             editRow.Controls.Add(button);
@@ -97,7 +99,7 @@ namespace AxXtremePropertyGrid
 
         public PropertyGridItem AddCategory(string caption)
         {
-            var item = new PropertyGridItem(this, null, true, caption, "");
+            var item = new PropertyGridItem(this, root, true, caption, "");
             tree.Nodes.Add(item.Node);
             return item;
         }

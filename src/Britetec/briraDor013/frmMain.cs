@@ -134,7 +134,7 @@ namespace briraDor {
 
                     if (x2.Attributes.GetNamedItem("nome") != null)
                         nome = x2.Attributes.GetNamedItem("nome").Value;
-                    node2.Tag = x2.Name + "|" + m_testo + "|" + rel;
+                    node2.Tag = x2.Name + "|" + nome + "|" + rel;
 
                     node2.ImageIndex = 13;
 
@@ -222,7 +222,7 @@ namespace briraDor {
             foreach (object c in this.gp_Testo_immagini.Controls)
             {
                 Control c1 = (Control)c;
-                FieldInfo f1 = typeof(Control).GetField("EventClick", BindingFlags.Static | BindingFlags.NonPublic);
+                FieldInfo f1 = typeof(Control).GetField("EventClick", BindingFlags.Static | BindingFlags.NonPublic) ?? typeof(Control).GetField("ClickEvent", BindingFlags.Static | BindingFlags.NonPublic);   // Mono: ClickEvent
                 object obj = f1.GetValue(c1);
                 PropertyInfo pi = c1.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
                 EventHandlerList list = (EventHandlerList)pi.GetValue(c1, null);
@@ -235,7 +235,7 @@ namespace briraDor {
             foreach (object c in this.panel_gp_testo_tabelle.Controls)
             {
                 Control c1 = (Control)c;
-                FieldInfo f1 = typeof(Control).GetField("EventClick", BindingFlags.Static | BindingFlags.NonPublic);
+                FieldInfo f1 = typeof(Control).GetField("EventClick", BindingFlags.Static | BindingFlags.NonPublic) ?? typeof(Control).GetField("ClickEvent", BindingFlags.Static | BindingFlags.NonPublic);   // Mono: ClickEvent
                 object obj = f1.GetValue(c1);
                 PropertyInfo pi = c1.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
                 EventHandlerList list = (EventHandlerList)pi.GetValue(c1, null);
@@ -987,7 +987,6 @@ namespace briraDor {
 
             string m_rel = ar_tag[1];
             string m_nome = ar_tag[2];
-            string m_idx = ar_tag[3];
 
             XmlDocument xDoc = new XmlDocument();
 
@@ -1035,7 +1034,7 @@ namespace briraDor {
                 if (ar_img.Length > 2)
                 {
                     string m_filename = ar_img[2];
-                    img = Progetto.Immagini.Find(im => im.filename == m_filename);
+                    img = Progetto.Immagini.Find(im => im.fullfilename == m_filename);
                     if (img != null)
                     {
                         XmlNode node_img = xDoc.CreateElement("immagine");

@@ -81,7 +81,7 @@ namespace briraDor
                 {
                     // cerca l'immagine
                     string filename = curimg[2];
-                    imgx = Progetto.Immagini.Find(di => di.filename == filename);
+                    imgx = Progetto.Immagini.Find(di => di.fullfilename == filename);
                     if (imgx != null)
                     {
                         // costruisci il nodo
@@ -163,7 +163,7 @@ namespace briraDor
             if (cnt == 4) return;
 
 
-            string[] fileTxtArr ={ "" };
+            string[] fileTxtArr ={ fileTxt };
            
             if (!File.Exists(fileTxt))
             {
@@ -541,6 +541,11 @@ namespace briraDor
                 files.Add(fileCDS_murature);
                 commenti.Add("dei risultati delle verifiche murature CDS");
             }
+            if (tipo == "murtag")
+            {
+                files.Add(fileCDS_setti);
+                commenti.Add("dei risultati delle verifiche muri a taglio/muratura armata CDS");
+            }
             if (tipo.ToUpper() == "CDG" || tipo == "")
             {
                 files.Add(fileCDG);
@@ -562,9 +567,15 @@ namespace briraDor
                     result = MessageBox.Show(p0, "warning", MessageBoxButtons.OKCancel);
                     if (result == DialogResult.Cancel) return;
                 }
-                if (result == DialogResult.OK || open) 
+                if ((result == DialogResult.OK || open) && tipo != "input")
                 {
                     f= file_apri_relazioniCDS(tipo, DirPrjCDS);
+                    if (tipo == "output") fileCDS_output = f;
+                    if (tipo == "outputPO") fileCDS_outputPO = f;
+                    if (tipo == "murature") fileCDS_murature = f;
+                    if (tipo == "murtag") fileCDS_setti = f;
+                    if (tipo == "cdg") fileCDG = f;
+                    if (tipo == "frequenze") fileCDS_frequenze = f;
                     while (segue)
                     {
                         break;

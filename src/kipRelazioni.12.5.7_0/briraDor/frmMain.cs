@@ -39,6 +39,9 @@ namespace briraDor
                 case "Progetto_ParametriCalcolo":
                     PG1_compila_Progetto_ParametriCalcolo();
                     break;
+                case "Input_DatiGenerali":
+                    PG1_compila_input_DatiGenerali();
+                    break;
                 case "Progetto_Materiali":
                     PG1_compila_Progetto_Materiali();
                     break;
@@ -149,12 +152,12 @@ namespace briraDor
 
                     child = category.AddChildItem(XtremePropertyGrid.PropertyItemType.Double,
                                                 "coeff. topografico", DatiGenerali.vento_ct);
-                    child.Tag = "vento_coeff_topog";
+                    child.Tag = "vento_ct";
                     child.Description = "Coeff. topografico: normalmente pari a 1 (Pto 3.3.7 " + Progetto.Norme[Progetto.Norma] + ")";
 
                     child = category.AddChildItem(XtremePropertyGrid.PropertyItemType.Text,
                                                 "coeff. dinamico", DatiGenerali.vento_cdinam);
-                    child.Tag = "vento_coeff_dinam";
+                    child.Tag = "vento_cdinam";
                     child.Description = "Coeff. dinamico: normalmente pari a 1 (Pto 3.3.8 " + Progetto.Norme[Progetto.Norma] + ")";
 
                     child = category.AddChildItem(XtremePropertyGrid.PropertyItemType.Picklist,
@@ -193,7 +196,7 @@ namespace briraDor
                     child.Constraints.Add("", 0);
                     for (k = 0; k < DatiGenerali.vento_categorie_esposizione.Length; k++)
                         child.Constraints.Add(DatiGenerali.vento_categorie_esposizione[k], k + 1);
-                    child.Tag = "vento_categorie_esposizione";
+                    child.Tag = "vento_categoria_esposizione";
                     child.Description = "categoria di esposizione (Pto. 3.3.2. DM 2008)";
                     if (Progetto.Norma == 1)
                         child.Description = "categoria di esposizione (Pto. 3.3.1. ntc 2018)";

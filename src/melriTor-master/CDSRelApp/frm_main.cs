@@ -154,6 +154,8 @@ namespace briraDor
                                 xoNode = (XmlNode)oNode_Verific;
                                 xoNode.ParentNode.RemoveChild(xoNode);
                             }
+                            foreach (XmlNode xoVer in xoNodeVERIFICHE.SelectNodes("Verifiche_MurTag|Verifiche_TraviCollMurTag"))
+                                xoNodeVERIFICHE.RemoveChild(xoVer);
 
                             try
                             {
@@ -322,7 +324,7 @@ namespace briraDor
                                 ((XmlElement)xoNode).SetAttribute("num_muri_verificati", n1.ToString());
                                 ((XmlElement)xoNode).SetAttribute("num_muri_NONverificati", (n3 - n1).ToString());
                                 m1 = "";
-                                if (n1 > 0) m1 = "NON VERIFICA";
+                                if (n1 < n3) m1 = "NON VERIFICA";
                                 if (n1 == n3) m1 = "VERIFICA";
                                 ((XmlElement)xoNode).SetAttribute("verifica", m1);
                             }
@@ -337,7 +339,7 @@ namespace briraDor
                                 ((XmlElement)xoNode).SetAttribute("num_travi_verificate", n1.ToString());
                                 ((XmlElement)xoNode).SetAttribute("num_travi_NONverificate", (n3 - n1).ToString());
                                 m1 = "";
-                                if (n1 > 0) m1 = "NON VERIFICA";
+                                if (n1 < n3) m1 = "NON VERIFICA";
                                 if (n1 == n3) m1 = "VERIFICA";
                                 ((XmlElement)xoNode).SetAttribute("verifica", m1);
                             }

@@ -287,7 +287,7 @@ namespace briraDor
                 MessageBox.Show("Il file selezionato non è un file di licenza valido");
             }
             else {
-                fileLicenza = Application.StartupPath + @"\" + fileLicenza;
+                fileLicenza = Application.StartupPath + @"\jalvoria_relazioni.lic";
                 try
                 {
                     File.Copy(openFileDialog1.FileName, fileLicenza, true);
@@ -653,6 +653,11 @@ namespace briraDor
 
         void post_downLoadLib(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Impossibile effettuare il download delle Librerie:\n" + e.Error.Message, "download Lib Office 2010", MessageBoxButtons.OK);
+                return;
+            }
             if (downloadLibrerieOfficeWordToolStripMenuItem.Tag == null) return;
             if (downloadLibrerieOfficeWordToolStripMenuItem.Tag == "") return;
             string myFilename = downloadLibrerieOfficeWordToolStripMenuItem.Tag.ToString();

@@ -43,7 +43,7 @@ namespace briraDor
                 // legge il progetto
 
                 p = d.SelectSingleNode("Progetto");
-                n = p.SelectSingleNode("Dati_Progetto");
+                n = d.SelectSingleNode("Progetto/Dati_Progetto");
                 if (n == null) { MessageBox.Show("Impossibile caricare il file del progetto. Err Info is null Err 86958"); return; }
                 x = "";
                 inizializza_crea_XmlPG();
@@ -167,7 +167,7 @@ namespace briraDor
                             if (I.tipo == "") file_verifica_img_primarie(I);
                             node1 = i.SelectSingleNode("dir");
                             if (node1 != null) I.dir = node1.InnerText;
-
+                            I.numero = Progetto.Immagini.Count + 1;
                             Progetto.Immagini.Add(I);
 
                         }
@@ -670,6 +670,9 @@ namespace briraDor
                 }
 
                 TV1_compila("");
+                file_salva_config(false);
+                file_leggi_config();
+                imposta_header("");
                 if (!Directory.Exists(DirPrjCDS))
                 {
                     MessageBox.Show("Attenzione! la directory del progetto CDS non è stata trovata.\n\n Indicare nuovamente la directory");

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Ionic.Zip;
+using Xunit;
+
+namespace briraDor.Tests
+{
+    /// <summary>stampe: RTF, ODT, testatina Word, Allegato B in pdf, lettura pdf, conversione RTF in txt</summary>
+    public class StampeTests
+    {
+        static readonly string Dir = Path.Combine(Path.GetTempPath(), "p10_stampe");
+        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+
+        // esegue a chiudendo i MessageBox che apre (su questa macchina nessun programma apre .rtf/.odt/.pdf) e ne restituisce i testi
+        static List<string> Messaggi(Action a)
+        {
+            var msg = new List<string>();
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    msg.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    f.Close();
+                }
+            };
+            t.Start();
+            try { a(); } finally { t.Dispose(); }
+            return msg;
+        }
+
+        // assegna temporaneamente i campi statici dei file di progetto
+        static void Con(string dati, string input, Action a)
+        {
+            string d0 = frmMain.fileXML_DatiProgetto, i0 = frmMain.fileCDSxml_Input;
+            frmMain.fileXML_DatiProgetto = Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), dati);
+            frmMain.fileCDSxml_Input = Scrivi(Path.Combine(Dir, "CDSinput.xml"), input);
+            try { a(); } finally { frmMain.fileXML_DatiProgetto = d0; frmMain.fileCDSxml_Input = i0; }
+        }
+
+        static string Scrivi(string p, string testo) { File.WriteAllText(p, testo); return p; }
+
+        // relazione rel come i modelli di XML/: due capitoli, testo e immagine in subparagrafi, una tabella
+        static void Relazione(string rel)
+        {
+            var m = Programma.Main;
+            Directory.CreateDirectory(Dir);
+            string img = Path.Combine(Dir, "pianta.jpg");
+            using (var b = new Bitmap(120, 80))
+            {
+                using (var g = Graphics.FromImage(b)) g.Clear(Color.Blue);
+                b.Save(img, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            string f = Scrivi(Path.Combine(Dir, rel + "xml.xml"), "<" + rel + "><settings><header/><footer/><parametri_stampa/></settings>"
+                + "<titolo>RELAZIONE DI PROVA</titolo><sommario/>"
+                + "<capitolo nome='cap_01'><titolo>DESCRIZIONE DELL'OPERA</titolo><paragrafi>"
+                + "<paragrafo nome='par_01'><titolo>Descrizione della struttura</titolo><subparagrafi>"
+                + "<testo nome='t1'>Edificio in cemento armato di tre piani.</testo>"
+                + "<immagine nome='img1' fullfilename='" + img + "' titolo='Pianta del piano terra'/></subparagrafi></paragrafo>"
+                + "</paragrafi></capitolo>"
+                + "<capitolo nome='cap_02'><titolo>AZIONI SULLA COSTRUZIONE</titolo><paragrafi>"
+                + "<paragrafo nome='par_02'><titolo>Azione sismica</titolo><testo nome='t2'>Probabilita' di superamento.</testo>"
+                + "<tabella nome='tab1'><tr><td>Stato limite</td><td>Pvr</td></tr><tr><td>SLV</td><td>10%</td></tr><tr><td>SLC</td><td>5%</td></tr></tabella>"
+                + "<subparagrafi/></paragrafo></paragrafi></capitolo></" + rel + ">");
+            frmMain.Relazioni.RemoveAll(r => r.nome == rel);
+            frmMain.Relazioni.Add(new clRelazione { nome = rel, titolo = "RELAZIONE DI PROVA", XmlFile = f });
+            frmMain.DirPrjCDS = Dir;
+            frmMain.Progetto.titolo = "Scuola media Verdi";
+            Programma.Set("DirFile_ext", Path.Combine(Bin, "file_ext"));
+            Programma.Set("OODirfile_ext", Path.Combine(Bin, "file_ext", "OOFiles"));
+        }
+
+        [Fact]
+        public void StampaRTF_TitoliTestiTabellaImmagineIntestazione()
+        {
+            Relazione("RTI");
+            string rtf = Path.GetFullPath("RelazioneRTI.rtf");
+            File.Delete(rtf);
+            frmMain.StampaSetting_Gen.formato = 1;
+
+            Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RTI"));
+
+            string s = File.ReadAllText(rtf);
+            Assert.Contains(@"{\header", s);
+            Assert.Contains("Scuola media Verdi", s);
+            Assert.Contains(@"{\footer", s);
+            Assert.Contains("AZIONI SULLA COSTRUZIONE", s);
+            Assert.Contains("Edificio in cemento armato di tre piani.", s);   // testo dentro subparagrafi
+            Assert.Contains(@"\pict\jpegblip", s);
+            Assert.Contains(@"\intbl\ql\f3\fs20 10%\cell", s);
+        }
+
+        [Fact]
+        public void StampaODT_InDocConGliStiliDellaRelazione()
+        {
+            Relazione("RTI");
+            string odt = Path.Combine(Programma.Get<string>("DirDoc"), "RTI.odt").Replace('\\', '/');
+            File.Delete(odt);
+            frmMain.StampaSetting_Gen.formato = 0;
+            var bw = Programma.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1");
+            Con("<Dati_Progetto><RELAZIONI genera='RTI' anteoperam='0'><RTI header='Scuola|RTI'/></RELAZIONI></Dati_Progetto>", "<INPUT/>", () =>
+            {
+                Programma.Call("stampa_relazione_DOC", "", "RTI");
+                for (int i = 0; i < 600 && bw.IsBusy; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            });
+
+            using (var z = ZipFile.Read(odt))
+            {
+                string content = new StreamReader(z["content.xml"].OpenReader()).ReadToEnd();
+                Assert.Contains("Heading_20_1\">2. AZIONI SULLA COSTRUZIONE", content);
+                Assert.Contains("Edificio in cemento armato di tre piani.", content);
+                Assert.Contains("<text:span text:style-name=\"aT2\">10%</text:span>", content);
+                Assert.Contains("Heading_20_3", new StreamReader(z["styles.xml"].OpenReader()).ReadToEnd());   // stili di OOstyles.odt
+            }
+        }
+
+        [Fact]
+        public void AnteprimaRTF_DelFileDiLavoro()
+        {
+            Relazione("RTI");
+            File.Copy(Path.Combine(Dir, "RTIxml.xml"), frmMain.fileXML_Temp.Replace('\\', '/'), true);   // file di lavoro non registrato tra le relazioni
+            string rtf = Path.GetFullPath("Relazione.rtf");
+            File.Delete(rtf);
+            frmMain.StampaSetting_Gen.formato = 1;
+
+            Messaggi(() => Programma.Call("burRelSaveStd_Click", null, EventArgs.Empty));
+
+            Assert.Contains("RELAZIONE DI PROVA", File.ReadAllText(rtf));
+        }
+
+        [Fact]
+        public void StampaSenzaRelazioneGenerata_Messaggio()
+        {
+            Relazione("RTI");
+            frmMain.Relazioni.RemoveAll(r => r.nome == "RM");
+            frmMain.StampaSetting_Gen.formato = 1;
+            Assert.Equal(new[] { "impossibile trovare il file RM" }, Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RM")));
+            Programma.Set("stampa_relazione", "RM");
+            Assert.Equal(new[] { "impossibile trovare il file RM" }, Messaggi(() => Programma.Call("stampa_OO_relazione")));
+        }
+
+        [Fact]
+        public void Testatina_CopiaConIDatiDelProgetto_OriginaleIntatto()
+        {
+            Relazione("RTI");
+            frmMain.Progetto.descrizione_sintetica = "Scuola media Verdi";
+            frmMain.Progetto.nome_committente = "Comune di Prova";
+            frmMain.Progetto.nome_progettista_1 = "Ing. Rossi";
+            var rti = new clRelazione { nome = "RTI", titolo = "RELAZIONE TECNICA ILLUSTRATIVA" };
+            Assert.NotEqual("none", Programma.Call("GetOfficeVersion"));   // Word risponde
+
+            string copia = (string)Programma.Call("Relazione_crea_Testatina", rti);
+
+            Assert.EndsWith("Testatina_RTI.doc", copia);
+            string s = File.ReadAllText(copia.Replace('\\', '/'));
+            Assert.Contains("RTI - RELAZIONE TECNICA ILLUSTRATIVA", s);
+            Assert.Contains("Committente: Comune di Prova", s);
+            Assert.Contains("Progettista: Ing. Rossi", s);
+            Assert.Contains("Scuola media Verdi", s);
+            Assert.DoesNotContain("<committente>", s);
+            Assert.Contains("<committente>: presente", Messaggi(() => Programma.Call("testword", "leggi_tabella")).Single());
+        }
+
+        [Fact]
+        public void TestStampeWord_SenzaTestatina_Messaggio()
+        {
+            Relazione("RTI");
+            Programma.Set("DirFile_ext", Dir);
+            Assert.StartsWith("Impossibile creare il documento di test", Messaggi(() => Programma.Call("TEST_STAMPE_WORD")).Single());
+        }
+
+        static string DatiXfa(string pdf)
+        {
+            var r = new iTextSharp.text.pdf.PdfReader(pdf);
+            try { return string.Join("|", new iTextSharp.text.pdf.XfaForm(r).DatasetsNode.SelectNodes("//TextField1").Cast<System.Xml.XmlNode>().Select(n => n.InnerText)); }
+            finally { r.Close(); }
+        }
+
+        [Fact]
+        public void AllegatoB_PdfCompilatiConIDatiDelProgetto()
+        {
+            Relazione("RTI");
+            Programma.Set("DirXmlBase", Path.Combine(Bin, "XML"));
+            Programma.Set("fileCDSxml_output", Scrivi(Path.Combine(Dir, "CDSoutput.xml"), "<ROOT><VERIFICHE/></ROOT>"));
+            Programma.Set("fileCDGxml", Path.Combine(Dir, "nessunCDG.xml"));
+            foreach (string f in new[] { "Allegato_B.pdf", "Allegato_B_old.pdf" }) File.Delete(Path.Combine(Dir, f));
+            Con("<Dati_Progetto><Committente>Comune di Prova</Committente><Descrizione_sintetica>Scuola media</Descrizione_sintetica><Progettista1>Ing. Rossi</Progettista1></Dati_Progetto>",
+                "<INPUT><DATI_GENERALI><PARAMETRI_SISMICI><Coord_latN>41,903</Coord_latN><Coord_longE>12,496</Coord_longE><Vn>50</Vn><CTopog>1,20</CTopog></PARAMETRI_SISMICI></DATI_GENERALI></INPUT>", () =>
+            {
+                Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
+                Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio"));
+            });
+
+            string[] old = DatiXfa(Path.Combine(Dir, "Allegato_B_old.pdf")).Split('|');
+            Assert.Equal(new[] { "Comune di Prova", "Scuola media", "Ing. Rossi" }, old.Take(3));
+            Assert.Equal(new[] { "12,496", "41,903", "50" }, old.Skip(6).Take(3));
+            Assert.Contains("|1,20|", DatiXfa(Path.Combine(Dir, "Allegato_B.pdf")));
+        }
+
+        [Fact]
+        public void AllegatoB_SenzaDatiDiInput_MessaggioNessunPdf()
+        {
+            Relazione("RTI");
+            Programma.Set("DirXmlBase", Path.Combine(Bin, "XML"));
+            File.Delete(Path.Combine(Dir, "Allegato_B_old.pdf"));
+            List<string> msg = null;
+            Con("<Dati_Progetto/>", "", () =>
+            {
+                File.Delete(frmMain.fileCDSxml_Input);
+                msg = Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
+            });
+            Assert.StartsWith("Attenzione! Impossibile leggere i dati di input.", msg.Single());
+            Assert.False(File.Exists(Path.Combine(Dir, "Allegato_B_old.pdf")));
+        }
+
+        [Fact]
+        public void LeggiPdf_ScriveIlTestoInTemp()
+        {
+            Relazione("RTI");
+            string pdf = Path.Combine(Dir, "prova.pdf");
+            using (var fs = new FileStream(pdf, FileMode.Create))
+            {
+                var doc = new iTextSharp.text.Document();
+                iTextSharp.text.pdf.PdfWriter.GetInstance(doc, fs);
+                doc.Open();
+                doc.Add(new iTextSharp.text.Paragraph("Relazione geotecnica"));
+                doc.Close();
+            }
+            string txt = Path.Combine(frmMain.DirTmp, "filepdf.txt").Replace('\\', '/');
+
+            Assert.True((bool)Programma.Call("ExtractText", pdf, txt));
+            Assert.Contains("Relazione geotecnica", File.ReadAllText(txt));
+            Assert.False((bool)Programma.Call("ExtractText", Path.Combine(Dir, "manca.pdf"), txt));
+        }
+
+        [Fact]
+        public void ConvertiRTFInTxt()
+        {
+            Relazione("RTI");
+            string rtf = Scrivi(Path.Combine(Dir, "stampa.rtf"), @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}RELAZIONE\par SLV\tab 10%\par}");
+            string txt = Path.Combine(Dir, "stampa.txt");
+
+            Assert.True((bool)Programma.Call("file_RTF_txt", rtf, txt));
+            Assert.Equal(new[] { "RELAZIONE", "SLV\t10%" }, File.ReadAllLines(txt).Where(l => l != "").ToArray());
+            Assert.False((bool)Programma.Call("file_RTF_txt", Path.Combine(Dir, "manca.rtf"), txt));
+        }
+    }
+}
