@@ -138,8 +138,11 @@ namespace briraDor.Tests
                 "VERIFICA S.L.D. - ELEMENTO Nro: 5 - GR. QUOTE: 1/2 - MEGA-ELEMENTO AZIONI", "", "\tNUM\tINCIDENZA\tVERIFICA", "\t---",
                 "\t1\t0,20\tSI", "\t2\t0,30\tSI", "");
             Programma.Call("file_carica_daCDS", "murtag", false);
+            Programma.Call("file_carica_daCDS", "murtag", false);   // rilettura: i risultati sostituiscono i precedenti
 
             var x = Xml("fileCDSxml_output");
+            Assert.Equal(2, x.SelectNodes("ROOT/VERIFICHE/VERIFICA_MurTag").Count);
+            Assert.Single(Xml("fileXML_PG").SelectNodes("PG/CDS_OUTPUT/VERIFICHE/Verifiche_MurTag").Cast<XmlNode>());
             Assert.Equal("2", Val(x, "ROOT/VERIFICHE/VERIFICA_MurTag[@SL='SLV']/@num_muri_tot"));
             Assert.Equal("1/2", Val(x, "ROOT/VERIFICHE/VERIFICA_MurTag[@SL='SLV']/murtag[@elemento='5']/@gr_quote"));
             Assert.Equal("NON VERIFICA", Val(x, "ROOT/VERIFICHE/VERIFICA_MurTag[@SL='SLV']/@verifica"));   // nessun muro verificato

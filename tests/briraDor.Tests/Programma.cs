@@ -20,6 +20,14 @@ namespace briraDor.Tests
                 if (main == null)
                 {
                     Application.EnableVisualStyles();
+                    // i dati del programma stanno accanto all'eseguibile: qui accanto all'host dei test
+                    foreach (string dir in new[] { "XML", "XML_2008", "file_ext" })
+                        foreach (string f in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dir), "*", System.IO.SearchOption.AllDirectories))
+                        {
+                            string dest = Application.StartupPath + f.Substring(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/').Length);
+                            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(dest));
+                            System.IO.File.Copy(f, dest, true);
+                        }
                     main = new frmMain();
                     frmMain.Progetto.Controlli.Relazioni_impostate_ask = false;
                 }

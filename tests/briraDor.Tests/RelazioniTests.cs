@@ -41,16 +41,13 @@ namespace briraDor.Tests
             return testi;
         }
 
-        // i modelli (XML\, file_ext\Testatina.doc) stanno accanto a briraDor.exe; le relazioni li cercano accanto al programma avviato, qui l'host dei test
+        // i modelli XML\ stanno accanto a briraDor.exe; le relazioni li cercano accanto al programma avviato, qui l'host dei test
         static void Modelli()
         {
-            string da = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string dir in new[] { "XML", "file_ext" })
-            {
-                Directory.CreateDirectory(Path.Combine(Application.StartupPath, dir));
-                foreach (string f in Directory.GetFiles(Path.Combine(da, dir)))
-                    File.Copy(f, Path.Combine(Application.StartupPath, dir, Path.GetFileName(f)), true);
-            }
+            string xml = Path.Combine(Application.StartupPath, "XML");
+            Directory.CreateDirectory(xml);
+            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "XML")))
+                File.Copy(f, Path.Combine(xml, Path.GetFileName(f)), true);
         }
 
         // nuovo progetto, impostazioni scritte da frmSettings1.salva() (tipo progetto, analisi, sistema, relazioni), dati CDS in temp
@@ -58,6 +55,7 @@ namespace briraDor.Tests
         {
             Modelli();
             Programma.Call("nuovo_progetto", false);
+            Programma.Set("DirFile_ext", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "file_ext"));   // Testatina.doc
             var fs = new frmSettings1();
             fs.cboProgettoTipo.SelectedIndex = tipo;
             fs.cboTipoAnalisi.SelectedIndex = 2;                 // dinamica
@@ -227,10 +225,14 @@ namespace briraDor.Tests
             Programma.Call("ComminicateFrm", "add_img_testo", tag, new List<string> { "immagine|1|" + img });
             Programma.Call("add_file_testo", tag, file);
             Assert.Single(Programma.Get<GroupBox>("gp_Testo_immagini").Controls.Cast<Control>());
+            // importa nel paragrafo (il tag e' lblTag, come da button_Rel_addImg): l'editor resta
+            Programma.Call("ComminicateFrm", "add_img_paragrafo", Programma.Get<Label>("lblTag").Text, new List<string> { "immagine|1|" + img });
+            Assert.False(Programma.Get<TextBox>("txt_testo").IsDisposed);
             Programma.Call("butRelSave_Click", null, EventArgs.Empty);
 
             var par = Xml("Relazione_Xml_RTI").SelectSingleNode("//paragrafo[@nome='par_RC_04_Combinazioni_Calcolo']");
             Assert.Equal(img, par.SelectSingleNode("immagine/@fullfilename").Value);
+            Assert.Equal(img, par.SelectSingleNode("subparagrafi/immagine/@fullfilename").Value);
             Assert.Equal(file + "|", par.SelectSingleNode("testo[1]/@fileext").Value);
         }
 

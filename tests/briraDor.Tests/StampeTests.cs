@@ -34,19 +34,11 @@ namespace briraDor.Tests
             return msg;
         }
 
-        // assegna temporaneamente i campi statici dei file di progetto
-        static void Con(string dati, string input, Action a)
-        {
-            string d0 = frmMain.fileXML_DatiProgetto, i0 = frmMain.fileCDSxml_Input;
-            frmMain.fileXML_DatiProgetto = Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), dati);
-            frmMain.fileCDSxml_Input = Scrivi(Path.Combine(Dir, "CDSinput.xml"), input);
-            try { a(); } finally { frmMain.fileXML_DatiProgetto = d0; frmMain.fileCDSxml_Input = i0; }
-        }
-
         static string Scrivi(string p, string testo) { File.WriteAllText(p, testo); return p; }
 
-        // relazione rel come i modelli di XML/: due capitoli, testo e immagine in subparagrafi, una tabella
-        static void Relazione(string rel)
+        // relazione rel come i modelli di XML/ (due capitoli, testo e immagine in subparagrafi, una tabella), registrata tra le relazioni;
+        // esegue a con i campi di frmMain indicati ("campo", valore, ...) e il formato di stampa, poi li rimette com'erano
+        static void Stampa(string rel, int formato, Action a, params object[] campi)
         {
             var m = Programma.Main;
             Directory.CreateDirectory(Dir);
@@ -67,23 +59,33 @@ namespace briraDor.Tests
                 + "<paragrafo nome='par_02'><titolo>Azione sismica</titolo><testo nome='t2'>Probabilita' di superamento.</testo>"
                 + "<tabella nome='tab1'><tr><td>Stato limite</td><td>Pvr</td></tr><tr><td>SLV</td><td>10%</td></tr><tr><td>SLC</td><td>5%</td></tr></tabella>"
                 + "<subparagrafi/></paragrafo></paragrafi></capitolo></" + rel + ">");
+            var relazioni0 = frmMain.Relazioni.ToList();
             frmMain.Relazioni.RemoveAll(r => r.nome == rel);
             frmMain.Relazioni.Add(new clRelazione { nome = rel, titolo = "RELAZIONE DI PROVA", XmlFile = f });
-            frmMain.DirPrjCDS = Dir;
-            frmMain.Progetto.titolo = "Scuola media Verdi";
-            Programma.Set("DirFile_ext", Path.Combine(Bin, "file_ext"));
-            Programma.Set("OODirfile_ext", Path.Combine(Bin, "file_ext", "OOFiles"));
+
+            var tutti = new object[] { "DirPrjCDS", Dir, "DirFile_ext", Path.Combine(Bin, "file_ext"), "OODirfile_ext", Path.Combine(Bin, "file_ext", "OOFiles"),
+                "Progetto", new clProgetto { titolo = "Scuola media Verdi", descrizione_sintetica = "Scuola media Verdi", nome_committente = "Comune di Prova", nome_progettista_1 = "Ing. Rossi" } }.Concat(campi).ToArray();
+            var prima = new List<object>();
+            for (int i = 0; i < tutti.Length; i += 2) { prima.Add(Programma.Get<object>((string)tutti[i])); Programma.Set((string)tutti[i], tutti[i + 1]); }
+            int formato0 = frmMain.StampaSetting_Gen.formato;
+            frmMain.StampaSetting_Gen.formato = formato;
+            try { a(); }
+            finally
+            {
+                frmMain.StampaSetting_Gen.formato = formato0;
+                frmMain.Relazioni.Clear();
+                frmMain.Relazioni.AddRange(relazioni0);
+                for (int i = 0; i < tutti.Length; i += 2) Programma.Set((string)tutti[i], prima[i / 2]);
+            }
         }
 
         [Fact]
         public void StampaRTF_TitoliTestiTabellaImmagineIntestazione()
         {
-            Relazione("RTI");
             string rtf = Path.GetFullPath("RelazioneRTI.rtf");
             File.Delete(rtf);
-            frmMain.StampaSetting_Gen.formato = 1;
 
-            Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RTI"));
+            Stampa("RTI", 1, () => Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RTI")));
 
             string s = File.ReadAllText(rtf);
             Assert.Contains(@"{\header", s);
@@ -96,18 +98,32 @@ namespace briraDor.Tests
         }
 
         [Fact]
+        public void AnteprimaRTF_DelFileDiLavoro()
+        {
+            string rtf = Path.GetFullPath("Relazione.rtf");
+            File.Delete(rtf);
+
+            Stampa("RTI", 1, () =>
+            {
+                File.Copy(Path.Combine(Dir, "RTIxml.xml"), frmMain.fileXML_Temp.Replace('\\', '/'), true);   // file di lavoro, non tra le relazioni
+                Messaggi(() => Programma.Call("burRelSaveStd_Click", null, EventArgs.Empty));
+            });
+
+            Assert.Contains("RELAZIONE DI PROVA", File.ReadAllText(rtf));
+        }
+
+        [Fact]
         public void StampaODT_InDocConGliStiliDellaRelazione()
         {
-            Relazione("RTI");
             string odt = Path.Combine(Programma.Get<string>("DirDoc"), "RTI.odt").Replace('\\', '/');
             File.Delete(odt);
-            frmMain.StampaSetting_Gen.formato = 0;
             var bw = Programma.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1");
-            Con("<Dati_Progetto><RELAZIONI genera='RTI' anteoperam='0'><RTI header='Scuola|RTI'/></RELAZIONI></Dati_Progetto>", "<INPUT/>", () =>
+
+            Stampa("RTI", 0, () =>
             {
                 Programma.Call("stampa_relazione_DOC", "", "RTI");
                 for (int i = 0; i < 600 && bw.IsBusy; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-            });
+            }, "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto><RELAZIONI genera='RTI' anteoperam='0'><RTI header='Scuola|RTI'/></RELAZIONI></Dati_Progetto>"));
 
             using (var z = ZipFile.Read(odt))
             {
@@ -120,41 +136,30 @@ namespace briraDor.Tests
         }
 
         [Fact]
-        public void AnteprimaRTF_DelFileDiLavoro()
-        {
-            Relazione("RTI");
-            File.Copy(Path.Combine(Dir, "RTIxml.xml"), frmMain.fileXML_Temp.Replace('\\', '/'), true);   // file di lavoro non registrato tra le relazioni
-            string rtf = Path.GetFullPath("Relazione.rtf");
-            File.Delete(rtf);
-            frmMain.StampaSetting_Gen.formato = 1;
-
-            Messaggi(() => Programma.Call("burRelSaveStd_Click", null, EventArgs.Empty));
-
-            Assert.Contains("RELAZIONE DI PROVA", File.ReadAllText(rtf));
-        }
-
-        [Fact]
         public void StampaSenzaRelazioneGenerata_Messaggio()
         {
-            Relazione("RTI");
-            frmMain.Relazioni.RemoveAll(r => r.nome == "RM");
-            frmMain.StampaSetting_Gen.formato = 1;
-            Assert.Equal(new[] { "impossibile trovare il file RM" }, Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RM")));
-            Programma.Set("stampa_relazione", "RM");
-            Assert.Equal(new[] { "impossibile trovare il file RM" }, Messaggi(() => Programma.Call("stampa_OO_relazione")));
+            var msg = new List<string>();
+            Stampa("RTI", 1, () =>
+            {
+                frmMain.Relazioni.RemoveAll(r => r.nome == "RM");
+                msg.AddRange(Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RM")));
+                Programma.Set("stampa_relazione", "RM");
+                msg.AddRange(Messaggi(() => Programma.Call("stampa_OO_relazione")));
+            });
+            Assert.Equal(new[] { "impossibile trovare il file RM", "impossibile trovare il file RM" }, msg);
         }
 
         [Fact]
         public void Testatina_CopiaConIDatiDelProgetto_OriginaleIntatto()
         {
-            Relazione("RTI");
-            frmMain.Progetto.descrizione_sintetica = "Scuola media Verdi";
-            frmMain.Progetto.nome_committente = "Comune di Prova";
-            frmMain.Progetto.nome_progettista_1 = "Ing. Rossi";
             var rti = new clRelazione { nome = "RTI", titolo = "RELAZIONE TECNICA ILLUSTRATIVA" };
-            Assert.NotEqual("none", Programma.Call("GetOfficeVersion"));   // Word risponde
-
-            string copia = (string)Programma.Call("Relazione_crea_Testatina", rti);
+            string copia = "", test = "";
+            Stampa("RTI", 1, () =>
+            {
+                Assert.NotEqual("none", Programma.Call("GetOfficeVersion"));   // Word risponde
+                copia = (string)Programma.Call("Relazione_crea_Testatina", rti);
+                test = Messaggi(() => Programma.Call("testword", "leggi_tabella")).Single();
+            });
 
             Assert.EndsWith("Testatina_RTI.doc", copia);
             string s = File.ReadAllText(copia.Replace('\\', '/'));
@@ -163,57 +168,52 @@ namespace briraDor.Tests
             Assert.Contains("Progettista: Ing. Rossi", s);
             Assert.Contains("Scuola media Verdi", s);
             Assert.DoesNotContain("<committente>", s);
-            Assert.Contains("<committente>: presente", Messaggi(() => Programma.Call("testword", "leggi_tabella")).Single());
+            Assert.Contains("<committente>: presente", test);
         }
 
         [Fact]
         public void TestStampeWord_SenzaTestatina_Messaggio()
         {
-            Relazione("RTI");
-            Programma.Set("DirFile_ext", Dir);
-            Assert.StartsWith("Impossibile creare il documento di test", Messaggi(() => Programma.Call("TEST_STAMPE_WORD")).Single());
+            var msg = new List<string>();
+            Stampa("RTI", 1, () => msg = Messaggi(() => Programma.Call("TEST_STAMPE_WORD")), "DirFile_ext", Dir);
+            Assert.StartsWith("Impossibile creare il documento di test", msg.Single());
         }
 
-        static string DatiXfa(string pdf)
+        static string[] DatiXfa(string pdf)
         {
             var r = new iTextSharp.text.pdf.PdfReader(pdf);
-            try { return string.Join("|", new iTextSharp.text.pdf.XfaForm(r).DatasetsNode.SelectNodes("//TextField1").Cast<System.Xml.XmlNode>().Select(n => n.InnerText)); }
+            try { return new iTextSharp.text.pdf.XfaForm(r).DatasetsNode.SelectNodes("//TextField1").Cast<System.Xml.XmlNode>().Select(n => n.InnerText).ToArray(); }
             finally { r.Close(); }
         }
 
         [Fact]
         public void AllegatoB_PdfCompilatiConIDatiDelProgetto()
         {
-            Relazione("RTI");
-            Programma.Set("DirXmlBase", Path.Combine(Bin, "XML"));
-            Programma.Set("fileCDSxml_output", Scrivi(Path.Combine(Dir, "CDSoutput.xml"), "<ROOT><VERIFICHE/></ROOT>"));
-            Programma.Set("fileCDGxml", Path.Combine(Dir, "nessunCDG.xml"));
             foreach (string f in new[] { "Allegato_B.pdf", "Allegato_B_old.pdf" }) File.Delete(Path.Combine(Dir, f));
-            Con("<Dati_Progetto><Committente>Comune di Prova</Committente><Descrizione_sintetica>Scuola media</Descrizione_sintetica><Progettista1>Ing. Rossi</Progettista1></Dati_Progetto>",
-                "<INPUT><DATI_GENERALI><PARAMETRI_SISMICI><Coord_latN>41,903</Coord_latN><Coord_longE>12,496</Coord_longE><Vn>50</Vn><CTopog>1,20</CTopog></PARAMETRI_SISMICI></DATI_GENERALI></INPUT>", () =>
+
+            Stampa("RTI", 1, () =>
             {
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio"));
-            });
+            }, "DirXmlBase", Path.Combine(Bin, "XML"), "fileCDGxml", Path.Combine(Dir, "nessunCDG.xml"),
+               "fileCDSxml_output", Scrivi(Path.Combine(Dir, "CDSoutput.xml"), "<ROOT><VERIFICHE/></ROOT>"),
+               "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto><Committente>Comune di Prova</Committente><Descrizione_sintetica>Scuola media</Descrizione_sintetica><Progettista1>Ing. Rossi</Progettista1></Dati_Progetto>"),
+               "fileCDSxml_Input", Scrivi(Path.Combine(Dir, "CDSinput.xml"), "<INPUT><DATI_GENERALI><PARAMETRI_SISMICI><Coord_latN>41,903</Coord_latN><Coord_longE>12,496</Coord_longE><Vn>50</Vn><CTopog>1,20</CTopog></PARAMETRI_SISMICI></DATI_GENERALI></INPUT>"));
 
-            string[] old = DatiXfa(Path.Combine(Dir, "Allegato_B_old.pdf")).Split('|');
+            string[] old = DatiXfa(Path.Combine(Dir, "Allegato_B_old.pdf"));
             Assert.Equal(new[] { "Comune di Prova", "Scuola media", "Ing. Rossi" }, old.Take(3));
             Assert.Equal(new[] { "12,496", "41,903", "50" }, old.Skip(6).Take(3));
-            Assert.Contains("|1,20|", DatiXfa(Path.Combine(Dir, "Allegato_B.pdf")));
+            Assert.Contains("1,20", DatiXfa(Path.Combine(Dir, "Allegato_B.pdf")));
         }
 
         [Fact]
         public void AllegatoB_SenzaDatiDiInput_MessaggioNessunPdf()
         {
-            Relazione("RTI");
-            Programma.Set("DirXmlBase", Path.Combine(Bin, "XML"));
             File.Delete(Path.Combine(Dir, "Allegato_B_old.pdf"));
-            List<string> msg = null;
-            Con("<Dati_Progetto/>", "", () =>
-            {
-                File.Delete(frmMain.fileCDSxml_Input);
-                msg = Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
-            });
+            var msg = new List<string>();
+            Stampa("RTI", 1, () => msg = Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old")),
+                "DirXmlBase", Path.Combine(Bin, "XML"), "fileCDSxml_Input", Path.Combine(Dir, "manca.xml"),
+                "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto/>"));
             Assert.StartsWith("Attenzione! Impossibile leggere i dati di input.", msg.Single());
             Assert.False(File.Exists(Path.Combine(Dir, "Allegato_B_old.pdf")));
         }
@@ -221,7 +221,7 @@ namespace briraDor.Tests
         [Fact]
         public void LeggiPdf_ScriveIlTestoInTemp()
         {
-            Relazione("RTI");
+            Directory.CreateDirectory(Dir);
             string pdf = Path.Combine(Dir, "prova.pdf");
             using (var fs = new FileStream(pdf, FileMode.Create))
             {
@@ -241,7 +241,7 @@ namespace briraDor.Tests
         [Fact]
         public void ConvertiRTFInTxt()
         {
-            Relazione("RTI");
+            Directory.CreateDirectory(Dir);
             string rtf = Scrivi(Path.Combine(Dir, "stampa.rtf"), @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}RELAZIONE\par SLV\tab 10%\par}");
             string txt = Path.Combine(Dir, "stampa.txt");
 

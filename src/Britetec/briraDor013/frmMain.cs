@@ -1060,7 +1060,7 @@ namespace briraDor {
             //pulisce il pannello
             foreach (Control c in splitContainer5_Rel.Panel2.Controls.Cast<Control>().ToList())
             {
-                if (c.Name != "txt_titolo" && c.Name != "labelHelp")
+                if (c.Name != "txt_titolo" && c.Name != "labelHelp" && c.Name != "splitContainetTesto_rel")   // l'editor (con txt_titolo) sta in splitContainetTesto_rel
                 {
                     splitContainer5_Rel.Panel2.Controls.Remove(c);
                     c.Dispose();
