@@ -349,7 +349,6 @@ namespace briraDor
     {
         public int numero;
         public string tipo = "";
-        public string abbreviazione = "";
         public string nome = "";
         public string titolo = "";
         public string descrizione = "";

@@ -36,8 +36,6 @@ namespace briraDor.Tests
         {
             var m = Programma.Main;
             Directory.CreateDirectory(Dir);
-            // i dati delle relazioni (XML\XmlDati.xml) stanno accanto a briraDor.exe, non accanto all'host dei test
-            frmMain.fileXML_Dati = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "XML", "XmlDati.xml");
             frmMain.DirPrjCDS = Dir;
             frmMain.fileCDS_setti = "";
             frmMain.fileCDS_Dutt_ca = "";

@@ -103,6 +103,7 @@ namespace briraDor.Tests
             string par = rel.SelectSingleNode("//paragrafo[@nome='par_cap_F_infogen_elaborazioni_06_01']").InnerXml;
             Assert.Contains("Dati trave c.a.", par);
             Assert.Contains("1875 daN/m", par);
+            f.Dispose();
         }
 
         [Fact]
@@ -121,6 +122,7 @@ namespace briraDor.Tests
             Modifica(f, "classe servizio", "3");
             Assert.Equal(0.5, f.trave_legno.legno.kMod, 9);
             Assert.Equal("0.5", Convert.ToString(Campo<AxPropertyGrid>(f, "PG1").FindItem("kmod").Value).Replace(',', '.'));
+            f.Dispose();
         }
 
         [Fact]
@@ -152,6 +154,7 @@ namespace briraDor.Tests
             // il legno mostra la sua classe
             Chiama(f, "TV_AfterSelect", tv, new TreeViewEventArgs(tv.Nodes[0].Nodes["LEGNO"].Nodes[0]));
             Assert.Equal("C24", Campo<AxPropertyGrid>(f, "PG1").FindItem("classe").Value);
+            f.Dispose();
         }
 
         [Fact]

@@ -14,7 +14,6 @@ namespace briraDor.Tests
     public class StampeTests
     {
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "p10_stampe");
-        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 
         // esegue a chiudendo i MessageBox che apre (su questa macchina nessun programma apre .rtf/.odt/.pdf) e ne restituisce i testi
         static List<string> Messaggi(Action a)
@@ -36,6 +35,7 @@ namespace briraDor.Tests
 
         static string Scrivi(string p, string testo) { File.WriteAllText(p, testo); return p; }
 
+        // (temp e doc accanto al programma sono quelle dell'host dei test, comuni a tutti: qui si usa Dir)
         // relazione rel come i modelli di XML/ (due capitoli, testo e immagine in subparagrafi, una tabella), registrata tra le relazioni;
         // esegue a con i campi di frmMain indicati ("campo", valore, ...) e il formato di stampa, poi li rimette com'erano
         static void Stampa(string rel, int formato, Action a, params object[] campi)
@@ -63,7 +63,7 @@ namespace briraDor.Tests
             frmMain.Relazioni.RemoveAll(r => r.nome == rel);
             frmMain.Relazioni.Add(new clRelazione { nome = rel, titolo = "RELAZIONE DI PROVA", XmlFile = f });
 
-            var tutti = new object[] { "DirPrjCDS", Dir, "DirFile_ext", Path.Combine(Bin, "file_ext"), "OODirfile_ext", Path.Combine(Bin, "file_ext", "OOFiles"),
+            var tutti = new object[] { "DirPrjCDS", Dir, "DirDoc", Dir, "DirTmp", Dir,
                 "Progetto", new clProgetto { titolo = "Scuola media Verdi", descrizione_sintetica = "Scuola media Verdi", nome_committente = "Comune di Prova", nome_progettista_1 = "Ing. Rossi" } }.Concat(campi).ToArray();
             var prima = new List<object>();
             for (int i = 0; i < tutti.Length; i += 2) { prima.Add(Programma.Get<object>((string)tutti[i])); Programma.Set((string)tutti[i], tutti[i + 1]); }
@@ -105,9 +105,9 @@ namespace briraDor.Tests
 
             Stampa("RTI", 1, () =>
             {
-                File.Copy(Path.Combine(Dir, "RTIxml.xml"), frmMain.fileXML_Temp.Replace('\\', '/'), true);   // file di lavoro, non tra le relazioni
+                File.Copy(Path.Combine(Dir, "RTIxml.xml"), frmMain.fileXML_Temp, true);   // file di lavoro, non tra le relazioni
                 Messaggi(() => Programma.Call("burRelSaveStd_Click", null, EventArgs.Empty));
-            });
+            }, "fileXML_Temp", Path.Combine(Dir, "TempXml.xml"));
 
             Assert.Contains("RELAZIONE DI PROVA", File.ReadAllText(rtf));
         }
@@ -115,7 +115,7 @@ namespace briraDor.Tests
         [Fact]
         public void StampaODT_InDocConGliStiliDellaRelazione()
         {
-            string odt = Path.Combine(Programma.Get<string>("DirDoc"), "RTI.odt").Replace('\\', '/');
+            string odt = Path.Combine(Dir, "RTI.odt");
             File.Delete(odt);
             var bw = Programma.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1");
 
@@ -195,7 +195,7 @@ namespace briraDor.Tests
             {
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio"));
-            }, "DirXmlBase", Path.Combine(Bin, "XML"), "fileCDGxml", Path.Combine(Dir, "nessunCDG.xml"),
+            }, "fileCDGxml", Path.Combine(Dir, "nessunCDG.xml"),
                "fileCDSxml_output", Scrivi(Path.Combine(Dir, "CDSoutput.xml"), "<ROOT><VERIFICHE/></ROOT>"),
                "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto><Committente>Comune di Prova</Committente><Descrizione_sintetica>Scuola media</Descrizione_sintetica><Progettista1>Ing. Rossi</Progettista1></Dati_Progetto>"),
                "fileCDSxml_Input", Scrivi(Path.Combine(Dir, "CDSinput.xml"), "<INPUT><DATI_GENERALI><PARAMETRI_SISMICI><Coord_latN>41,903</Coord_latN><Coord_longE>12,496</Coord_longE><Vn>50</Vn><CTopog>1,20</CTopog></PARAMETRI_SISMICI></DATI_GENERALI></INPUT>"));
@@ -212,7 +212,7 @@ namespace briraDor.Tests
             File.Delete(Path.Combine(Dir, "Allegato_B_old.pdf"));
             var msg = new List<string>();
             Stampa("RTI", 1, () => msg = Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old")),
-                "DirXmlBase", Path.Combine(Bin, "XML"), "fileCDSxml_Input", Path.Combine(Dir, "manca.xml"),
+                "fileCDSxml_Input", Path.Combine(Dir, "manca.xml"),
                 "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto/>"));
             Assert.StartsWith("Attenzione! Impossibile leggere i dati di input.", msg.Single());
             Assert.False(File.Exists(Path.Combine(Dir, "Allegato_B_old.pdf")));
@@ -231,7 +231,7 @@ namespace briraDor.Tests
                 doc.Add(new iTextSharp.text.Paragraph("Relazione geotecnica"));
                 doc.Close();
             }
-            string txt = Path.Combine(frmMain.DirTmp, "filepdf.txt").Replace('\\', '/');
+            string txt = Path.Combine(Dir, "filepdf.txt");
 
             Assert.True((bool)Programma.Call("ExtractText", pdf, txt));
             Assert.Contains("Relazione geotecnica", File.ReadAllText(txt));
