@@ -191,6 +191,9 @@ namespace briraDor.Tests
         {
             foreach (string f in new[] { "Allegato_B.pdf", "Allegato_B_old.pdf" }) File.Delete(Path.Combine(Dir, f));
 
+            // il resoconto in RTB1 ha righe lunghe: senza a capo automatico Mono non le rimisura ad ogni aggiunta
+            var rtb = Programma.Get<RichTextBox>("RTB1");
+            rtb.WordWrap = false;
             Stampa("RTI", 1, () =>
             {
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
