@@ -298,6 +298,7 @@ namespace briraDor.Tests
             f.cboProgettoTipo.SelectedIndex = 4;
             f.txtMiglioramento.Text = "0,8";
             f.chkGenera_RTI.Checked = false;
+            f.chkGenera_RM.Checked = true;
             f.chkGenera_R8.Checked = false;
             f.txtTitolo_RM.Text = "MATERIALI DELLA SCUOLA";
             f.cboStampaRelazione.SelectedItem = "RM";

@@ -191,13 +191,15 @@ namespace briraDor.Tests
         {
             foreach (string f in new[] { "Allegato_B.pdf", "Allegato_B_old.pdf" }) File.Delete(Path.Combine(Dir, f));
 
-            // il resoconto in RTB1 ha righe lunghe: senza a capo automatico Mono non le rimisura ad ogni aggiunta
-            var rtb = Programma.Get<RichTextBox>("RTB1");
-            rtb.WordWrap = false;
+            // il resoconto riga per riga in RTB1: con la finestra visibile Mono lo rimisura tutto ad ogni riga (minuti)
+            bool visibile = Programma.Main.Visible;
+            Programma.Main.Hide();
+            typeof(Control).GetMethod("DestroyHandle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Programma.Get<RichTextBox>("RTB1"), null);
             Stampa("RTI", 1, () =>
             {
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio_old"));
                 Messaggi(() => Programma.Call("relazione_crea_allegatoB_Lazio"));
+                if (visibile) Programma.Main.Show();
             }, "fileCDGxml", Path.Combine(Dir, "nessunCDG.xml"),
                "fileCDSxml_output", Scrivi(Path.Combine(Dir, "CDSoutput.xml"), "<ROOT><VERIFICHE/></ROOT>"),
                "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto><Committente>Comune di Prova</Committente><Descrizione_sintetica>Scuola media</Descrizione_sintetica><Progettista1>Ing. Rossi</Progettista1></Dati_Progetto>"),
