@@ -55,7 +55,6 @@ namespace briraDor.Tests
         {
             Modelli();
             Programma.Call("nuovo_progetto", false);
-            Programma.Set("DirFile_ext", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "file_ext"));   // Testatina.doc
             var fs = new frmSettings1();
             fs.cboProgettoTipo.SelectedIndex = tipo;
             fs.cboTipoAnalisi.SelectedIndex = 2;                 // dinamica
