@@ -179,19 +179,10 @@ namespace briraDor
             XmlElement p = d.CreateElement("Progetto");
             d.AppendChild(p);
 
+            // dati progetto come li scrive salva_Xml_DatiProgetto, con il nome delle stampe CDS
             XmlElement n = xml_add_file_progetto(d, p, "Dati_Progetto", fileXML_DatiProgetto);
             XmlElement x = xml_nodo_progetto(d, n, "DirPrjCDS", DirPrjCDS);
             x.SetAttribute("NomeStampaCDS", NomeStampaCDS);
-            xml_nodo_progetto(d, n, "Descrizione", Progetto.descrizione);
-            xml_nodo_progetto(d, n, "Descrizione_sintetica", Progetto.descrizione_sintetica);
-            xml_nodo_progetto(d, n, "Progettista1", Progetto.nome_progettista_1);
-            xml_nodo_progetto(d, n, "Progettista2", Progetto.nome_progettista_2);
-            xml_nodo_progetto(d, n, "Committente", Progetto.nome_committente);
-            xml_nodo_progetto(d, n, "Geologo", Progetto.nome_geologo);
-            xml_nodo_progetto(d, n, "Norma", Progetto.Norma.ToString());
-            xml_nodo_progetto(d, n, "Calcolo_TipoAnalisi", Progetto.Calcolo_TipoAnalisi.ToString());
-            xml_nodo_progetto(d, n, "Progetto_Tipo", Progetto.Progetto_Tipo.ToString());
-            xml_nodo_progetto(d, n, "Progetto_SistemaSismoResistente", Progetto.Progetto_SistemaSismoResistente.ToString());
 
             n = d.CreateElement("Files");
             p.AppendChild(n);
