@@ -17,28 +17,7 @@ namespace briraDor.Tests
 
         // esegue a e pompa i messaggi finche' non sono comparsi attesi MessageBox (al massimo 20 s);
         // risponde No a ogni MessageBox e ne restituisce i testi
-        static List<string> Messaggi(Action a, int attesi = 0)
-        {
-            var testi = new List<string>();
-            var t = new System.Windows.Forms.Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    testi.Add((string)f.GetType().GetField("msgbox_text", Tutti).GetValue(f));
-                    f.DialogResult = DialogResult.No;
-                }
-            };
-            t.Start();
-            try
-            {
-                a();
-                for (var fine = DateTime.Now.AddSeconds(20); testi.Count < attesi && DateTime.Now < fine; Thread.Sleep(20))
-                    Application.DoEvents();
-            }
-            finally { t.Stop(); t.Dispose(); }
-            return testi;
-        }
+        static List<string> Messaggi(Action a, int attesi = 0) { return Programma.Messaggi(a, DialogResult.No, attesi); }
 
         // chiama il gestore del menu e restituisce la finestra T che ha aperto
         static T Apre<T>(string gestore) where T : Form

@@ -17,30 +17,7 @@ namespace briraDor.Tests
 
         // risponde ai MessageBox e ai dialoghi modali aperti durante a (timer sul thread del test):
         // ai MessageBox con risposta, ai dialoghi file con nomeFile; restituisce i testi dei MessageBox
-        static List<string> Risposte(Action a, DialogResult risposta, string nomeFile = null)
-        {
-            var msg = new List<string>();
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        msg.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                        f.DialogResult = risposta;
-                    }
-                    else
-                    {
-                        Programma.Get<SaveFileDialog>("saveFileDialog1").FileName = nomeFile;
-                        f.DialogResult = DialogResult.OK;
-                    }
-                }
-            };
-            t.Start();
-            try { a(); } finally { t.Stop(); t.Dispose(); }
-            return msg;
-        }
+        static List<string> Risposte(Action a, DialogResult risposta, string nomeFile = null) { return Programma.Messaggi(a, risposta, 0, true, nomeFile); }
 
         // progetto .krel con tre immagini, due relazioni, dati CDS, PG e report; la cartella CDS esiste
         static string Progetto(string nome, string descrizione)

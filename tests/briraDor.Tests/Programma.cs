@@ -35,6 +35,43 @@ namespace briraDor.Tests
             }
         }
 
+        /// <summary>
+        /// esegue a rispondendo (timer sul thread del test) ai MessageBox con risposta e, se dialoghi, agli altri dialoghi
+        /// modali con OK e il file nomeFile; pompa i messaggi finche' non ne sono comparsi attesi (al massimo 20 s).
+        /// restituisce i testi dei MessageBox
+        /// </summary>
+        public static System.Collections.Generic.List<string> Messaggi(Action a, DialogResult risposta, int attesi = 0, bool dialoghi = false, string nomeFile = null)
+        {
+            var testi = new System.Collections.Generic.List<string>();
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        if (!f.Visible) continue;
+                        testi.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                        f.DialogResult = risposta;
+                    }
+                    else if (dialoghi && f.Modal)
+                    {
+                        Get<SaveFileDialog>("saveFileDialog1").FileName = nomeFile;
+                        f.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            t.Start();
+            try
+            {
+                a();
+                for (var fine = DateTime.Now.AddSeconds(20); testi.Count < attesi && DateTime.Now < fine; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+            }
+            finally { t.Stop(); t.Dispose(); }
+            return testi;
+        }
+
         public static object Call(string nome, params object[] args)
         {
             var m = typeof(frmMain).GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)

@@ -22,38 +22,11 @@ namespace briraDor.Tests
         }
 
         // esegue azione chiudendo con OK i MessageBox che apre (Mono: finestre MessageBoxForm); ne restituisce i testi
-        static List<string> Messaggi(Action azione)
-        {
-            var testi = new List<string>();
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    var fi = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    if (fi == null || !f.Visible) continue;
-                    testi.Add((string)fi.GetValue(f));
-                    f.DialogResult = DialogResult.OK;
-                }
-            };
-            t.Start();
-            try { azione(); } finally { t.Dispose(); }
-            return testi;
-        }
-
-        // i modelli XML\ stanno accanto a briraDor.exe; le relazioni li cercano accanto al programma avviato, qui l'host dei test
-        static void Modelli()
-        {
-            string xml = Path.Combine(Application.StartupPath, "XML");
-            Directory.CreateDirectory(xml);
-            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "XML")))
-                File.Copy(f, Path.Combine(xml, Path.GetFileName(f)), true);
-        }
+        static List<string> Messaggi(Action azione) { return Programma.Messaggi(azione, DialogResult.OK); }
 
         // nuovo progetto, impostazioni scritte da frmSettings1.salva() (tipo progetto, analisi, sistema, relazioni), dati CDS in temp
         static void Progetto(int tipo, string descrizione, string relazioni, bool cds = true)
         {
-            Modelli();
             Programma.Call("nuovo_progetto", false);
             var fs = new frmSettings1();
             fs.cboProgettoTipo.SelectedIndex = tipo;

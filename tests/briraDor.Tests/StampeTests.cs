@@ -16,22 +16,7 @@ namespace briraDor.Tests
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "p10_stampe");
 
         // esegue a chiudendo i MessageBox che apre (su questa macchina nessun programma apre .rtf/.odt/.pdf) e ne restituisce i testi
-        static List<string> Messaggi(Action a)
-        {
-            var msg = new List<string>();
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    msg.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                    f.Close();
-                }
-            };
-            t.Start();
-            try { a(); } finally { t.Dispose(); }
-            return msg;
-        }
+        static List<string> Messaggi(Action a) { return Programma.Messaggi(a, DialogResult.Cancel); }
 
         static string Scrivi(string p, string testo) { File.WriteAllText(p, testo); return p; }
 
