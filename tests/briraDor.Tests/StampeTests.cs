@@ -13,7 +13,7 @@ namespace briraDor.Tests
     /// <summary>stampe: RTF, ODT, testatina Word, Allegato B in pdf, lettura pdf, conversione RTF in txt</summary>
     public class StampeTests
     {
-        static readonly string Dir = Path.Combine(Path.GetTempPath(), "p10_stampe");
+        static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p10_stampe")).FullName;
 
         // esegue a chiudendo i MessageBox che apre (su questa macchina nessun programma apre .rtf/.odt/.pdf) e ne restituisce i testi
         static List<string> Messaggi(Action a) { return Programma.Messaggi(a, DialogResult.Cancel); }
