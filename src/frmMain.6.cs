@@ -204,7 +204,7 @@ namespace briraDor
             xml_nodo_progetto(d, r, "fileCDS_Dutt_ca", fileCDS_Dutt_ca);
             xml_nodo_progetto(d, r, "fileCDS_Dutt_acciaio", fileCDS_Dutt_acciaio);
             xml_nodo_progetto(d, r, "DirRelazioni", Progetto.DirRelazioni);
-            xml_nodo_progetto(d, r, "dirCDS", Progetto.dirCDS);
+            xml_nodo_progetto(d, r, "dirCDS", DirPrjCDS);
 
             n = d.CreateElement("Immagini");
             p.AppendChild(n);

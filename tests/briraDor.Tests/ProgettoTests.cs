@@ -80,7 +80,11 @@ namespace briraDor.Tests
         [Fact]
         public void SalvaPoiApriRidaIlProgetto()
         {
-            Apri(Progetto("scuola", "Ampliamento scuola"));
+            string krel = Progetto("scuola", "Ampliamento scuola"), sol = Path.Combine(Cds, "sol");
+            File.WriteAllText(krel, File.ReadAllText(krel).Replace("<Norma>", "<Relazioni genera='RTI RM' anteoperam='0'><RTI titolo='RELAZIONE TECNICA'/><RM/></Relazioni><Norma>"));
+            Apri(krel);
+            frmMain.DirPrjCDS = sol;   // scelta dal menu File CDS, come file_apri_dirCDS
+            Prj.Progetto_LimiteMiglioramento = 0.7;
             string copia = Path.Combine(Dir, "copia.krel");
             File.Delete(copia);
             Programma.Call("Salva_progetto", copia);
@@ -91,19 +95,21 @@ namespace briraDor.Tests
             Assert.Equal("Ampliamento scuola", Prj.descrizione);
             Assert.Equal("Ing. Rossi", Prj.nome_progettista_1);
             Assert.Equal(new[] { 1, 2, 3 }, new[] { Prj.Norma, Prj.Calcolo_TipoAnalisi, Prj.Progetto_Tipo });
-            Assert.Equal(Cds, frmMain.DirPrjCDS);
+            Assert.Equal(sol, frmMain.DirPrjCDS);
+            Assert.Equal(0.7, Prj.Progetto_LimiteMiglioramento);
             Assert.Equal(Path.Combine(Cds, "STAMPA2.rtf"), frmMain.fileCDS_output);
             Assert.Equal(new[] { "Pianta piano terra", "Prospetto nord", "Sezione A-A" }, Prj.Immagini.Select(i => i.titolo));
             Assert.Equal(new[] { "RTI", "RM" }, frmMain.Relazioni.Select(r => r.nome));
-            Assert.Equal("RELAZIONE SUI MATERIALI", frmMain.Relazioni[1].titolo);
+            Assert.Equal(new[] { "RELAZIONE TECNICA", "RELAZIONE SUI MATERIALI" }, frmMain.Relazioni.Select(r => r.titolo));
             Assert.Contains("24.5", File.ReadAllText(Programma.Get<string>("fileCDSxml_Input")));
             Assert.Contains("voce", File.ReadAllText(Programma.Get<string>("fileXML_PG")));
             Assert.Contains("1001", File.ReadAllText(Programma.Get<string>("fileXML_Report")));
 
             var tv = Programma.Get<TreeView>("TV1");
+            Assert.Equal(2, tv.Nodes[0].Nodes.Count);
             Assert.Equal("Premessa", tv.Nodes[0].Nodes[0].Nodes[0].Text);
             Assert.Equal(new[] { "immagine|0|1", "immagine|0|2", "immagine|0|3" }, tv.Nodes[1].Nodes.Cast<TreeNode>().Select(n => (string)n.Tag));
-            Assert.Contains("dati in: " + Cds, Programma.Main.Text);
+            Assert.Contains("dati in: " + sol, Programma.Main.Text);
             Assert.Contains("light/demo", Programma.Main.Text);
         }
 

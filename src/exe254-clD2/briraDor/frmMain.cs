@@ -35,7 +35,9 @@ namespace briraDor
 
             if (xNode != null)
             {
-                tipo = new clRelazione();
+                tipo = Relazioni.Find(delegate(clRelazione rel) { return (rel.nome == tipoR); });
+                bool nuova = tipo == null;
+                if (nuova) { tipo = new clRelazione(); Relazioni.Add(tipo); }
                 tipo.nome = tipoR;
                 xDoc = new XmlDocument();
                 XmlNode newFirst = xDoc.CreateElement(xNode.Name);
@@ -43,8 +45,7 @@ namespace briraDor
                 newFirst.InnerXml = xNode.InnerXml;
                 tipo.XmlFile = xmlf;
                 xDoc.Save(tipo.XmlFile);
-                Relazioni.Add(tipo);
-                if (xNode.SelectSingleNode("titolo") != null)
+                if (nuova && xNode.SelectSingleNode("titolo") != null)
                     tipo.titolo = xNode.SelectSingleNode("titolo").InnerText;
             }
             xDoc = null;

@@ -86,7 +86,7 @@ namespace briraDor
 
 
                     if (n.SelectSingleNode("Norma") != null) { node = n.SelectSingleNode("Norma"); Progetto.Norma = int.Parse(node.InnerText); }
-                    if (n.SelectSingleNode("Progetto_Tipo") != null) { node = n.SelectSingleNode("Progetto_Tipo"); Progetto.Progetto_Tipo = int.Parse(node.InnerText); }
+                    if (n.SelectSingleNode("Progetto_Tipo") != null) { node = n.SelectSingleNode("Progetto_Tipo"); Progetto.Progetto_Tipo = int.Parse(node.InnerText); if (node.Attributes.GetNamedItem("miglioramento") != null) Progetto.Progetto_LimiteMiglioramento = func_converti_string_to_db(node.Attributes.GetNamedItem("miglioramento").Value); }
 
 
                     if (n.SelectSingleNode("Progetto_SistemaSismoResistente") != null) { node = n.SelectSingleNode("Progetto_SistemaSismoResistente"); Progetto.Progetto_SistemaSismoResistente = int.Parse(node.InnerText); }
