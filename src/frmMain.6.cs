@@ -99,8 +99,33 @@ namespace briraDor
                 salva_testo(tag, true);
                 salva_paragrafo(false);     // riporta nella relazione il paragrafo del file temporaneo (immagini e file aggiunti)
             }
+            else if (tag.StartsWith("savecap|"))
+                salva_capitolo(tag.Split('|')[1], tag.Split('|')[2]);
             else
                 salva_paragrafo(true);
+        }
+
+        //salva nel capitolo (o subcapitolo) della relazione il titolo e il campo stampa della vista del capitolo
+        private void salva_capitolo(string capname, string relazione)
+        {
+            clRelazione rel = Relazioni.Find(delegate(clRelazione l) { return (l.nome == relazione); });
+            if (rel == null || !File.Exists(rel.XmlFile)) return;
+            XmlDocument xXML = new XmlDocument();
+            xXML.Load(rel.XmlFile);
+            XmlNode xNode = xXML.ChildNodes[xXML.ChildNodes.Count - 1];
+            XmlNode xCap = func_xml_cerca_childnode(xNode, "capitolo[@nome='" + capname + "']", 5);
+            if (xCap == null) xCap = func_xml_cerca_childnode(xNode, "subcapitolo[@nome='" + capname + "']", 5);
+            if (xCap == null) { MessageBox.Show("impossibile salvare il capitolo. \n capitolo non trovato"); return; }
+            if (xCap.SelectSingleNode("titolo") == null && xCap.Attributes.GetNamedItem("titolo") != null)
+                ((XmlElement)xCap).SetAttribute("titolo", txt_titolo.Text);
+            else
+            {
+                if (xCap.SelectSingleNode("titolo") == null) xCap.PrependChild(xXML.CreateElement("titolo"));
+                xCap.SelectSingleNode("titolo").InnerText = txt_titolo.Text;
+            }
+            ((XmlElement)xCap).SetAttribute("stampa", chkRel_stampa.Checked ? "1" : "0");
+            xXML.Save(rel.XmlFile);
+            if (TV1.SelectedNode != null) TV1.SelectedNode.Text = txt_titolo.Text;
         }
 
         private void button_refresh_Click(object sender, EventArgs e)
@@ -118,16 +143,17 @@ namespace briraDor
 
         private void ContextMenu1_item_Click(object sender, EventArgs e)
         {
-            // tag dell'etichetta del file: testo_fileext|nome testo|file|temp|xml
-            if (ContextMenu1.SourceControl == null || ContextMenu1.SourceControl.Tag == null) return;
-            string[] par = ContextMenu1.SourceControl.Tag.ToString().Split('|');
-            if (par.Length < 4) return;
-            if (sender == ContextMenu1_item1)
+            // tag della voce (lbl_gen_MouseClick): azione|testo_fileext|nome testo|file|temp|xml
+            ToolStripItem voce = (ToolStripItem)sender;
+            if (voce.Tag == null) return;
+            string[] par = voce.Tag.ToString().Split('|');
+            if (par.Length < 6) return;
+            if (par[0] == "elimina_fileext_from_testo")
             {
-                func_xml_elimina_file_from_testo(par[1], par[3] == "temp", par[2]);
-                ContextMenu1.SourceControl.Visible = false;
+                func_xml_elimina_file_from_testo(par[2], par[4] == "temp", par[3]);
+                visualizza_testo("testo|" + par[2] + "|" + par[5]);
             }
-            else if (File.Exists(par[2])) Process.Start(par[2]);
+            else if (par[0] == "visualizza_fileext_from_testo" && File.Exists(par[3])) Process.Start(par[3]);
         }
 
         #endregion

@@ -748,6 +748,7 @@ namespace briraDor
             this.RTB1.Text = "";
             this.txt_testo.Text = "";
             this.txt_titolo.Visible = true;     // visualizza_testo la nasconde
+            this.testo_add_img.Visible = this.testo_add_file.Visible = this.button_paragrafo_refresh.Visible = false;
             if (mode == "" || mode == "std")
             {
                 this.splitContainer2_VD.Visible = true;

@@ -87,6 +87,7 @@ namespace briraDor
                     splitContainer_right.Panel1Collapsed = true;
                     splitContainer_right.Panel2Collapsed = false;
                     TV1.CheckBoxes = true;
+                    menuStrip_left.Visible = showmode == "";    // importa nel paragrafo (button_Rel_addImg)
                     break;
             }
             Tv1_compila("");

@@ -178,7 +178,19 @@ namespace briraDor.Tests
             Programma.Call("TV1_AfterSelect", null, new TreeViewEventArgs(Nodo(Programma.Get<TreeView>("TV1").Nodes, "capitolo|RTI|cap_02_azioni_costruzione")));
             Assert.Equal("AZIONI SULLA COSTRUZIONE", Programma.Get<TextBox>("txt_titolo").Text);
             Assert.Equal("", testo.Text);
+            Assert.False(Mostrato("testo_add_img") || Mostrato("button_paragrafo_refresh"));
+
+            // titolo del capitolo salvato nella relazione e riletto
+            Programma.Get<TextBox>("txt_titolo").Text = "AZIONI E CARICHI";
+            Assert.Empty(Messaggi(() => Programma.Call("butRelSave_Click", null, EventArgs.Empty)));
+            Assert.Equal("AZIONI E CARICHI", Val(Xml("Relazione_Xml_RTI"), "//capitolo[@nome='cap_02_azioni_costruzione']/titolo"));
+            Programma.Get<TextBox>("txt_titolo").Text = "";
+            Programma.Call("TV1_AfterSelect", null, new TreeViewEventArgs(Nodo(Programma.Get<TreeView>("TV1").Nodes, "capitolo|RTI|cap_02_azioni_costruzione")));
+            Assert.Equal("AZIONI E CARICHI", Programma.Get<TextBox>("txt_titolo").Text);
         }
+
+        // visibilita' impostata sul controllo (Mono), anche con la finestra non mostrata
+        static bool Mostrato(string nome) => (bool)typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Programma.Get<Control>(nome));
 
         [Fact]
         public void Editor_ImmagineEFileDelTestoSalvatiNellaRelazione()
@@ -193,6 +205,7 @@ namespace briraDor.Tests
             Programma.Call("file_carica_img_file", img, false);
 
             ApriTesto("paragrafo|RTI|par_RC_04_Combinazioni_Calcolo|2");
+            Assert.True(Mostrato("testo_add_img") && Mostrato("testo_add_file") && Mostrato("button_paragrafo_refresh"));
             string tag = Programma.Get<Button>("testo_add_img").Tag.ToString();
             Programma.Call("ComminicateFrm", "add_img_testo", tag, new List<string> { "immagine|1|" + img });
             Programma.Call("add_file_testo", tag, file);
@@ -206,6 +219,14 @@ namespace briraDor.Tests
             Assert.Equal(img, par.SelectSingleNode("immagine/@fullfilename").Value);
             Assert.Equal(img, par.SelectSingleNode("subparagrafi/immagine/@fullfilename").Value);
             Assert.Equal(file + "|", par.SelectSingleNode("testo[1]/@fileext").Value);
+
+            // "elimina file" dal menu dell'etichetta del file
+            ApriTesto("paragrafo|RTI|par_RC_04_Combinazioni_Calcolo|2");
+            Programma.Call("lbl_gen_MouseClick", Programma.Get<Panel>("panel_gp_testo_files").Controls[0], new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+            var menu = Programma.Get<ContextMenuStrip>("ContextMenu1");
+            Assert.Contains("calcolo_solaio.txt", Assert.Single(Messaggi(() => Programma.Call("ContextMenu1_item_Click", menu.Items[0], EventArgs.Empty))));
+            Programma.Call("butRelSave_Click", null, EventArgs.Empty);
+            Assert.DoesNotContain(file, Xml("Relazione_Xml_RTI").SelectSingleNode("//paragrafo[@nome='par_RC_04_Combinazioni_Calcolo']/testo[1]/@fileext").Value);
         }
 
         [Fact]

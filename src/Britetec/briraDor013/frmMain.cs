@@ -267,6 +267,7 @@ namespace briraDor {
 
             butRelSave.Tag = "savetesto|" + m_nome + "|" + m_XmlFile;
             testo_add_img.Tag = "addimgtesto|" + m_nome + "|" + m_XmlFile;
+            testo_add_img.Visible = testo_add_file.Visible = true;
 
             msg = "";
             m_class = "";
@@ -863,6 +864,7 @@ namespace briraDor {
                        
 
             imposta_form("paragrafo");
+            button_paragrafo_refresh.Visible = true;
 
 
                 TVleft_compila(node0, rel);
