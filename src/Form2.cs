@@ -75,7 +75,7 @@ namespace briraDor
 
                 if (dr == DialogResult.OK)
                 {
-                    file_apri_relazioniCDS("frequenze", "");
+                    fileCDS_frequenze = file_apri_relazioniCDS("frequenze", "");
                     file_carica_dati_frequenze();//rileggo il file frequenze.xml
 
                 }

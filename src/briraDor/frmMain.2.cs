@@ -1857,11 +1857,11 @@ namespace briraDor
                                     s1 = s1 + " " + lin1.Replace("\t", "").Trim();
                                     lin1 = sr.ReadLine(); if (lin1 == null) { break; }
                                     s1 = s1 + " " + lin1.Replace("\t", "").Trim();
-                                    if (s1.Contains("minore di 1/3")) DatiGenerali.vento_classe_aperture = 0;
-                                    if (s1.Contains("non minore di 1/3")) DatiGenerali.vento_classe_aperture = 1;
-                                    if (s1.Contains("reti opposte")) DatiGenerali.vento_classe_aperture = 2;
+                                    if (s1.Contains("minore di 1/3")) DatiGenerali.vento_classe_aperture = 1;
+                                    if (s1.Contains("non minore di 1/3")) DatiGenerali.vento_classe_aperture = 2;
+                                    if (s1.Contains("reti opposte")) DatiGenerali.vento_classe_aperture = 3;
                                     ((XmlElement)nodex2).SetAttribute("valore", s1);
-                                    nodex2.InnerText = DatiGenerali.vento_classi_aperture[DatiGenerali.vento_classe_aperture];
+                                    nodex2.InnerText = DatiGenerali.vento_classi_aperture[DatiGenerali.vento_classe_aperture - 1];
 
                                     cells = lin1.Split('\t');
                                     if (cells == null) { break; }

@@ -58,6 +58,14 @@ namespace briraDor.Tests
                 "\tSistema Costruttivo Dir.1\tC.A.\tSistema Costruttivo Dir.2\tC.A.",
                 "\tRegolarita' in Altezza\tSI\tRegolarita' in Pianta\tSI",
                 "\tDirezione Sisma (Grd)\t0\tSisma Verticale\tASSENTE",
+                "\tA Z I O N E    V E N T O",
+                "\tZona\tzona 3\tAltitudine (m)\t100",
+                "\tDistanza dalla costa (km)\t20\tTempo di ritorno (anni)\t50",
+                "\tClasse di rugosita'\tB\tCoeff. topografico\t1,00",
+                "\tCoeff. dinamico\t1,00\tCoeff. di attrito\t0,02",
+                "\tVelocita' di riferimento (m/s)\t27\tPressione cinetica (daN/mq)\t45,6",
+                "\tCategoria di esposizione\tIII",
+                "\tClasse aperture\tparete con aperture di superficie", "\tnon minore di 1/3", "\tdi quella totale",
                 "",
                 "ARCHIVIO SEZIONI ASTE IN C.A.O.",
                 "\tTipologia RETTANGOLARE",
@@ -86,6 +94,12 @@ namespace briraDor.Tests
             Assert.Equal("18,20", Val(Xml("fileXML_PG"), "PG/CDS_INPUT/Dati_Generali/Dati_Generali/Max_Dim_Y/@valore"));
             Assert.Equal("18,20", PG1.FindItem("Max. Dim. dir Y").Value);           // la vista Dati Generali dopo l'import
             Assert.Equal(frmMain.fileCDS_input, PG1.FindItem("File Stampa CDS Input").Value);
+
+            // vento: classe delle aperture (B) come le altre scelte numerate da 1
+            Assert.Equal("B", Val(x, "INPUT/DATI_GENERALI/DATI_CALCOLO_VENTO/Classe_aperture"));
+            Programma.Call("PG1_compila", "DatiInpuVento");
+            var aperture = PG1.FindItem("classe aperture");
+            Assert.Equal("B", Enumerable.Range(1, aperture.Constraints.Count).Select(i => aperture.Constraints[i]).Single(c => c.Data.Equals(aperture.Value)).Caption);
         }
 
         [Fact]

@@ -57,6 +57,7 @@ namespace briraDor.Tests
                     else if (dialoghi && f.Modal)
                     {
                         Get<SaveFileDialog>("saveFileDialog1").FileName = nomeFile;
+                        if (nomeFile != null) Get<OpenFileDialog>("openFileDialog1").FileName = nomeFile;
                         f.DialogResult = DialogResult.OK;
                     }
                 }

@@ -246,9 +246,16 @@ namespace briraDor.Tests
         public void ControlloProgettoCDS_RiportaLaMassaEccitata()
         {
             Progetto(1, "", "RTI");
-            File.WriteAllText(P("fileCDSxml_frequenze"), "<DatiFrequenze><FREQUENZE_E_MASSE_ECCITATE MeccX='1' PercX='62,5' MeccY='2' PercY='88,1'/></DatiFrequenze>");
-            var msg = Genera("progettoCDSToolStripMenuItem_Click");
-            Assert.Equal(new[] { "% massa eccitata in direzione X: 62,5\n value: 62,5" }, msg);
+            // nessun file delle frequenze: il controllo lo chiede e legge la stampa CDS scelta
+            File.Delete(P("fileCDSxml_frequenze"));
+            frmMain.fileCDS_frequenze = "";
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p9_img")).FullName, rtf = Path.Combine(dir, "frequenze.rtf");
+            File.WriteAllText(rtf, "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Arial;}}\n" + string.Join("\\par\n", new[] { "\tFREQUENZE E MASSE ECCITATE", "\ta", "\tb", "\tc",
+                "\tMassa Eccitata\t350,2\t92,5\t340,1\t89,9", "\tMassa Totale\t378,6\t\t378,6", "\td", "\te",
+                "\t1\t12,5\t0,503\t5\t0,12\t0,08\t0,25\t0,24\t0,00\t0,31\t210,0\t55,4\t5,1\t1,3", "" }.Select(r => r.Replace("\t", "\\tab "))) + "\\par\n\\par\n}");
+            var msg = Programma.Messaggi(() => Programma.Call("progettoCDSToolStripMenuItem_Click", null, EventArgs.Empty), DialogResult.OK, 0, true, rtf);
+            Assert.StartsWith("Attenzione! non è stato trovato nessun file", msg[0]);
+            Assert.Equal("% massa eccitata in direzione X: 92,5\n value: 92,5", msg.Last());
         }
     }
 }
