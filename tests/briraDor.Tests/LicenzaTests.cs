@@ -144,9 +144,15 @@ namespace briraDor.Tests
         [Fact]
         public void MenuTestApreLeSueFinestre()
         {
-            Apre<frmTestDeD>("deDToolStripMenuItem_Click").Close();
+            // un file lasciato sulla finestra DeD e' elencato
+            var ded = Apre<frmTestDeD>("deDToolStripMenuItem_Click");
+            var dati = new DataObject(DataFormats.FileDrop, new[] { "/tmp/pianta.png" });
+            ded.GetType().GetMethod("frmTestDeD_DragDrop", Tutti).Invoke(ded, new object[] { ded, new DragEventArgs(dati, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+            Assert.Equal("/tmp/pianta.png", Assert.Single(((ListBox)Campo(ded, "lstDrop")).Items.Cast<object>()));
+            ded.Close();
             var film = Apre<frmFilmati>("toolStripMenuItem1_Click");
             Assert.True(film.TopMost);
+            Assert.IsType<WebBrowser>(Assert.Single(film.Controls.Cast<Control>()));   // la pagina dei filmati (qui senza motore web resta vuota)
             film.Close();
             Apre<frmAllegati>("elencoAllegatiToolStripMenuItem_Click").Close();
         }
