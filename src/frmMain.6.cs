@@ -116,13 +116,9 @@ namespace briraDor
             XmlNode xCap = func_xml_cerca_childnode(xNode, "capitolo[@nome='" + capname + "']", 5);
             if (xCap == null) xCap = func_xml_cerca_childnode(xNode, "subcapitolo[@nome='" + capname + "']", 5);
             if (xCap == null) { MessageBox.Show("impossibile salvare il capitolo. \n capitolo non trovato"); return; }
-            if (xCap.SelectSingleNode("titolo") == null && xCap.Attributes.GetNamedItem("titolo") != null)
-                ((XmlElement)xCap).SetAttribute("titolo", txt_titolo.Text);
-            else
-            {
-                if (xCap.SelectSingleNode("titolo") == null) xCap.PrependChild(xXML.CreateElement("titolo"));
-                xCap.SelectSingleNode("titolo").InnerText = txt_titolo.Text;
-            }
+            //il titolo dove lo legge visualizza_capitolo: nodo titolo, altrimenti attributo
+            if (xCap.SelectSingleNode("titolo") != null) xCap.SelectSingleNode("titolo").InnerText = txt_titolo.Text;
+            else ((XmlElement)xCap).SetAttribute("titolo", txt_titolo.Text);
             ((XmlElement)xCap).SetAttribute("stampa", chkRel_stampa.Checked ? "1" : "0");
             xXML.Save(rel.XmlFile);
             if (TV1.SelectedNode != null) TV1.SelectedNode.Text = txt_titolo.Text;

@@ -1,26 +1,14 @@
-using System;
 using System.Windows.Forms;
 
 namespace briraDor
 {
-	/// <summary>filmati del programma: la pagina dei video sul sito del produttore (indirizzo come in frmWeb)</summary>
-	public partial class frmFilmati : Form
+	/// <summary>filmati del programma: la pagina dei video sul sito del produttore, una pagina di frmWeb</summary>
+	public partial class frmFilmati : frmWeb
 	{
         public frmFilmati()
 		{
 			InitializeComponent();
+			modo = "filmati";
 		}
-
-        private void frmFilmati_Load(object sender, EventArgs e)
-        {
-            try
-            {
-                wB1.Navigate(frmWeb.indirizzo_sito + "&mode=filmati");
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Impossibile aprire la pagina:\n" + ex.Message);
-            }
-        }
 	}
 }

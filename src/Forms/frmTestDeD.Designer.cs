@@ -39,13 +39,10 @@ namespace briraDor
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.AllowDrop = true;
 			this.ClientSize = new System.Drawing.Size(400, 300);
 			this.Controls.Add(this.lstDrop);
 			this.Name = "frmTestDeD";
 			this.Text = "Test DeD";
-			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.frmTestDeD_DragEnter);
-			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.frmTestDeD_DragDrop);
 			this.ResumeLayout(false);
 
 		}

@@ -10,7 +10,7 @@ namespace briraDor
 	public partial class frmWeb : Form
 	{
         // indirizzo dell'applicazione web del produttore (come in chk_update)
-        internal const string indirizzo_sito = "https://www.updates.example/sw/app/index.php?sw=relazioni";
+        private const string indirizzo_sito = "https://www.updates.example/sw/app/index.php?sw=relazioni";
 
         public string modo = "";
 

@@ -12,7 +12,7 @@ namespace briraDor.Tests
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "p8_cds");
 
         // stampa CDS in RTF: una riga per paragrafo, colonne separate da \tab (cio' che file_RTF_txt rende con tabulazioni)
-        static string Stampa(string nome, params string[] righe)
+        internal static string Stampa(string nome, params string[] righe)
         {
             Directory.CreateDirectory(Dir);
             string p = Path.Combine(Dir, nome);

@@ -73,6 +73,9 @@ namespace briraDor.Tests
             return testi;
         }
 
+        // visibilita' impostata sul controllo (Mono), anche con la finestra non mostrata
+        public static bool Mostrato(Control c) => (bool)typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+
         public static object Call(string nome, params object[] args)
         {
             var m = typeof(frmMain).GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)

@@ -197,7 +197,7 @@ namespace briraDor.Tests
             Assert.Equal(4, nodi.Count);
             nodi[0].Checked = true;
             nodi[2].Checked = true;
-            Assert.True((bool)typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Campo<MenuStrip>(f, "menuStrip_left")));   // "importa" mostrato
+            Assert.True(Programma.Mostrato(Campo<MenuStrip>(f, "menuStrip_left")));   // "importa" mostrato
             Chiama(f, "importaToolStripMenuItem_Click", f, EventArgs.Empty);
             var xd = new XmlDocument();
             xd.Load(frmMain.fileXML_Temp);

@@ -189,8 +189,7 @@ namespace briraDor.Tests
             Assert.Equal("AZIONI E CARICHI", Programma.Get<TextBox>("txt_titolo").Text);
         }
 
-        // visibilita' impostata sul controllo (Mono), anche con la finestra non mostrata
-        static bool Mostrato(string nome) => (bool)typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Programma.Get<Control>(nome));
+        static bool Mostrato(string nome) => Programma.Mostrato(Programma.Get<Control>(nome));
 
         [Fact]
         public void Editor_ImmagineEFileDelTestoSalvatiNellaRelazione()
@@ -249,10 +248,9 @@ namespace briraDor.Tests
             // nessun file delle frequenze: il controllo lo chiede e legge la stampa CDS scelta
             File.Delete(P("fileCDSxml_frequenze"));
             frmMain.fileCDS_frequenze = "";
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p9_img")).FullName, rtf = Path.Combine(dir, "frequenze.rtf");
-            File.WriteAllText(rtf, "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Arial;}}\n" + string.Join("\\par\n", new[] { "\tFREQUENZE E MASSE ECCITATE", "\ta", "\tb", "\tc",
+            string rtf = ImportCDSTests.Stampa("frequenze.rtf", "\tFREQUENZE E MASSE ECCITATE", "\ta", "\tb", "\tc",
                 "\tMassa Eccitata\t350,2\t92,5\t340,1\t89,9", "\tMassa Totale\t378,6\t\t378,6", "\td", "\te",
-                "\t1\t12,5\t0,503\t5\t0,12\t0,08\t0,25\t0,24\t0,00\t0,31\t210,0\t55,4\t5,1\t1,3", "" }.Select(r => r.Replace("\t", "\\tab "))) + "\\par\n\\par\n}");
+                "\t1\t12,5\t0,503\t5\t0,12\t0,08\t0,25\t0,24\t0,00\t0,31\t210,0\t55,4\t5,1\t1,3", "");
             var msg = Programma.Messaggi(() => Programma.Call("progettoCDSToolStripMenuItem_Click", null, EventArgs.Empty), DialogResult.OK, 0, true, rtf);
             Assert.StartsWith("Attenzione! non è stato trovato nessun file", msg[0]);
             Assert.Equal("% massa eccitata in direzione X: 92,5\n value: 92,5", msg.Last());
