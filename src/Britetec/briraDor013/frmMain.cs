@@ -1007,16 +1007,16 @@ namespace briraDor {
             if (ar_tag.Length > 3 && ar_tag[3] != "")
                 idx_testo = int.Parse(ar_tag[3]);
 
-            if (!(idx_testo < node_sub.ChildNodes.Count))
+            XmlNodeList lista_testi = node_sub.SelectNodes("testo");
+            if (!(idx_testo < lista_testi.Count))
                 idx_testo = 0;
 
-            XmlNode node_testo = node_sub.SelectNodes("testo")[idx_testo];
+            XmlNode node_testo = lista_testi[idx_testo];
 
             //immagini già presenti dopo il testo
             List<XmlNode> lista_img = new List<XmlNode>();
-            for (int k = idx_testo + 1; k < node_sub.ChildNodes.Count; k++)
+            for (XmlNode xn = (node_testo == null) ? null : node_testo.NextSibling; xn != null; xn = xn.NextSibling)
             {
-                XmlNode xn = node_sub.ChildNodes[k];
                 if (xn.Name != "immagine")
                     break;
 
