@@ -75,6 +75,11 @@ namespace briraDor
             }
 
             //rigenera la relazione da file base xml
+            if (!esisteRM)
+            {
+                MessageBox.Show("Attenzione! Impossibile creare la relazione sui materiali (RM).\n Manca il file base xml");
+                return;
+            }
             Doc1.Load(nomefile_xml_base);
             if ( Doc1.ChildNodes.Count < 1 ) return;
 
