@@ -604,6 +604,7 @@ namespace briraDor
 
 
                     MessageBox.Show("Attenzione! non è possibile caricare il file di stampe CDS. \n Chiudere il file (se aperto da un'altra applicazione) e riprovare");
+                    return false;
 
                    
                 }
