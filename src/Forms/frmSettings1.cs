@@ -196,7 +196,7 @@ namespace briraDor
                 imposta_attributo(node, "titolo", controllo_titolo(r).Text.Trim());
                 string[] v = stampa_rel[r];
                 imposta_attributo(node, "NpagIn", v[0].Trim());
-                imposta_attributo(node, "margini", v[1].Trim('|', ' '));
+                imposta_attributo(node, "margini", v[1].TrimEnd('|', ' '));
                 imposta_attributo(node, "header", v[2]);
                 imposta_attributo(node, "footer", v[3]);
                 if (r == "RM") node.SetAttribute("tipo_relazione", cboTipoRM.Text);
