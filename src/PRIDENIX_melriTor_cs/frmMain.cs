@@ -267,7 +267,7 @@ namespace briraDor
                 w_varOut = arr_varOut[1];
                 str_testo1 = arr_varOut[0];
                 xTesto.InnerText = str_testo1;
-                msg = msg + w_varOut + "|";
+                if (w_varOut != "") msg = msg + w_varOut + "|";
                 if (xTesto.InnerText.Contains("%%") && msg == "")
                 {
                     msg = "mencano alcune informazioni del progetto";
@@ -278,7 +278,7 @@ namespace briraDor
             if (msg != "")
             {
                 ((XmlElement)xTesto).SetAttribute("imgindex", "11");
-                w_varOut = w_varOut + msg;
+                w_varOut = msg;
             }
 
             if (str_request != "0" && str_chkvalue != "" && str_chkvalue != "file/testo")
@@ -337,7 +337,7 @@ namespace briraDor
                 w_varOut = arr_varOut[1];
                 str_testo1 = arr_varOut[0];
                 xTesto.InnerText = str_testo1;
-                msg = msg + w_varOut + "|";
+                if (w_varOut != "") msg = msg + w_varOut + "|";
                 if (xTesto.InnerText.Contains("%%") && msg == "")
                 {
                     msg = "mencano alcune informazioni del progetto";
@@ -350,7 +350,7 @@ namespace briraDor
             if (msg != "")
             {
                 ((XmlElement)xTesto).SetAttribute("imgindex", "11");
-                w_varOut = w_varOut + msg;
+                w_varOut = msg;
             }
 
             if (imginserito && str_request == "1") ((XmlElement)xTesto).SetAttribute("request", "0");
@@ -425,6 +425,12 @@ namespace briraDor
                         break;
                     case "14.0":      // Microsoft Office 2010
                         versionString = "2010";
+                        break;
+                    case "15.0":      // Microsoft Office 2013
+                        versionString = "2013";
+                        break;
+                    case "16.0":      // Microsoft Office 2016
+                        versionString = "2016";
                         break;
                     default:
                         versionString = "Too Old!";
@@ -678,8 +684,10 @@ namespace briraDor
                 openFileDialog1.ShowDialog();
                 //save
                 if (!File.Exists(openFileDialog1.FileName)) fileNomeStr = System.Windows.Forms.Application.StartupPath + "\\temp\\Relazione_legno.rtf";
+                else fileNomeStr = openFileDialog1.FileName;
                 FileInfo fPath = new FileInfo(fileNomeStr);
                 directory = fPath.Directory.FullName;
+                fileNomeStr = fPath.Name;
                 if (!Directory.Exists(DirPrjCDS)) DirPrjCDS = directory;
             }
 
