@@ -63,10 +63,11 @@ namespace briraDor
             if (cnt == 4) return;
 
             List<XmlNode> imgnodeslist = new List<XmlNode>();
-            foreach (XmlNode el in testo.ChildNodes)
+            foreach (XmlNode el in testo.ChildNodes.Cast<XmlNode>().ToList())
             {
                 if (el.Name == "immagine") testo.RemoveChild(el);
             }
+            while (testo.NextSibling != null && testo.NextSibling.Name == "immagine" && testo.NextSibling.Attributes.GetNamedItem("rndname") != null) testo.ParentNode.RemoveChild(testo.NextSibling);
             clImg imgx = new clImg();
             ((XmlElement)testo).SetAttribute("imglist", "");
 
@@ -259,8 +260,8 @@ namespace briraDor
             DialogResult result;
 
             this.folderBrowserDialog1.SelectedPath = DirPrjCDS;
-            this.folderBrowserDialog1.ShowDialog();
             this.folderBrowserDialog1.Description = "Progetto attuale: " + DirPrjCDS;
+            if (this.folderBrowserDialog1.ShowDialog() != DialogResult.OK) return;
             exitdir = File.Exists(this.folderBrowserDialog1.SelectedPath + "\\critgeo.dat");
 
             if (DirPrjCDS != "" && DirPrjCDS == this.folderBrowserDialog1.SelectedPath)
@@ -560,6 +561,8 @@ namespace briraDor
             foreach (string a in files)
             {
                 f = a;
+                result = DialogResult.Retry;
+                string t = tipo == "" ? new[] { "input", "output", "outputPO", "murature", "cdg", "frequenze" }[cnt] : tipo;
                 if (!File.Exists(f) && f != "")
                 {
                     p0 = "Attenzione! il file " + commenti[cnt] + " " + f + " non esiste";
@@ -567,15 +570,15 @@ namespace briraDor
                     result = MessageBox.Show(p0, "warning", MessageBoxButtons.OKCancel);
                     if (result == DialogResult.Cancel) return;
                 }
-                if ((result == DialogResult.OK || open) && tipo != "input")
+                if ((result == DialogResult.OK || open) && t != "input")
                 {
-                    f= file_apri_relazioniCDS(tipo, DirPrjCDS);
-                    if (tipo == "output") fileCDS_output = f;
-                    if (tipo == "outputPO") fileCDS_outputPO = f;
-                    if (tipo == "murature") fileCDS_murature = f;
-                    if (tipo == "murtag") fileCDS_setti = f;
-                    if (tipo == "cdg") fileCDG = f;
-                    if (tipo == "frequenze") fileCDS_frequenze = f;
+                    f= file_apri_relazioniCDS(t, DirPrjCDS);
+                    if (t == "output") fileCDS_output = f;
+                    if (t == "outputPO") fileCDS_outputPO = f;
+                    if (t == "murature") fileCDS_murature = f;
+                    if (t == "murtag") fileCDS_setti = f;
+                    if (t == "cdg") fileCDG = f;
+                    if (t == "frequenze") fileCDS_frequenze = f;
                     while (segue)
                     {
                         break;
