@@ -165,7 +165,7 @@ namespace briraDor
         }
         public double vento_pressione_rif()
         {
-            double pb = 0.5 * 1.25 * vento_velocita_rif_vb;
+            double pb = 0.5 * 1.25 * vento_velocita_rif_vb * vento_velocita_rif_vb;
             return pb;
         }
 
