@@ -569,7 +569,7 @@ namespace briraDor
                                         }
                                     }
                                     bsx = Xml_CDG.SelectSingleNode("STRATIGRAFIE/STRATIGRAFIA/trave");
-                                    if (bsx != null) bsx = Xml_CDG.SelectSingleNode("STRATIGRAFIE/STRATIGRAFIA[@tipo='platea']");
+                                    if (bsx == null) bsx = Xml_CDG.SelectSingleNode("STRATIGRAFIE/STRATIGRAFIA[@tipo='platea']");
                                     if (bsx != null)
                                     {
                                         foreach (XmlNode xN_loopVariable in bsx.SelectNodes("strato"))
@@ -1248,18 +1248,18 @@ namespace briraDor
                                             {
                                                 kXmlL[345].InnerText = str;
                                                 kXmlL[346].InnerText = str;
-                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[322].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[323].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[324].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[325].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[326].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[350].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[351].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[352].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[353].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[354].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[355].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[356].InnerText = xN.InnerText;
+                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[322].InnerText = xN.Attributes.GetNamedItem("fm").Value;
+                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[323].InnerText = xN.Attributes.GetNamedItem("tau0").Value;
+                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[324].InnerText = xN.Attributes.GetNamedItem("ModE").Value;
+                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[325].InnerText = xN.Attributes.GetNamedItem("ModG").Value;
+                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[326].InnerText = xN.Attributes.GetNamedItem("Peso").Value;
+                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[350].InnerText = xN.Attributes.GetNamedItem("Malta_Buona").Value;
+                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[351].InnerText = xN.Attributes.GetNamedItem("Giunti_Sottili").Value;
+                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[352].InnerText = xN.Attributes.GetNamedItem("Ricorsi_Listat").Value;
+                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[353].InnerText = xN.Attributes.GetNamedItem("Conness_Trasvers").Value;
+                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[354].InnerText = xN.Attributes.GetNamedItem("Nucleo_Scadente").Value;
+                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[355].InnerText = xN.Attributes.GetNamedItem("Iniezion_Leganti").Value;
+                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[356].InnerText = xN.Attributes.GetNamedItem("Intonaco_Armato").Value;
 
                                             }
                                         }
@@ -1270,20 +1270,20 @@ namespace briraDor
                                             if (xN.Attributes.GetNamedItem("Descrizione_Estesa") != null) str = xN.Attributes.GetNamedItem("Descrizione_Estesa").Value;
                                             if (xN.Attributes.GetNamedItem("Malta_Buona") != null)
                                             {
-                                                kXmlL[344].InnerText = xN.InnerText;
-                                                kXmlL[347].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[327].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[328].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[329].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[330].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[331].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[357].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[358].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[359].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[360].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[361].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[362].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[363].InnerText = xN.InnerText;
+                                                kXmlL[344].InnerText = str;
+                                                kXmlL[347].InnerText = str;
+                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[327].InnerText = xN.Attributes.GetNamedItem("fm").Value;
+                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[328].InnerText = xN.Attributes.GetNamedItem("tau0").Value;
+                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[329].InnerText = xN.Attributes.GetNamedItem("ModE").Value;
+                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[330].InnerText = xN.Attributes.GetNamedItem("ModG").Value;
+                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[331].InnerText = xN.Attributes.GetNamedItem("Peso").Value;
+                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[357].InnerText = xN.Attributes.GetNamedItem("Malta_Buona").Value;
+                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[358].InnerText = xN.Attributes.GetNamedItem("Giunti_Sottili").Value;
+                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[359].InnerText = xN.Attributes.GetNamedItem("Ricorsi_Listat").Value;
+                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[360].InnerText = xN.Attributes.GetNamedItem("Conness_Trasvers").Value;
+                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[361].InnerText = xN.Attributes.GetNamedItem("Nucleo_Scadente").Value;
+                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[362].InnerText = xN.Attributes.GetNamedItem("Iniezion_Leganti").Value;
+                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[363].InnerText = xN.Attributes.GetNamedItem("Intonaco_Armato").Value;
 
                                             }
                                         }
@@ -1295,20 +1295,20 @@ namespace briraDor
                                             if (xN.Attributes.GetNamedItem("Descrizione_Estesa") != null) str = xN.Attributes.GetNamedItem("Descrizione_Estesa").Value;
                                             if (xN.Attributes.GetNamedItem("Malta_Buona") != null)
                                             {
-                                                kXmlL[343].InnerText = xN.InnerText;
-                                                kXmlL[349].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[332].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[333].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[334].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[335].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[336].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[365].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[366].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[367].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[368].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[369].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[364].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[370].InnerText = xN.InnerText;
+                                                kXmlL[343].InnerText = str;
+                                                kXmlL[349].InnerText = str;
+                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[332].InnerText = xN.Attributes.GetNamedItem("fm").Value;
+                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[333].InnerText = xN.Attributes.GetNamedItem("tau0").Value;
+                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[334].InnerText = xN.Attributes.GetNamedItem("ModE").Value;
+                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[335].InnerText = xN.Attributes.GetNamedItem("ModG").Value;
+                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[336].InnerText = xN.Attributes.GetNamedItem("Peso").Value;
+                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[365].InnerText = xN.Attributes.GetNamedItem("Malta_Buona").Value;
+                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[366].InnerText = xN.Attributes.GetNamedItem("Giunti_Sottili").Value;
+                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[367].InnerText = xN.Attributes.GetNamedItem("Ricorsi_Listat").Value;
+                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[368].InnerText = xN.Attributes.GetNamedItem("Conness_Trasvers").Value;
+                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[369].InnerText = xN.Attributes.GetNamedItem("Nucleo_Scadente").Value;
+                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[364].InnerText = xN.Attributes.GetNamedItem("Iniezion_Leganti").Value;
+                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[370].InnerText = xN.Attributes.GetNamedItem("Intonaco_Armato").Value;
 
                                             }
                                         }
@@ -1320,20 +1320,20 @@ namespace briraDor
                                             if (xN.Attributes.GetNamedItem("Descrizione_Estesa") != null) str = xN.Attributes.GetNamedItem("Descrizione_Estesa").Value;
                                             if (xN.Attributes.GetNamedItem("Malta_Buona") != null)
                                             {
-                                                kXmlL[342].InnerText = xN.InnerText;
-                                                kXmlL[348].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[337].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[338].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[339].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[340].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[341].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[372].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[373].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[374].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[375].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[376].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[371].InnerText = xN.InnerText;
-                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[377].InnerText = xN.InnerText;
+                                                kXmlL[342].InnerText = str;
+                                                kXmlL[348].InnerText = str;
+                                                if (xN.Attributes.GetNamedItem("fm") != null) kXmlL[337].InnerText = xN.Attributes.GetNamedItem("fm").Value;
+                                                if (xN.Attributes.GetNamedItem("tau0") != null) kXmlL[338].InnerText = xN.Attributes.GetNamedItem("tau0").Value;
+                                                if (xN.Attributes.GetNamedItem("ModE") != null) kXmlL[339].InnerText = xN.Attributes.GetNamedItem("ModE").Value;
+                                                if (xN.Attributes.GetNamedItem("ModG") != null) kXmlL[340].InnerText = xN.Attributes.GetNamedItem("ModG").Value;
+                                                if (xN.Attributes.GetNamedItem("Peso") != null) kXmlL[341].InnerText = xN.Attributes.GetNamedItem("Peso").Value;
+                                                if (xN.Attributes.GetNamedItem("Malta_Buona") != null) kXmlL[372].InnerText = xN.Attributes.GetNamedItem("Malta_Buona").Value;
+                                                if (xN.Attributes.GetNamedItem("Giunti_Sottili") != null) kXmlL[373].InnerText = xN.Attributes.GetNamedItem("Giunti_Sottili").Value;
+                                                if (xN.Attributes.GetNamedItem("Ricorsi_Listat") != null) kXmlL[374].InnerText = xN.Attributes.GetNamedItem("Ricorsi_Listat").Value;
+                                                if (xN.Attributes.GetNamedItem("Conness_Trasvers") != null) kXmlL[375].InnerText = xN.Attributes.GetNamedItem("Conness_Trasvers").Value;
+                                                if (xN.Attributes.GetNamedItem("Nucleo_Scadente") != null) kXmlL[376].InnerText = xN.Attributes.GetNamedItem("Nucleo_Scadente").Value;
+                                                if (xN.Attributes.GetNamedItem("Iniezion_Leganti") != null) kXmlL[371].InnerText = xN.Attributes.GetNamedItem("Iniezion_Leganti").Value;
+                                                if (xN.Attributes.GetNamedItem("Intonaco_Armato") != null) kXmlL[377].InnerText = xN.Attributes.GetNamedItem("Intonaco_Armato").Value;
 
                                             }
                                         }
