@@ -86,7 +86,7 @@ namespace briraDor
                 saveFileDialog1.FileName = "melriTor.zip";
                 saveFileDialog1.InitialDirectory = frmMain.DirPrjCDS + "\\" + frmMain.DirRelazioni;
                 saveFileDialog1.Filter = "file zip (*.zip)|*.zip";
-                saveFileDialog1.ShowDialog();
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
      
                 zip.Save(saveFileDialog1.FileName);
 

@@ -58,7 +58,10 @@ namespace briraDor.Tests
                     {
                         Get<SaveFileDialog>("saveFileDialog1").FileName = nomeFile;
                         if (nomeFile != null) Get<OpenFileDialog>("openFileDialog1").FileName = nomeFile;
-                        f.DialogResult = DialogResult.OK;
+                        // il dialogo file di Mono risponde OK solo dal suo pulsante, col nome scritto nella sua casella
+                        var nome = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        if (nome != null && nomeFile != null) { nome.Text = nomeFile; ((Button)f.AcceptButton).PerformClick(); }
+                        else f.DialogResult = DialogResult.OK;
                     }
                 }
             };
