@@ -657,13 +657,13 @@ namespace briraDor
                                                     ((XmlElement)itemNode).SetAttribute("sisma_SLO", fields[col++].Trim());
                                                     calcValue = 0.0;
                                                     limitValue = 0.0;
-                                                    if (fields[col].Trim() != "")
-                                                    {
-                                                        calcValue = func_converti_string_to_db(fields[col].Trim());
-                                                    }
                                                     if (hasComb > 0)
                                                     {
                                                         ((XmlElement)itemNode).SetAttribute("sisma_SLO_nComb", fields[col++].Trim());
+                                                    }
+                                                    if (fields[col].Trim() != "")
+                                                    {
+                                                        calcValue = func_converti_string_to_db(fields[col].Trim());
                                                     }
                                                     ((XmlElement)itemNode).SetAttribute("sp_calc_SLO", fields[col++].Trim());
                                                     if (fields[col].Trim() != "")
@@ -700,8 +700,8 @@ namespace briraDor
                                                 {
                                                     status[1] = "NON EFFETTUATO";
                                                 }
-                                                ((XmlElement)displacementNode).SetAttribute("SLD", status[1]);
-                                                ((XmlElement)displacementNode).SetAttribute("SLO", status[0]);
+                                                ((XmlElement)displacementNode).SetAttribute("SLD", status[0]);
+                                                ((XmlElement)displacementNode).SetAttribute("SLO", status[1]);
                                                 pgItemNode = pgDoc.CreateElement("SLD");
                                                 categNode.AppendChild(pgItemNode);
                                                 ((XmlElement)pgItemNode).SetAttribute("level", "item");
