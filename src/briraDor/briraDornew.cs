@@ -259,6 +259,7 @@ namespace briraDor {
                 return null;
 
             if (xDoc == null) xDoc = xOrig.OwnerDocument;
+            if (xOrig.NodeType != XmlNodeType.Element) return xDoc.ImportNode(xOrig, true);
             if (newname == "") newname = xOrig.Name;
 
             XmlNode xTarg = xDoc.CreateElement(newname);
