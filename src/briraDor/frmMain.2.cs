@@ -2662,7 +2662,7 @@ namespace briraDor
                                 }
                                 s = cells[indice + 1].Trim();
 
-                                if (!setti_list.Contains(s))
+                                if (!("|" + setti_list).Contains("|" + s + "|"))
                                     setti_list = setti_list + s + "|";
 
                                 lin1 = sr.ReadLine();
@@ -2733,7 +2733,7 @@ namespace briraDor
                                     s = "elevazione";
                                     if (func_converti_string_to_db(cells[indice + 4]) > 0 || cells[indice + 4] == "0,0") { s = "fondazione"; }
                                     s = cells[indice + 2].Trim() + "_" + s + "_" + cells[indice + 5].Trim(); // cpe_elevazione_143
-                                    if (!piastre_list.Contains(s)) piastre_list = piastre_list + s + "|";
+                                    if (!("|" + piastre_list).Contains("|" + s + "|")) piastre_list = piastre_list + s + "|";
                                 }
 
                                 lin1 = sr.ReadLine();
@@ -2810,7 +2810,7 @@ namespace briraDor
                                 s = "elevazione";
                                 if (func_converti_string_to_db(cells[indice + 12]) > 0) { s = "fondazione"; }
                                 s = cells[indice + 10].Trim() + "_" + s + "_" + cells[indice + 13]; // cpe_elevazione_143
-                                if (!piastre_list.Contains(s)) piastre_list = piastre_list + s + "|";
+                                if (!("|" + piastre_list).Contains("|" + s + "|")) piastre_list = piastre_list + s + "|";
 
                                 lin1 = sr.ReadLine();
                                 if (cells == null) { break; }
@@ -3541,12 +3541,12 @@ namespace briraDor
                                 foreach (XmlAttribute ax in node_PGrif.Attributes) { ((XmlElement)xNode_Mat2).SetAttribute(ax.Name, ax.Value); }
                                 foreach (XmlAttribute ax in node_PGrif.ParentNode.Attributes) { mat_Vm = ax.Name + "_3"; ((XmlElement)xNode_Mat).SetAttribute(mat_Vm, ax.Value); }
                             }
-                            if (xNode_Mat.Attributes.GetNamedItem("Descrizione_Estesa") != null) mmc.descrizione_estesa = xNode_Mat.Attributes.GetNamedItem("descrizione_estesa").Value;
-                            if (xNode_Mat.Attributes.GetNamedItem("fm") != null) mmc.fm = xNode_Mat.Attributes.GetNamedItem("fm").Value;
-                            if (xNode_Mat.Attributes.GetNamedItem("tau0") != null) mmc.tau0 = xNode_Mat.Attributes.GetNamedItem("tau0").Value;
-                            if (xNode_Mat.Attributes.GetNamedItem("tau0") != null) mmc.tau0 = xNode_Mat.Attributes.GetNamedItem("tau0").Value;
-                            if (xNode_Mat.Attributes.GetNamedItem("ModE") != null) mmc.Ebase = xNode_Mat.Attributes.GetNamedItem("E").Value;
-                            if (xNode_Mat.Attributes.GetNamedItem("ModG") != null) mmc.Gbase = xNode_Mat.Attributes.GetNamedItem("ModG").Value;
+                            if (xNode_Mat2.Attributes.GetNamedItem("Descrizione_Estesa") != null) mmc.descrizione_estesa = xNode_Mat2.Attributes.GetNamedItem("Descrizione_Estesa").Value;
+                            if (xNode_Mat2.Attributes.GetNamedItem("fm") != null) mmc.fm = xNode_Mat2.Attributes.GetNamedItem("fm").Value;
+                            if (xNode_Mat2.Attributes.GetNamedItem("tau0") != null) mmc.tau0 = xNode_Mat2.Attributes.GetNamedItem("tau0").Value;
+                            if (xNode_Mat2.Attributes.GetNamedItem("tau0") != null) mmc.tau0 = xNode_Mat2.Attributes.GetNamedItem("tau0").Value;
+                            if (xNode_Mat2.Attributes.GetNamedItem("ModE") != null) mmc.Ebase = xNode_Mat2.Attributes.GetNamedItem("ModE").Value;
+                            if (xNode_Mat2.Attributes.GetNamedItem("ModG") != null) mmc.Gbase = xNode_Mat2.Attributes.GetNamedItem("ModG").Value;
                         }
                         node_CAS2 = xNode_Mat;
                         if (node_CAS2 != null) { mat_filadestre = ""; if (node_CAS2.Attributes.GetNamedItem("UM_1") != null) mat_filadestre = node_CAS2.Attributes.GetNamedItem("UM_1").Value; }
