@@ -529,7 +529,7 @@ namespace briraDor
                             }
                             //cerca fondazione a trave
                             node = nodeRoot_cdg.SelectSingleNode("STRATIGRAFIE/STRATIGRAFIA/trave");
-                            if (node != null) node = nodeRoot_cdg.SelectSingleNode("STRATIGRAFIE/STRATIGRAFIA[@tipo='platea']"); ;
+                            if (node == null) node = nodeRoot_cdg.SelectSingleNode("STRATIGRAFIE/STRATIGRAFIA[@tipo='platea']"); ;
                             if (node != null)
                             {
                                 foreach (object oo in node.SelectNodes("strato"))
@@ -1141,20 +1141,20 @@ namespace briraDor
                                         nnlist[345].InnerText = sin;       //irregolari
                                         nnlist[346].InnerText = sin;         //in mattoni pieni
 
-                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[322].InnerText = node.InnerText;               //tipo A fm
-                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[323].InnerText = node.InnerText;               //tipo A tau0
-                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[324].InnerText = node.InnerText;               //tipo A Moduli E
-                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[325].InnerText = node.InnerText;               //tipo A Modulo G
-                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[326].InnerText = node.InnerText;               //tipo A Peso
+                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[322].InnerText = node.Attributes.GetNamedItem("fm").Value;               //tipo A fm
+                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[323].InnerText = node.Attributes.GetNamedItem("tau0").Value;               //tipo A tau0
+                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[324].InnerText = node.Attributes.GetNamedItem("ModE").Value;               //tipo A Moduli E
+                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[325].InnerText = node.Attributes.GetNamedItem("ModG").Value;               //tipo A Modulo G
+                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[326].InnerText = node.Attributes.GetNamedItem("Peso").Value;               //tipo A Peso
 
 
-                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[350].InnerText = node.InnerText;               //Malta_Buona
-                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[351].InnerText = node.InnerText;           //Giunti_Sottili
-                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[352].InnerText = node.InnerText;           //Ricorsi_Listat
-                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[353].InnerText = node.InnerText;           //Conness_Trasvers
-                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[354].InnerText = node.InnerText;               //Nucleo_Scadente
-                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[355].InnerText = node.InnerText;            //IniezioneLeganti
-                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[356].InnerText = node.InnerText;               //Inton_Armato
+                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[350].InnerText = node.Attributes.GetNamedItem("Malta_Buona").Value;               //Malta_Buona
+                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[351].InnerText = node.Attributes.GetNamedItem("Giunti_Sottili").Value;           //Giunti_Sottili
+                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[352].InnerText = node.Attributes.GetNamedItem("Ricorsi_Listat").Value;           //Ricorsi_Listat
+                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[353].InnerText = node.Attributes.GetNamedItem("Conness_Trasvers").Value;           //Conness_Trasvers
+                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[354].InnerText = node.Attributes.GetNamedItem("Nucleo_Scadente").Value;               //Nucleo_Scadente
+                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[355].InnerText = node.Attributes.GetNamedItem("Iniezion_Leganti").Value;            //IniezioneLeganti
+                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[356].InnerText = node.Attributes.GetNamedItem("Intonaco_Armato").Value;               //Inton_Armato
                                     }
                                 }
 
@@ -1166,22 +1166,22 @@ namespace briraDor
                                     if (node.Attributes.GetNamedItem("Descrizione_Estesa") != null) sin = node.Attributes.GetNamedItem("Descrizione_Estesa").Value;
                                     if (node.Attributes.GetNamedItem("Malta_Buona") != null)
                                     {
-                                        nnlist[344].InnerText = node.InnerText;            //irregolari
-                                        nnlist[347].InnerText = node.InnerText;            //in mattoni semipieni
+                                        nnlist[344].InnerText = sin;            //irregolari
+                                        nnlist[347].InnerText = sin;            //in mattoni semipieni
 
-                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[327].InnerText = node.InnerText;               //tipo A fm
-                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[328].InnerText = node.InnerText;               //tipo A tau0
-                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[329].InnerText = node.InnerText;               //tipo A Moduli E
-                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[330].InnerText = node.InnerText;               //tipo A Modulo G
-                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[331].InnerText = node.InnerText;               //tipo A Peso
+                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[327].InnerText = node.Attributes.GetNamedItem("fm").Value;               //tipo A fm
+                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[328].InnerText = node.Attributes.GetNamedItem("tau0").Value;               //tipo A tau0
+                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[329].InnerText = node.Attributes.GetNamedItem("ModE").Value;               //tipo A Moduli E
+                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[330].InnerText = node.Attributes.GetNamedItem("ModG").Value;               //tipo A Modulo G
+                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[331].InnerText = node.Attributes.GetNamedItem("Peso").Value;               //tipo A Peso
 
-                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[357].InnerText = node.InnerText;               //Malta_Buona
-                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[358].InnerText = node.InnerText;           //Giunti_Sottili
-                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[359].InnerText = node.InnerText;           //Ricorsi_Listat
-                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[360].InnerText = node.InnerText;           //Conness_Trasvers
-                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[361].InnerText = node.InnerText;               //Nucleo_Scadente
-                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[362].InnerText = node.InnerText;            //IniezioneLeganti
-                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[363].InnerText = node.InnerText;               //Inton_Armato
+                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[357].InnerText = node.Attributes.GetNamedItem("Malta_Buona").Value;               //Malta_Buona
+                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[358].InnerText = node.Attributes.GetNamedItem("Giunti_Sottili").Value;           //Giunti_Sottili
+                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[359].InnerText = node.Attributes.GetNamedItem("Ricorsi_Listat").Value;           //Ricorsi_Listat
+                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[360].InnerText = node.Attributes.GetNamedItem("Conness_Trasvers").Value;           //Conness_Trasvers
+                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[361].InnerText = node.Attributes.GetNamedItem("Nucleo_Scadente").Value;               //Nucleo_Scadente
+                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[362].InnerText = node.Attributes.GetNamedItem("Iniezion_Leganti").Value;            //IniezioneLeganti
+                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[363].InnerText = node.Attributes.GetNamedItem("Intonaco_Armato").Value;               //Inton_Armato
                                     }
                                 }
                                 if (h > 2)
@@ -1193,22 +1193,22 @@ namespace briraDor
                                     if (node.Attributes.GetNamedItem("Descrizione_Estesa") != null) sin = node.Attributes.GetNamedItem("Descrizione_Estesa").Value;
                                     if (node.Attributes.GetNamedItem("Malta_Buona") != null)
                                     {
-                                        nnlist[343].InnerText = node.InnerText;
-                                        nnlist[349].InnerText = node.InnerText;       
+                                        nnlist[343].InnerText = sin;
+                                        nnlist[349].InnerText = sin;       
 
-                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[332].InnerText = node.InnerText;               //tipo A fm
-                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[333].InnerText = node.InnerText;               //tipo A tau0
-                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[334].InnerText = node.InnerText;               //tipo A Moduli E
-                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[335].InnerText = node.InnerText;               //tipo A Modulo G
-                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[336].InnerText = node.InnerText;               //tipo A Peso
+                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[332].InnerText = node.Attributes.GetNamedItem("fm").Value;               //tipo A fm
+                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[333].InnerText = node.Attributes.GetNamedItem("tau0").Value;               //tipo A tau0
+                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[334].InnerText = node.Attributes.GetNamedItem("ModE").Value;               //tipo A Moduli E
+                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[335].InnerText = node.Attributes.GetNamedItem("ModG").Value;               //tipo A Modulo G
+                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[336].InnerText = node.Attributes.GetNamedItem("Peso").Value;               //tipo A Peso
 
-                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[365].InnerText = node.InnerText;               //Malta_Buona
-                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[366].InnerText = node.InnerText;           //Giunti_Sottili
-                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[367].InnerText = node.InnerText;           //Ricorsi_Listat
-                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[368].InnerText = node.InnerText;           //Conness_Trasvers
-                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[369].InnerText = node.InnerText;            //Nucleo_Scadente
-                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[364].InnerText = node.InnerText;            //IniezioneLeganti
-                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[370].InnerText = node.InnerText;               //Inton_Armato
+                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[365].InnerText = node.Attributes.GetNamedItem("Malta_Buona").Value;               //Malta_Buona
+                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[366].InnerText = node.Attributes.GetNamedItem("Giunti_Sottili").Value;           //Giunti_Sottili
+                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[367].InnerText = node.Attributes.GetNamedItem("Ricorsi_Listat").Value;           //Ricorsi_Listat
+                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[368].InnerText = node.Attributes.GetNamedItem("Conness_Trasvers").Value;           //Conness_Trasvers
+                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[369].InnerText = node.Attributes.GetNamedItem("Nucleo_Scadente").Value;            //Nucleo_Scadente
+                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[364].InnerText = node.Attributes.GetNamedItem("Iniezion_Leganti").Value;            //IniezioneLeganti
+                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[370].InnerText = node.Attributes.GetNamedItem("Intonaco_Armato").Value;               //Inton_Armato
                                     }
                                 }
                                 if (h > 3)
@@ -1220,22 +1220,22 @@ namespace briraDor
                                     if (node.Attributes.GetNamedItem("Descrizione_Estesa") != null) sin = node.Attributes.GetNamedItem("Descrizione_Estesa").Value;
                                     if (node.Attributes.GetNamedItem("Malta_Buona") != null)
                                     {
-                                        nnlist[342].InnerText = node.InnerText;
-                                        nnlist[348].InnerText = node.InnerText;            //in mattoni semipieni 2
+                                        nnlist[342].InnerText = sin;
+                                        nnlist[348].InnerText = sin;            //in mattoni semipieni 2
 
-                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[337].InnerText = node.InnerText;               //tipo A fm
-                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[338].InnerText = node.InnerText;               //tipo A tau0
-                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[339].InnerText = node.InnerText;               //tipo A Moduli E
-                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[340].InnerText = node.InnerText;               //tipo A Modulo G
-                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[341].InnerText = node.InnerText;               //tipo A Peso
+                                        if (node.Attributes.GetNamedItem("fm") != null) nnlist[337].InnerText = node.Attributes.GetNamedItem("fm").Value;               //tipo A fm
+                                        if (node.Attributes.GetNamedItem("tau0") != null) nnlist[338].InnerText = node.Attributes.GetNamedItem("tau0").Value;               //tipo A tau0
+                                        if (node.Attributes.GetNamedItem("ModE") != null) nnlist[339].InnerText = node.Attributes.GetNamedItem("ModE").Value;               //tipo A Moduli E
+                                        if (node.Attributes.GetNamedItem("ModG") != null) nnlist[340].InnerText = node.Attributes.GetNamedItem("ModG").Value;               //tipo A Modulo G
+                                        if (node.Attributes.GetNamedItem("Peso") != null) nnlist[341].InnerText = node.Attributes.GetNamedItem("Peso").Value;               //tipo A Peso
 
-                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[372].InnerText = node.InnerText;               //Malta_Buona
-                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[373].InnerText = node.InnerText;           //Giunti_Sottili
-                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[374].InnerText = node.InnerText;           //Ricorsi_Listat
-                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[375].InnerText = node.InnerText;           //Conness_Trasvers
-                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[376].InnerText = node.InnerText;            //Nucleo_Scadente
-                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[371].InnerText = node.InnerText;               //IniezioneLeganti
-                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[377].InnerText = node.InnerText;               //Inton_Armato
+                                        if (node.Attributes.GetNamedItem("Malta_Buona") != null) nnlist[372].InnerText = node.Attributes.GetNamedItem("Malta_Buona").Value;               //Malta_Buona
+                                        if (node.Attributes.GetNamedItem("Giunti_Sottili") != null) nnlist[373].InnerText = node.Attributes.GetNamedItem("Giunti_Sottili").Value;           //Giunti_Sottili
+                                        if (node.Attributes.GetNamedItem("Ricorsi_Listat") != null) nnlist[374].InnerText = node.Attributes.GetNamedItem("Ricorsi_Listat").Value;           //Ricorsi_Listat
+                                        if (node.Attributes.GetNamedItem("Conness_Trasvers") != null) nnlist[375].InnerText = node.Attributes.GetNamedItem("Conness_Trasvers").Value;           //Conness_Trasvers
+                                        if (node.Attributes.GetNamedItem("Nucleo_Scadente") != null) nnlist[376].InnerText = node.Attributes.GetNamedItem("Nucleo_Scadente").Value;            //Nucleo_Scadente
+                                        if (node.Attributes.GetNamedItem("Iniezion_Leganti") != null) nnlist[371].InnerText = node.Attributes.GetNamedItem("Iniezion_Leganti").Value;               //IniezioneLeganti
+                                        if (node.Attributes.GetNamedItem("Intonaco_Armato") != null) nnlist[377].InnerText = node.Attributes.GetNamedItem("Intonaco_Armato").Value;               //Inton_Armato
                                     }
                                 }
 
