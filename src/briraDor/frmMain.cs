@@ -18,7 +18,7 @@ namespace briraDor
 
             if (img.filename == "CURVECAPACITAEMF.WMF")
             {
-                aux_img = Progetto.Immagini.Find(m => m.nome == "CURVECAPACITA");
+                aux_img = Progetto.Immagini.Find(m => m.nome == "CURVECAPACITA" && m.fullfilename != img.fullfilename);
                 if (aux_img != null)
                 {
                     msg = "ESiste già un file immagine delle curve di capacità : \n ";
@@ -28,8 +28,8 @@ namespace briraDor
                     if (r == DialogResult.Yes)
                     {
                         aux_img.nome = "aux";
-                        aux_img.nome = "CURVECAPACITA";
-                        aux_img.titolo = "CURVE DI CAPACITA";
+                        img.nome = "CURVECAPACITA";
+                        img.titolo = "CURVE DI CAPACITA";
                     }
                 }
                 else
@@ -42,7 +42,7 @@ namespace briraDor
             }
             if (img.filename.ToLower().Replace(" ", "").Contains("modello3d"))
             {
-                aux_img = Progetto.Immagini.Find(m => m.nome == "modello 3D");
+                aux_img = Progetto.Immagini.Find(m => m.nome == "prospettiva" && m.fullfilename != img.fullfilename);
                 if (aux_img != null)
                 {
                     msg = "Esiste già un file immagine del modello 3D : \n ";
@@ -52,9 +52,9 @@ namespace briraDor
                     if (r == DialogResult.Yes)
                     {
                         aux_img.nome = "prosp3D";
-                        aux_img.nome = "prospettiva";
-                        aux_img.tipo = "prospettiva";
-                        aux_img.titolo = "modello 3D";
+                        img.nome = "prospettiva";
+                        img.tipo = "prospettiva";
+                        img.titolo = "modello 3D";
 
                     }
                 }
@@ -70,7 +70,7 @@ namespace briraDor
 
             if (img.filename == "prospettiva.bmp")
             {
-                aux_img = Progetto.Immagini.Find(m => m.nome == "prospettiva");
+                aux_img = Progetto.Immagini.Find(m => m.nome == "prospettiva" && m.fullfilename != img.fullfilename);
                 if (true)
                 {
                     img.nome = "prospettiva";
