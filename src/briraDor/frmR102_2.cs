@@ -62,8 +62,7 @@ namespace briraDor
                 r = MessageBox.Show("Vuoi continuare con la ricerca?", "warning", MessageBoxButtons.YesNo);
                 if (r == DialogResult.No)
                 {
-                    th.Suspend();
-                    th.Resume();
+                    th.Abort();
                 }
 
             }
@@ -115,6 +114,7 @@ namespace briraDor
             using (sr_2_0 = new System.IO.StreamReader(file_2_0)) sr_2_0.Close();
 
             sr_2_0 = new System.IO.StreamReader(file_2_0);
+            sr_2_0.Close();
 
             try { sr_2_0 = new System.IO.StreamReader(file_2_0); }
             catch (Exception qq) { MessageBox.Show("impossibile aprire il temp per dati output CDS. \n" + qq.Message); return; }
@@ -138,6 +138,7 @@ namespace briraDor
             if (nodo_2_0 == null)
             {
                 MessageBox.Show("impossibile salvare i dati! Err 9800");
+                sr_2_0.Close();
                 return;
             }
             nodo_2_0.InnerXml = "";
@@ -145,6 +146,7 @@ namespace briraDor
 
 
             int iw = 0;
+            bool elemento_trovato = false;
             try
             {
                 str = sr_2_0.ReadLine();
@@ -209,6 +211,7 @@ namespace briraDor
                             if (w1[iw + 2].Trim() == trave_legno.FiloFin && 
                                 Math.Round(trave_legno.quotaFin + 0 * trave_legno.disassamenti[5] + delta_QuotaFin,2) == d_a1)
                             {
+                                elemento_trovato = true;
                                 statusLabel1.Text = "ok";
                                 statusProgressBar.Value = statusProgressBar.Maximum;
                                 break;
@@ -235,8 +238,23 @@ namespace briraDor
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                if (!(ex is System.Threading.ThreadAbortException)) MessageBox.Show("Errore nella lettura del tabulato CDS. \n" + ex.Message);
+                statusLabel1.Text = "Errore nella lettura del tabulato CDS";
+                Cursor = Cursors.Default;
+                return;
+            }
+            finally
+            {
+                sr_2_0.Close();
+            }
+
+            if (!elemento_trovato)
+            {
+                statusProgressBar.Value = statusProgressBar.Maximum;
+                statusLabel1.Text = "Elemento non trovato nel tabulato CDS";
+                Cursor = Cursors.Default;
                 return;
             }
 
@@ -385,8 +403,7 @@ namespace briraDor
                 r = MessageBox.Show("Vuoi continuare con la ricerca?", "warning", MessageBoxButtons.YesNo);
                 if (r == DialogResult.No)
                 {
-                    th.Suspend();
-                    th.Resume();
+                    th.Abort();
                 }
 
             }
@@ -432,6 +449,7 @@ namespace briraDor
             using (sr_2_0 = new System.IO.StreamReader(file_2_0)) sr_2_0.Close();
 
             sr_2_0 = new System.IO.StreamReader(file_2_0);
+            sr_2_0.Close();
 
             try { sr_2_0 = new System.IO.StreamReader(file_2_0); }
             catch (Exception qq) { MessageBox.Show("impossibile aprire il temp per dati output CDS. \n" + qq.Message); return; }
@@ -451,11 +469,13 @@ namespace briraDor
             if (nodo_2_0 == null)
             {
                 MessageBox.Show("impossibile salvare i dati! Err 9800");
+                sr_2_0.Close();
                 return;
             }
             nodo_2_0.InnerXml = "";
 
             int iw = 0;
+            bool elemento_trovato = false;
             double quota;
             try
             {
@@ -514,6 +534,7 @@ namespace briraDor
                             {
                                 w3[1] = str;
                                 w3[2] = sr_2_0.ReadLine();
+                                elemento_trovato = true;
                                 statusLabel1.Text = "ok";
                                 statusProgressBar.Value = statusProgressBar.Maximum;
                                 break;
@@ -533,8 +554,23 @@ namespace briraDor
                     str = sr_2_0.ReadLine();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (!(ex is System.Threading.ThreadAbortException)) MessageBox.Show("Errore nella lettura del tabulato CDS. \n" + ex.Message);
+                statusLabel1.Text = "Errore nella lettura del tabulato CDS";
+                Cursor = Cursors.Default;
+                return;
+            }
+            finally
+            {
+                sr_2_0.Close();
+            }
+
+            if (!elemento_trovato)
+            {
+                statusProgressBar.Value = statusProgressBar.Maximum;
+                statusLabel1.Text = "Elemento non trovato nel tabulato CDS";
+                Cursor = Cursors.Default;
                 return;
             }
 
