@@ -919,7 +919,7 @@ namespace briraDor
 									}
 									db = Math.Min(db_Qfond, db_Qpal);
 									s = "<SpostZ_min>" + db.ToString() + "</SpostZ_min>";
-									if (db_Qpal < db_Qpal)
+									if (db_Qpal < db_Qfond)
 									{
 										verif_res2 = verif_res2 + " (cond. non dren.)";
 									}
@@ -1537,7 +1537,7 @@ namespace briraDor
 												//nohing
 											}
 
-											((XmlElement)Xn_d).SetAttribute("csic", s);
+											((XmlElement)Xn_d).SetAttribute("csic", verif_res);
 											verif_res = parole[ind++].Trim();
 											if (db_Qfond < db)
 											{
