@@ -216,7 +216,7 @@ namespace briraDor
                 double mR = stampaSet.Margini_R;
                 double mT = stampaSet.Margini_T;
                 double mB = stampaSet.Margini_B;
-                double W = FormatoW - mL - mR;
+                double W = Math.Truncate(FormatoW - mL - mR);
                 stampaSet.Wimg = int.Parse(W.ToString());
                 xmln_settings = nodi.SelectSingleNode("settings");
                 if (xmln_settings != null)
@@ -376,6 +376,7 @@ namespace briraDor
                         xmln_paragrafi = xnodo.SelectSingleNode("paragrafi");
                         if (xmln_paragrafi != null)
                         {
+                            icoltable++;
                             foreach (XmlNode xnlistp in xmln_paragrafi.SelectNodes("paragrafo"))
                             {
                                 if (xnlistp.SelectSingleNode("numera")!=null)
@@ -390,9 +391,9 @@ namespace briraDor
                                 par.Text = tableRowString;
 
                                 xmln_subparagrafi = xnlistp.SelectSingleNode("subparagrafi");
-                                foreach (XmlNode xn in xmln_subparagrafi.ChildNodes)
+                                if (xmln_subparagrafi != null) foreach (XmlNode xn in xmln_subparagrafi.ChildNodes)
                                 {
-                                    if (xn.Name == "testO")
+                                    if (xn.Name == "testo")
                                     {
                                         if (xn.Attributes.GetNamedItem("size") != null) rowFsize = int.Parse(xn.Attributes.GetNamedItem("size").Value);
                                         specif = xn.InnerText;
@@ -528,12 +529,12 @@ namespace briraDor
                 errore_id = "23400";
                 var ProgWord = new Process();
                 ProgWord.StartInfo.FileName = docPathW;
-                ProgWord.Start();
+                bool avviato = ProgWord.Start();
                 errore_id = "23500";
                 TimeSpan BefTime = new TimeSpan();
-                BefTime = ProgWord.TotalProcessorTime;
+                if (avviato) BefTime = ProgWord.TotalProcessorTime;
                 errore_id = "23600";
-                bool EnOu = ProgWord.HasExited;
+                bool EnOu = avviato && ProgWord.HasExited;
                 foreach (string file in imglist)
                 {
                     FileInfo filez = new FileInfo(file);
