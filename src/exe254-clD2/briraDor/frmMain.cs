@@ -678,6 +678,12 @@ namespace briraDor
             }
             return xout;
         }
+        private static string func_xpath_literal(string s)
+        {
+            if (!s.Contains("'")) return "'" + s + "'";
+            if (!s.Contains("\"")) return "\"" + s + "\"";
+            return "concat('" + s.Replace("'", "',\"'\",'") + "')";
+        }
         private void func_xml_elimina_file_from_testo(string nodename, bool temp, string filename)
         {
             XmlDocument xDn = new XmlDocument();
@@ -690,7 +696,7 @@ namespace briraDor
             string cs = "";
             for (int i = 0; i < 4; i++)
             {
-                xTesto = xN.SelectSingleNode(cs + "testo[@nome='" + nodename + "']");
+                xTesto = xN.SelectSingleNode(cs + "testo[@nome=" + func_xpath_literal(nodename) + "]");
                 if (xTesto != null)
                  {
                     break;
@@ -727,7 +733,7 @@ namespace briraDor
             string cs = "";
             for (int i = 0; i < 4; i++)
             {
-                xIMG = xN.SelectSingleNode(cs + "immagine[@fullfilename='" + filename + "']");
+                xIMG = xN.SelectSingleNode(cs + "immagine[@fullfilename=" + func_xpath_literal(filename) + "]");
                 if (xIMG != null)
                 {
                     break;
@@ -742,7 +748,7 @@ namespace briraDor
             cs = "";
             for (int i = 0; i < 4; i++)
             {
-                xTesto = xN.SelectSingleNode(cs + "testo[@nome='" + nodename + "']");
+                xTesto = xN.SelectSingleNode(cs + "testo[@nome=" + func_xpath_literal(nodename) + "]");
                 if (xTesto != null)
                 {
                     break;
@@ -803,7 +809,7 @@ namespace briraDor
             string nome = xTabella.Attributes.GetNamedItem("nome").Value;
             string titolen = nome;
             if (xTabella.Attributes.GetNamedItem("titolo") != null) titolen = xTabella.Attributes.GetNamedItem("titolo").Value;
-            xN = xtabs.SelectSingleNode("tabella[@nome='" + nome + "']");
+            xN = xtabs.SelectSingleNode("tabella[@nome=" + func_xpath_literal(nome) + "]");
             if (xN == null)
             {
                 xN = xDoc.CreateElement("tabella");
