@@ -197,6 +197,7 @@ namespace briraDor
 					var xm = new XmlDocument();
 					xm.Load(fileXML_Materiali);
 				nDatiExcel.InnerXml = xm.ChildNodes[xm.ChildNodes.Count - 1].InnerXml;
+				bool bCACDS = nMaterialiCDS.SelectSingleNode("CA") != null;
 				nMaterialiCDS.InnerXml = nDatiExcel.InnerXml;
 
 
@@ -320,7 +321,7 @@ namespace briraDor
 						mt = new clMateriale();
 						List<clMateriale> lmat = new List<clMateriale>();
 						nel = nDatiExcel.SelectSingleNode("CA");
-						if (nel == null && nMaterialiCDS.SelectSingleNode("CA") != null)
+						if (nel == null && bCACDS)
 						{
 							// esiste tab CA in input CDS e lo stesso materiale non esiste nei dati XML
 							MessageBox.Show("Attenzione! mancano i dettagli dei metariali c.a.. \n Err 25125. Contattare l'assistenza assistenza@support.example o 000 000 0000");
