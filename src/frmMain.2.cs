@@ -183,7 +183,7 @@ namespace briraDor
             fileRel = Path.Combine(dirProj, "relazione.rtf");
 
             if (xStampa.Attributes.GetNamedItem("relazione") != null)
-                fileRel = "Relazione" + xStampa.Attributes.GetNamedItem("relazione").Value + ".rtf";
+                fileRel = Path.Combine(dirProj, "Relazione" + xStampa.Attributes.GetNamedItem("relazione").Value + ".rtf");
             if (!Directory.Exists(dirProj))
             {
                 string filterdoc = "file rtf (*.rtf)|*.rtf";

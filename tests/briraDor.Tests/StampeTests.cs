@@ -67,7 +67,7 @@ namespace briraDor.Tests
         [Fact]
         public void StampaRTF_TitoliTestiTabellaImmagineIntestazione()
         {
-            string rtf = Path.GetFullPath("RelazioneRTI.rtf");
+            string rtf = Path.Combine(Directory.CreateDirectory(Path.Combine(Dir, "melriTor")).FullName, "RelazioneRTI.rtf");   // nella cartella del progetto
             File.Delete(rtf);
 
             Stampa("RTI", 1, () => Messaggi(() => Programma.Call("stampa_relazione_DOC", "", "RTI")));
@@ -85,7 +85,7 @@ namespace briraDor.Tests
         [Fact]
         public void AnteprimaRTF_DelFileDiLavoro()
         {
-            string rtf = Path.GetFullPath("Relazione.rtf");
+            string rtf = Path.Combine(Directory.CreateDirectory(Path.Combine(Dir, "melriTor")).FullName, "Relazione.rtf");
             File.Delete(rtf);
 
             Stampa("RTI", 1, () =>
