@@ -249,7 +249,7 @@ namespace briraDor
                             img.Alignment = align;
                         }
                     }
-                    txt = nd.InnerText;
+                    txt = string.Concat(nd.ChildNodes.Cast<XmlNode>().Where(c => c.Name != "tabella").Select(c => c.InnerText));
                     if (txt.Length > 0) 
                     {
                         try
