@@ -211,7 +211,7 @@ namespace briraDor
             double mT0 = sto.Margini_T;
             double mB0 = sto.Margini_B;
             double wus0 = formato - mL0 - mR0;
-            sto.Wimg = int.Parse(wus0.ToString());
+            sto.Wimg = (int)wus0;
             XmlNode nHeader = null;
             nSettings = nRoot.SelectSingleNode("settings");
             if (nSettings != null)
@@ -390,6 +390,7 @@ namespace briraDor
 
                 if (xCap.Name == "testo")
                 {
+                    stampa_OO_insert_testo(xCap, ref oOO_MyDocument);
                     foreach (XmlNode x in xCap.ChildNodes)
                     {
                         if (x.Name == "tabella") stampa_OO_insert_tabella(x, ref oOO_MyDocument);
@@ -421,6 +422,7 @@ namespace briraDor
                     stampa_OO_insert_titolo(xCap, ref oOO_MyDocument, tmp);
                     scount++;
                 }
+                if (xCap.Name == "testo") continue;
                 foreach (XmlNode xSub in xCap.ChildNodes)
                 {
 
@@ -475,6 +477,7 @@ namespace briraDor
                         }
                     }
 
+                    if (xSub.Name == "testo") continue;
                     foreach (XmlNode xpar in xSub.ChildNodes)
                     {
 
@@ -534,6 +537,7 @@ namespace briraDor
 
 
 
+                        if (xpar.Name == "testo") continue;
                         foreach (XmlNode xpar1 in xpar.SelectNodes("*|subparagrafi/*"))
                         {
 
