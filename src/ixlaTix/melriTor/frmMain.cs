@@ -97,7 +97,7 @@ namespace briraDor
             // il numero di colonne
             if (xTabella.Attributes.GetNamedItem("rows") != null)
             {   //il numero di righe
-                iRows = int.Parse(xTabella.Attributes.GetNamedItem("rows").Value);
+                iRows = Math.Max(int.Parse(xTabella.Attributes.GetNamedItem("rows").Value), xTabella.SelectNodes("tr").Count);
             }
             else
             {   // calcolo il numero di righe 
@@ -107,7 +107,6 @@ namespace briraDor
             {   //il numero di colonne
                 iColumns = int.Parse(xTabella.Attributes.GetNamedItem("cols").Value);
             }
-            else
             {   // calcolo il numero di colonne
                 xNoder1 = xTabella.SelectNodes("tr");
                 foreach (XmlNode xNode2 in xNoder1)
@@ -426,7 +425,7 @@ namespace briraDor
                         
                 }
 
-                if (xImg.Attributes.GetNamedItem("fullfilename").Value.Trim() == "") return;
+                if (xImg.Attributes.GetNamedItem("fullfilename") == null || xImg.Attributes.GetNamedItem("fullfilename").Value.Trim() == "") return;
                 string imgfilename = xImg.Attributes.GetNamedItem("fullfilename").Value;
                 imgfilename = imgfilename.Replace("@", Application.StartupPath + "/");
 
@@ -654,8 +653,6 @@ namespace briraDor
             
             // testo form
 
-            oPara.TextContent.Add(new SimpleText(oDoc, titolo));
-                        
             aText  = new FormatedText(oDoc,"T1",titolo);
             string sstyle = "";
             if (level == 1) sstyle = Headings.Heading_20_1.ToString();

@@ -115,7 +115,7 @@ namespace briraDor
             int num_rows = 0;
             if (xTabella.Attributes.GetNamedItem("rows") != null) num_rows=clFunctionGen.func_converti_string_to_int(xTabella.Attributes.GetNamedItem("rows").Value);
 
-            if (num_rows == 0) num_rows=xTabella.SelectNodes("tr").Count;
+            num_rows = Math.Max(num_rows, xTabella.SelectNodes("tr").Count);
             int num_cols=0;
             if (xTabella.Attributes.GetNamedItem("cols") != null) num_cols = clFunctionGen.func_converti_string_to_int(xTabella.Attributes.GetNamedItem("cols").Value);
             bool b = false;
