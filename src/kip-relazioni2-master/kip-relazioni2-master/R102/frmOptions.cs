@@ -52,6 +52,7 @@ namespace briraDor {
       z = 100 * trave_ca.L/8;
       qf = System.Math.Max(z/ trave_ca.Ma, z / trave_ca.V);
       qf = System.Math.Max(qf, z / trave_ca.Mm);
+      if (trave_ca.Ma == 0 || trave_ca.Mm == 0 || trave_ca.V == 0) qf = 0.02;
 
       Q[0] = P[0];
       Q[1] = P[1] + 1.5*trave_ca.h;
