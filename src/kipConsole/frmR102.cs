@@ -98,10 +98,10 @@ namespace briraDor
                 dati = categoria1.AddChildItem(PropertyItemType.PROPERTY_ITEM_EDIT, "numero elemento", NP);
                 dati.Tag = "Nelem";
                 dati.Description = "numero dell'asta da ricercare";
-                dati = categoria1.AddChildItem(PropertyItemType.PROPERTY_ITEM_EDIT, "quota iniziale [m]", (trave_legno.quoatIn + delta_QuotaIn).ToString());
+                dati = categoria1.AddChildItem(PropertyItemType.PROPERTY_ITEM_EDIT, "quota iniziale [m]", ((tipo_elemento == "trave_ca" ? trave_ca.quoatIn : trave_legno.quoatIn) + delta_QuotaIn).ToString());
                 dati.Tag = "quoatIn";
                 dati.Description = "quota iniziale della trave (come riportato nel tabulato di verifica CDS)";
-                dati = categoria1.AddChildItem(PropertyItemType.PROPERTY_ITEM_EDIT, "quota finale [m]", (trave_legno.quotaFin+delta_QuotaFin).ToString());
+                dati = categoria1.AddChildItem(PropertyItemType.PROPERTY_ITEM_EDIT, "quota finale [m]", ((tipo_elemento == "trave_ca" ? trave_ca.quotaFin : trave_legno.quotaFin)+delta_QuotaFin).ToString());
                 dati.Tag = "quotaFin";
                 dati.Description = "quota finale  (come riportato nel tabulato di verifica CDS)";
                 categoria1.Expanded = true;

@@ -49,7 +49,7 @@ namespace briraDor
 
                 if (tipo_elemento == "trave_legno")
                { }
-                delta_QuotaIn = Math.Round(func_converti_string_to_db( e.item.Value.ToString()) - trave_legno.quoatIn, 2);
+                delta_QuotaIn = Math.Round(func_converti_string_to_db( e.item.Value.ToString()) - (tipo_elemento == "trave_ca" ? trave_ca.quoatIn : trave_legno.quoatIn), 2);
                 cerca_elemento();
                 PG1_compila();
             }
@@ -61,7 +61,7 @@ namespace briraDor
 
                 if (tipo_elemento == "trave_legno")
                 { }
-                delta_QuotaFin = Math.Round(func_converti_string_to_db(e.item.Value.ToString()) - trave_legno.quotaFin, 2);
+                delta_QuotaFin = Math.Round(func_converti_string_to_db(e.item.Value.ToString()) - (tipo_elemento == "trave_ca" ? trave_ca.quotaFin : trave_legno.quotaFin), 2);
                 cerca_elemento();
                 PG1_compila();
             }
