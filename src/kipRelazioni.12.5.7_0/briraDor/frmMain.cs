@@ -24,6 +24,7 @@ namespace briraDor
             XmlDocument docpg = new XmlDocument();
 
             if (File.Exists(fileXML_PG)) docpg.Load(fileXML_PG);
+            else docpg.LoadXml("<PG/>");
             XmlNode nodePG = docpg.SelectSingleNode("PG");
             XmlNode nodePGChild = null;
 
@@ -473,6 +474,7 @@ namespace briraDor
 
                 category = PG1.AddCategory("RISULTATI GENERALI PUSHOVER");
                 XmlNode nodeGenPushOver;
+                if (pushOver_list != null)
                 foreach (XmlNode pushOver_i in pushOver_list)
                 {
                     nodeGenPushOver = pushOver_i.SelectSingleNode("numero");
