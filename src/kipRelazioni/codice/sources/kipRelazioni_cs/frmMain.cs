@@ -606,10 +606,10 @@ namespace briraDor
 
                 bool vstampa = false;
                 if (vtipotab.Contains("Criteri_SLU_SLE") && (vTrE.Length>1 || vTrF.Length > 1 || vPil.Length > 1)) vstampa = true;
-                if (vtipotab.Contains("CARATTERISTICHE DEL MATERIALE") && (vTrE.Length > 1 || vTrF.Length > 1 || vPil.Length > 1)) vstampa = true;
-                if (vtipotab.Contains("ASTE ELEVAZIONE") && (vTrE.Length > 1 )) vstampa = true;
-                if (vtipotab.Contains("ASTE FONDAZIONE") && (vTrF.Length > 1 )) vstampa = true;
-                if (vtipotab.Contains("PILASTRI") && vPil.Length > 1) vstampa = true;
+                if (vtipotab.ToUpper().Contains("CARATTERISTICHE DEL MATERIALE") && (vTrE.Length > 1 || vTrF.Length > 1 || vPil.Length > 1)) vstampa = true;
+                if (vtipotab.ToUpper().Contains("ASTE ELEVAZIONE") && (vTrE.Length > 1 )) vstampa = true;
+                if (vtipotab.ToUpper().Contains("ASTE FONDAZIONE") && (vTrF.Length > 1 )) vstampa = true;
+                if (vtipotab.ToUpper().Contains("PILASTRI") && vPil.Length > 1) vstampa = true;
                 if (vtipotab.Contains("shell_caratteristiche") && vSetti.Length > 1) vstampa = true;
 
                 if (vtipotab.Contains("shell_criteri") && vSetti.Length > 1) vstampa = true;
