@@ -288,7 +288,7 @@ namespace briraDor
 
                 if (nodo0.Attributes.GetNamedItem("Qiniz") != null)//dati asta spaziali
                     xml_filo_sezioneQuotaFINhue = nodo0.Attributes.GetNamedItem("Qiniz").Value;
-                if (nodo0.Attributes.GetNamedItem("Qiniz") != null)//dati asta spaziali
+                if (nodo0.Attributes.GetNamedItem("Qfin") != null)//dati asta spaziali
                     xml_sezioneQuotaINhue = nodo0.Attributes.GetNamedItem("Qfin").Value;
 
                 if (nodo0.Attributes.GetNamedItem("crit_prog") != null)
@@ -742,7 +742,7 @@ namespace briraDor
                 sigmaM = sigmaM * 1000.0;
 
             //verifiche
-            double tau = V / A;
+            double tau = 1.5 * V / A;
             if (UMpbKgCm.Trim().ToLower().Contains("kg"))
                 tau = tau * 10;
 
@@ -1165,7 +1165,7 @@ namespace briraDor
             if (tau <= R)
                 msg = "VERIFICATO";
             R = tau;
-            if (sigla_tensioni.Contains("cm"))
+            if (sigla_tensioni.ToLower().Contains("kg"))
                 R = 10 * tau;
             mr.valore = Math.Round(R, 2).ToString() + " " + sigla_tensioni;
             trave_legno.Verifiche_msg.Add(mr);
@@ -1174,7 +1174,7 @@ namespace briraDor
             mr.titolo = "fvd";
             mr.descrizione = "resistenza a taglio di progetto (fvk/gm*kmod)";
             R = trave_legno.legno.fvk * trave_legno.legno.kMod / trave_legno.legno.gm;
-            if (sigla_tensioni.Contains("cm"))
+            if (sigla_tensioni.ToLower().Contains("kg"))
                 R = 10 * R;
             mr.valore = (Math.Round(R, 2)).ToString() + " " + sigla_tensioni;
             trave_legno.Verifiche_msg.Add(mr);

@@ -217,7 +217,7 @@ namespace briraDor
             if (nodeTemp.Attributes.GetNamedItem("filo_in") != null) filoIn = nodeTemp.Attributes.GetNamedItem("filo_in").Value;
             if (nodeTemp.Attributes.GetNamedItem("filo_fin") != null) filoFin = nodeTemp.Attributes.GetNamedItem("filo_fin").Value;
             if (nodeTemp.Attributes.GetNamedItem("Qiniz") != null) Qin = nodeTemp.Attributes.GetNamedItem("Qiniz").Value;
-            if (nodeTemp.Attributes.GetNamedItem("Qiniz") != null) Qfin = nodeTemp.Attributes.GetNamedItem("Qfin").Value;
+            if (nodeTemp.Attributes.GetNamedItem("Qfin") != null) Qfin = nodeTemp.Attributes.GetNamedItem("Qfin").Value;
             if (nodeTemp.Attributes.GetNamedItem("crit_prog") != null) crit_prog = nodeTemp.Attributes.GetNamedItem("crit_prog").Value;
             if (nodeTemp.Attributes.GetNamedItem("Magr") != null) Magrone = nodeTemp.Attributes.GetNamedItem("Magr").Value;
 
