@@ -2959,7 +2959,7 @@ namespace briraDor
                                     nRow = currMainXmlDocMRelazione.CreateElement("tr");
                                     nTabella.AppendChild(nRow);
 
-                                    fileNode = mainCDSNode.SelectSingleNode("DATI_GENERALI/PARAMETRI_SPETTRO_ELASTICO[@SL='SLV']");
+                                    fileNode = mainCDSNode == null ? null : mainCDSNode.SelectSingleNode("DATI_GENERALI/PARAMETRI_SPETTRO_ELASTICO[@SL='SLV']");
                                     if (fileNode != null)
                                     {
                                         double db1, db2;
@@ -3073,7 +3073,7 @@ namespace briraDor
                                     nRow = currMainXmlDocMRelazione.CreateElement("tr");
                                     nTabella.AppendChild(nRow);
 
-                                    fileNode = mainCDSNode.SelectSingleNode("DATI_GENERALI/PARAMETRI_SPETTRO_ELASTICO[@SL='SLV']");
+                                    fileNode = mainCDSNode == null ? null : mainCDSNode.SelectSingleNode("DATI_GENERALI/PARAMETRI_SPETTRO_ELASTICO[@SL='SLV']");
                                     if (fileNode != null)
                                     {
                                         double db1;
@@ -3122,7 +3122,7 @@ namespace briraDor
                                     }
                                 }
 
-                                if (tabellaGiunto)
+                                if (tabellaGiunto && nomeTesto != "")
                                 {
                                     if (debug) MessageBox.Show("step 36");
                                     nTesto.InnerText = nomeTesto;
@@ -3725,7 +3725,7 @@ namespace briraDor
                 else
                 {
 
-                    fileNode = mainCDSNode.SelectSingleNode("DATI_GENERALI/PARAMETRI_SISMICI");
+                    fileNode = mainCDSNode == null ? null : mainCDSNode.SelectSingleNode("DATI_GENERALI/PARAMETRI_SISMICI");
                     if (fileNode != null)
                     {
                         msg1 = fileNode.ChildNodes.Count.ToString();
@@ -4144,7 +4144,7 @@ namespace briraDor
                     msg += "*/";
                 }
 
-                if (nTabella != null || DatiGenerali.neve_esiste == 1)
+                if (nTabella != null)
                 {
                     NTN2Ent = currMainXmlDocMRelazione.CreateElement("tabella");
                     paragrafoVTensSett.InsertAfter(NTN2Ent, testo2);
