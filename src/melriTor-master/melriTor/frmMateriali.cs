@@ -1722,6 +1722,11 @@ namespace briraDor
                     {
                         helpP = Denom_tipo_cemento();
                     } catch { }
+                    if (string.IsNullOrEmpty(helpP))
+                    {
+                        PG1_compila(mode, "");
+                        return;
+                    }
                     val = helpP;
 
                     atag = "tipo_cemento";
@@ -1766,7 +1771,7 @@ namespace briraDor
                 {
                     v = int.Parse(val);
                     helpP = "ATTENZIONE! \n Modificando la classe del calcestruzzo si potrebbero avere nella RM valori incongruenti con i criteri di progetto. \n";
-                    if (!e.item.Parent.Parent.Caption.ToLower().Contains("magrone")) 
+                    if (nodomat.Attributes.GetNamedItem("elemento") == null || !nodomat.Attributes.GetNamedItem("elemento").Value.ToLower().Contains("magrone"))
                     {
                      string[] arr1 = Classi_CLS[v].Split('/');
                      kcl = arr1[0].Replace("C", "");
