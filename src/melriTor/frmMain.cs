@@ -326,7 +326,8 @@ namespace briraDor
             }
            //cerca la sezione del file xml dalla quale leggere i parametri progetto
 
-                XmlNode xRel = xNode.SelectSingleNode("RELAZIONI");
+                XmlNode xRel = xNode.SelectSingleNode("Relazioni");
+                if (xRel == null) xRel = xNode.SelectSingleNode("RELAZIONI");
                 if (xRel != null)
                 {
                     if (xRel.Attributes.GetNamedItem("genera") != null)
