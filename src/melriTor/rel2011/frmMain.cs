@@ -157,6 +157,7 @@ namespace briraDor
                 stampa_relazione = openFileDialog1.FileName;
                 stampa_OO_relazione();
             }
+            return;
             string test;
             test = DirTmp + "\\testOO.odt";
             TextDocument doc = new TextDocument();
@@ -360,7 +361,7 @@ namespace briraDor
                 saveFileDialog1.FileName = "melriTor.zip";
                 saveFileDialog1.InitialDirectory = DirPrjCDS + @"\" + DirRelazioni;
                 saveFileDialog1.Filter = "file zip (*.zip)|*.zip";
-                saveFileDialog1.ShowDialog();
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
 
                 zip.Save(saveFileDialog1.FileName);
                 try
@@ -594,6 +595,14 @@ namespace briraDor
         int len = recent.Length;
                 foreach (string token in tokens)
             {
+                if (token.Length == 1)
+                {
+                    if ((recent[len - 2] == token[0]) &&
+                        ((recent[len - 1] == ' ') || (recent[len - 1] == '\r') || (recent[len - 1] == '\n')) &&
+                        ((recent[len - 3] == ' ') || (recent[len - 3] == '\r') || (recent[len - 3] == '\n')))
+                        return true;
+                    continue;
+                }
                 if ((recent[len - 3] == token[0]) &&
                     (recent[len - 2] == token[1]) &&
                     ((recent[len - 1] == ' ') || (recent[len - 1] == '\r') || (recent[len - 1] == '\n')) &&
