@@ -47,6 +47,8 @@ namespace briraDor
             aggiungiFileImmagineToolStripMenuItem.Visible = true;
             importaImmaginiSelezionateToolStripMenuItem.Visible = true;
             splitContainer2.SplitterDistance = 180;
+            splitContainer1.Panel1Collapsed = false;
+            listView_immagini.Visible = true;
 
             switch (showmode)
             {
@@ -109,7 +111,7 @@ namespace briraDor
         void add_dir_img()
         {
             folderBrowserDialog1.SelectedPath = frmMain.Progetto.dirCDS;
-            folderBrowserDialog1.ShowDialog();
+            if (folderBrowserDialog1.ShowDialog() != DialogResult.OK) return;
             if (Directory.Exists(folderBrowserDialog1.SelectedPath))
             {
                 if (frmMain.Progetto.DirImmaginiList.Contains(folderBrowserDialog1.SelectedPath))
@@ -253,7 +255,7 @@ namespace briraDor
                 if (xn_par == null) return;
                 for (i = 0; i < 4; i++)
                 {
-                    str = "descendant::" + percorso + "testo" + "[@nome='" + nomet + "']";
+                    str = "descendant::" + percorso + "testo" + "[@nome=" + XPathLiteral(nomet) + "]";
                     xn_test = xn_par.SelectSingleNode(str);
                     if (xn_test != null) break;
                     percorso += "*" + "/";
@@ -292,6 +294,7 @@ namespace briraDor
                         k++;
                     }
 
+                    if (tva > -1 && ianno < tva) ianno = xn1.ChildNodes.Count;
                     for (i = tva + 1; i < ianno; i++)
                     {
                         XmlNode xn2 = xn1.ChildNodes[i];
@@ -469,7 +472,7 @@ namespace briraDor
             
             Bitmap b = new Bitmap(wB1.Width, wB1.Height);
             
-            this.DrawToBitmap(b, new Rectangle(wB1.Location.X, wB1.Location.Y, wB1.Width, wB1.Height));
+            wB1.DrawToBitmap(b, new Rectangle(0, 0, wB1.Width, wB1.Height));
 
             saveFileDialog1.FileName = "googlemap.bmp";
             saveFileDialog1.DefaultExt = "png";
@@ -568,7 +571,7 @@ namespace briraDor
                 {
                     if (item1 == "dir")
                     {
-                        imgs=frmMain.Progetto.Immagini.FindAll(im => im.fullfilename.Contains(filename));
+                        imgs=frmMain.Progetto.Immagini.FindAll(im => InDir(im.fullfilename, filename) && !frmMain.Progetto.DirImmaginiList.Exists(d => d != filename && d.Length > filename.Length && InDir(im.fullfilename, d)));
                         string dirx=frmMain.Progetto.DirImmaginiList.Find(diri=>diri==filename);
                         if(dirx!=null)frmMain.Progetto.DirImmaginiList.Remove(filename);
                     }
@@ -617,6 +620,19 @@ namespace briraDor
         private void aggiungiFileImmagineToolStripMenuItem_Click(object sender, EventArgs e)
         {
            add_file_img("");
+        }
+
+        private static string XPathLiteral(string s)
+        {
+            if (!s.Contains("'")) return "'" + s + "'";
+            if (!s.Contains("\"")) return "\"" + s + "\"";
+            return "concat('" + s.Replace("'", "',\"'\",'") + "')";
+        }
+
+        private static bool InDir(string file, string dir)
+        {
+            string d = dir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return file.StartsWith(d, StringComparison.Ordinal);
         }
 	}
 }
