@@ -387,6 +387,7 @@ namespace briraDor
 
             pp = 0;
             carico = new string[3] { "peso proprio", "", "" };
+            bool carichiNuovi = trave_ca.AnalisiCarichi.Count < 1 && tipo_input == "spaziale";
             if (trave_ca.AnalisiCarichi.Count < 1)
             {
                 trave_ca.AnalisiCarichi = new System.Collections.Generic.List<string[]>();
@@ -457,6 +458,7 @@ namespace briraDor
                         MessageBox.Show(msg);
                         stringa = valore;
                     }
+                    if (carichiNuovi) trave_ca.AnalisiCarichi.Add(new string[3] { "carico distribuito", valore, "" });
                     if (nodeTemp.Attributes.GetNamedItem("Tot") != null)
                     {
                         Tot = nodeTemp.Attributes.GetNamedItem("Tot").Value;
