@@ -605,7 +605,7 @@ namespace briraDor
                     }
                 }
 
-                if (line.Contains("PULSAZIONI E MODI DI VIBRAZIONE")) // tabella pulsazioni
+                if (line != null && line.Contains("PULSAZIONI E MODI DI VIBRAZIONE")) // tabella pulsazioni
                 {
                     pl = plct.CreateElement("PULSAZIONI_E_MODI_DI_VIBRAZIONE");
                     root.AppendChild(pl);
@@ -639,7 +639,7 @@ namespace briraDor
                 }
 
                 //  FATTORI E FORZE DI PIANO MODALI
-                if (line.Contains("FATTORI E FORZE DI PIANO MODALI"))
+                if (line != null && line.Contains("FATTORI E FORZE DI PIANO MODALI"))
                 {
                     key = "FATTORI E FORZE DI PIANO MODALI";
                     pl = plct.CreateElement(key.Replace(" ", "_"));
@@ -706,8 +706,8 @@ namespace briraDor
                             key += "</piano>";
                             pl.AppendChild(pl_2);
                             line = sr.ReadLine();
-                            if (line == null) break;
-                            if (line == "") break;
+                            if (line == null) { pl_2.InnerXml = key; break; }
+                            if (line == "") { pl_2.InnerXml = key; break; }
                             slist = line.Split('\t');
                             if (slist.Length > 5)
                             {
@@ -726,6 +726,13 @@ namespace briraDor
                                 }
                             }
                             pl_2.InnerXml = key;
+                            if (line == null) break;
+                            if (line == "") break;
+                            if (line.Split('\t').GetLength(0) < 5) break;
+                        }
+                        else
+                        {
+                            line = sr.ReadLine();
                             if (line == null) break;
                             if (line == "") break;
                             if (line.Split('\t').GetLength(0) < 5) break;
