@@ -34,6 +34,7 @@ namespace briraDor
                 TreeNode NewNode;
                 Point ClientPoint = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
                 TreeNode DestinationNode = ((TreeView)sender).GetNodeAt(ClientPoint);
+                if (DestinationNode == null) return;
                 NewNode = (TreeNode)e.Data.GetData("System.Windows.Forms.TreeNode");
                 if (!DestinationNode.TreeView.Equals(NewNode.TreeView)) //if we're moving from another treeview.  
                 {
@@ -292,6 +293,7 @@ namespace briraDor
 
         private void testo_add_img_Click(object sender, EventArgs e)
         {
+            if (testo_add_img.Tag == null) return;
             frmImmagini frm = new frmImmagini();
             frm.carica_Tag(testo_add_img.Tag.ToString());
             frm.showmode = "addimgtesto";
@@ -423,6 +425,7 @@ namespace briraDor
                     {
                         XmlNode xt3 = xt1.SelectSingleNode(aa2);
                         if (xt3 != null) xt3.InnerText = "";
+                        xd5.Save(Relazione_Xml_R102);
                         return;
                     }
 
@@ -445,6 +448,7 @@ namespace briraDor
                         {
                             XmlNode xt4 = xt1.SelectSingleNode(aa2);
                             if (xt4 != null) xt4.InnerText = "";
+                            xd5.Save(Relazione_Xml_R102);
                             return;
                         }
                     }
@@ -649,6 +653,7 @@ namespace briraDor
             {
                 MessageBox.Show("Impossibile generare le relazioni. " + "\n" + ex.Message + "\n" + Convert.ToString(ex.InnerException) + "\n" + ex.Source);
             }
+            if (TV1.Nodes.Find("RELAZIONI", false).Length == 0) return;
             TreeNode R = TV1.Nodes.Find("RELAZIONI", false)[0];
             if (R != null) R.ExpandAll();
         }
