@@ -44,15 +44,17 @@ namespace briraDor
         {
             double q = 0;
             double qd = 0;
-            try
+            foreach (string[] a in AnalisiCarichi)
             {
-                foreach (string[] a in AnalisiCarichi)
+                try
                 {
-                    q += clAstaAcciaio.kf_str_to_db(a[1]);
-                    qd += clAstaAcciaio.kf_str_to_db(a[1]) * clAstaAcciaio.kf_str_to_db(a[3]);
+                    double qa = clAstaAcciaio.kf_str_to_db(a[1]);
+                    double qda = qa * clAstaAcciaio.kf_str_to_db(a[3]);
+                    q += qa;
+                    qd += qda;
                 }
+                catch { };
             }
-            catch { };
             this.q = q.ToString();
             this.qd = qd.ToString();
         }
