@@ -50,8 +50,8 @@ namespace briraDor
 
         public void calcola_Kmod()
         {
-            double[,] kMod = {{0.6,0.7,0.8,0.9,1.0},
-                              {0.6,0.7,0.8,0.9,1.0},
+            double[,] kMod = {{0.6,0.7,0.8,0.9,1.1},
+                              {0.6,0.7,0.8,0.9,1.1},
                               {0.5,0.55,0.65,0.7,0.9}};
 
             calcola_idurata_carico_min();
@@ -89,15 +89,17 @@ namespace briraDor
         {
             double q = 0;
             double qd = 0;
-            try
+            foreach (string[] a in AnalisiCarichi)
             {
-                foreach (string[] a in AnalisiCarichi)
+                try
                 {
-                    q += clTraveLegno.kf_str_to_db(a[1]);
-                    qd += clTraveLegno.kf_str_to_db(a[1]) * clTraveLegno.kf_str_to_db(a[3]);
+                    double qa = clTraveLegno.kf_str_to_db(a[1]);
+                    double qda = qa * clTraveLegno.kf_str_to_db(a[3]);
+                    q += qa;
+                    qd += qda;
                 }
+                catch { };
             }
-            catch { };
             this.q = q.ToString();
             this.qd = qd.ToString();
         }
