@@ -123,7 +123,10 @@ namespace briraDor.Tests
                 "\t2\t3,00\t1\t2\t1\t1,20\t10\t15",
                 "\t3\t6,00\t2\t30\t1\t1,10\t12\t18",
                 "\tNOVER.\t\t3\t50\t1\t1,00\t11\t16",
-                "", "");
+                "", "",
+                "\tSPOSTAMENTI SISMICI RELATIVI", "\tintestazione", "\th1", "\th2", "\th3",
+                "1\t0,00\t3,00\t1\t2\t1\t0,50\t1,00\t2\t0,80\t0,67\tNON VERIFICATO",   // SLD 0,50 <= 1,00; SLO 0,80 > 0,67
+                "");
             Programma.Call("file_carica_daCDS", "output", false);
 
             var x = Xml("fileCDSxml_output");
@@ -132,6 +135,8 @@ namespace briraDor.Tests
             Assert.Equal("2", Val(x, "ROOT/VERIFICHE/VERIFICA_ASTE[@SL='SLU' and @elementi='PILASTRI']/@numTot"));
             Assert.Equal("NON VERIFICA", Val(x, "ROOT/VERIFICHE/VERIFICA_ASTE/@verifica"));
             Assert.Equal(2, x.SelectNodes("ROOT/DUTTILITA_CA/riga").Count);
+            Assert.Equal("VERIFICATO", Val(x, "ROOT/VERIFICHE/SPOSTAMENTI_RELATIVI/@SLD"));
+            Assert.Equal("NON VERIFICATO", Val(x, "ROOT/VERIFICHE/SPOSTAMENTI_RELATIVI/@SLO"));
 
             Programma.Call("PG1_compila", "CDS_OUTPUT");
             Assert.Equal("NON VERIFICA (1 su 2)", PG1.FindItem("Ver. PILASTRI (SLU)").Value);
@@ -292,8 +297,10 @@ namespace briraDor.Tests
             Assert.Equal(1.2, dg.vento_ct);
             Assert.Equal(3, dg.vento_categoria_esposizione);
             Assert.Equal(4, dg.vento_zona);
+            dg.vento_velocita_rif_vb = 25;
             Programma.Call("PG1_compila", "DatiInpuVento");
             Assert.Equal(1.2, grid.FindItem("coeff. topografico").Value);
+            Assert.Equal(0.5 * 1.25 * 25 * 25, grid.FindItem("pressione di riferim").Value);   // qb = 1/2 rho vb^2
 
             Programma.Call("PG1_compila_Progetto_ParametriCalcolo");
             Modifica("Tipo di analisi svolta", 2);

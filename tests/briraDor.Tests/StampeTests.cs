@@ -106,6 +106,8 @@ namespace briraDor.Tests
 
             Stampa("RTI", 0, () =>
             {
+                string rel = Path.Combine(Dir, "RTIxml.xml");   // firma: testo sotto la radice, come in XmlRM.xml
+                File.WriteAllText(rel, File.ReadAllText(rel).Replace("</RTI>", "<testo nome='firma'>Il progettista: Ing. Rossi</testo></RTI>"));
                 Programma.Call("stampa_relazione_DOC", "", "RTI");
                 for (int i = 0; i < 600 && bw.IsBusy; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
             }, "fileXML_DatiProgetto", Scrivi(Path.Combine(Dir, "DatiProgetto.xml"), "<Dati_Progetto><RELAZIONI genera='RTI' anteoperam='0'><RTI header='Scuola|RTI'/></RELAZIONI></Dati_Progetto>"));
@@ -115,6 +117,7 @@ namespace briraDor.Tests
                 string content = new StreamReader(z["content.xml"].OpenReader()).ReadToEnd();
                 Assert.Contains("Heading_20_1\">2. AZIONI SULLA COSTRUZIONE", content);
                 Assert.Contains("Edificio in cemento armato di tre piani.", content);
+                Assert.Contains("Il progettista: Ing. Rossi", content);
                 Assert.Contains("<text:span text:style-name=\"aT2\">10%</text:span>", content);
                 Assert.Contains("Heading_20_3", new StreamReader(z["styles.xml"].OpenReader()).ReadToEnd());   // stili di OOstyles.odt
             }
