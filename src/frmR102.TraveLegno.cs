@@ -41,13 +41,13 @@ namespace briraDor
             string piano_slezionato = trave_legno.piano;
 
             string sez = "";
-            string xml_filo_sezioneQuotaIn = "";
-            string xml_filo_sezioneQuotafin = "";
-            string xml_sezioneQuotaINhue = "";
-            string xml_sezioneQuotaFINhue = "";
+            string xml_sezione_b = "";
+            string xml_sezione_h = "";
+            string xml_quotaFin = "";
+            string xml_nodoFin = "";
             string xml_critsismopenult = "";
-            string xml_filo_sezioneQuotaINhue = "";
-            string xml_filo_sezioneQuotaFINhue = "";
+            string xml_nodoIn = "";
+            string xml_quotaIn = "";
             string UMpbKgCm = "";
             string xml_pbtot = "";
             string xml_b = ""; // larghezza sezione trave
@@ -58,11 +58,11 @@ namespace briraDor
             
             xml_b = trave_legno.b.ToString();
             xml_s = trave_legno.h.ToString();
-            xml_filo_sezioneQuotaIn = xml_b;
-            xml_filo_sezioneQuotafin = xml_s;
+            xml_sezione_b = xml_b;
+            xml_sezione_h = xml_s;
             
-            xml_filo_sezioneQuotaFINhue = trave_legno.quoatIn.ToString();
-            xml_sezioneQuotaINhue = trave_legno.quotaFin.ToString();
+            xml_quotaIn = trave_legno.quoatIn.ToString();
+            xml_quotaFin = trave_legno.quotaFin.ToString();
 
             if (trave_legno.numero != "")
                 Nelem = trave_legno.numero;
@@ -255,19 +255,19 @@ namespace briraDor
                 if (nodo0.Attributes.GetNamedItem("fil_fin") != null)
                     filofin = nodo0.Attributes.GetNamedItem("fil_fin").Value;
                 if (nodo0.Attributes.GetNamedItem("Q_in") != null)
-                    xml_filo_sezioneQuotaFINhue = nodo0.Attributes.GetNamedItem("Q_in").Value;
+                    xml_quotaIn = nodo0.Attributes.GetNamedItem("Q_in").Value;
                 if (nodo0.Attributes.GetNamedItem("Qfin") != null)
-                    xml_sezioneQuotaINhue = nodo0.Attributes.GetNamedItem("Qfin").Value;
+                    xml_quotaFin = nodo0.Attributes.GetNamedItem("Qfin").Value;
                 if (nodo0.Attributes.GetNamedItem("Q_fin") != null)
-                    xml_sezioneQuotaINhue = nodo0.Attributes.GetNamedItem("Q_fin").Value;
+                    xml_quotaFin = nodo0.Attributes.GetNamedItem("Q_fin").Value;
 
                 if (nodo0.Attributes.GetNamedItem("Sez") != null)
                     sez = nodo0.Attributes.GetNamedItem("Sez").Value;
 
                 if (nodo0.Attributes.GetNamedItem("sez_b") != null)
-                    xml_filo_sezioneQuotaIn = nodo0.Attributes.GetNamedItem("sez_b").Value;
+                    xml_sezione_b = nodo0.Attributes.GetNamedItem("sez_b").Value;
                 if (nodo0.Attributes.GetNamedItem("sez_h") != null)
-                    xml_filo_sezioneQuotafin = nodo0.Attributes.GetNamedItem("sez_h").Value;
+                    xml_sezione_h = nodo0.Attributes.GetNamedItem("sez_h").Value;
 
                 if (nodo0.Attributes.GetNamedItem("Crit") != null)
                     xml_critsismopenult = nodo0.Attributes.GetNamedItem("Crit").Value;
@@ -276,9 +276,9 @@ namespace briraDor
                     xml_critsismopenult = nodo0.Attributes.GetNamedItem("Cr").Value;
 
                 if (nodo0.Attributes.GetNamedItem("nodo_in") != null)
-                    xml_filo_sezioneQuotaINhue = nodo0.Attributes.GetNamedItem("nodo_in").Value;
+                    xml_nodoIn = nodo0.Attributes.GetNamedItem("nodo_in").Value;
                 if (nodo0.Attributes.GetNamedItem("nodo_fin") != null)
-                    xml_sezioneQuotaFINhue = nodo0.Attributes.GetNamedItem("nodo_fin").Value;
+                    xml_nodoFin = nodo0.Attributes.GetNamedItem("nodo_fin").Value;
 
                 //dati aste spaziali
                 if (nodo0.Attributes.GetNamedItem("filo_in") != null)
@@ -287,9 +287,9 @@ namespace briraDor
                     filofin = nodo0.Attributes.GetNamedItem("filo_fin").Value;
 
                 if (nodo0.Attributes.GetNamedItem("Qiniz") != null)//dati asta spaziali
-                    xml_filo_sezioneQuotaFINhue = nodo0.Attributes.GetNamedItem("Qiniz").Value;
+                    xml_quotaIn = nodo0.Attributes.GetNamedItem("Qiniz").Value;
                 if (nodo0.Attributes.GetNamedItem("Qfin") != null)//dati asta spaziali
-                    xml_sezioneQuotaINhue = nodo0.Attributes.GetNamedItem("Qfin").Value;
+                    xml_quotaFin = nodo0.Attributes.GetNamedItem("Qfin").Value;
 
                 if (nodo0.Attributes.GetNamedItem("crit_prog") != null)
                     xml_critsismopenult = nodo0.Attributes.GetNamedItem("crit_prog").Value;
@@ -300,14 +300,14 @@ namespace briraDor
                 if (nodo0.Attributes.GetNamedItem("Sigla_Sezione") != null)
                     sigla_sez = nodo0.Attributes.GetNamedItem("Sigla_Sezione").Value;
 
-                if (xml_sezioneQuotaINhue == "" | xml_filo_sezioneQuotaFINhue == "" | filoin == "" | filofin == "" | sez == "")
+                if (xml_quotaFin == "" | xml_quotaIn == "" | filoin == "" | filofin == "" | sez == "")
                 {
                     msg = "Impossibile determinare la geometria della trave. Verificare i dati di stampa";
                     MessageBox.Show(msg);
                     return (Err);
                 }
-                trave_legno.quoatIn = clFunctionGen.func_converti_string_to_db(xml_filo_sezioneQuotaFINhue);
-                trave_legno.quotaFin = clFunctionGen.func_converti_string_to_db(xml_sezioneQuotaINhue);
+                trave_legno.quoatIn = clFunctionGen.func_converti_string_to_db(xml_quotaIn);
+                trave_legno.quotaFin = clFunctionGen.func_converti_string_to_db(xml_quotaFin);
                
                 // profili laminati
                 bool Ifound = false;
@@ -433,7 +433,7 @@ namespace briraDor
                 // Prendo le Y del primo fillo, mi servira' per la quota
                 query1 = "FILI_FISSI/filofisso[@numero='" + filoin + "']";
                 if (tipo_input == "spaziale")
-                    query1 = "NODI_SPAZIALE/nodo[@numero='" + xml_filo_sezioneQuotaINhue + "']";
+                    query1 = "NODI_SPAZIALE/nodo[@numero='" + xml_nodoIn + "']";
 
                 nodo = nodo1.SelectSingleNode(query1);
                 if (nodo == null)
@@ -480,7 +480,7 @@ namespace briraDor
 
                 YFin = func_converti_string_to_db(S1);
                 cordIn[1] = YFin;
-                cordIn[2] = func_converti_string_to_db(xml_filo_sezioneQuotaFINhue);
+                cordIn[2] = func_converti_string_to_db(xml_quotaIn);
 
                 if (tipo_input == "spaziale")
                 {
@@ -501,7 +501,7 @@ namespace briraDor
                 // Prendo le coordinate dell'ultimo
                 query1 = "FILI_FISSI/filofisso[@numero='" + filofin + "']";
                 if (tipo_input == "spaziale")
-                    query1 = "NODI_SPAZIALE/nodo[@numero='" + xml_sezioneQuotaFINhue + "']";
+                    query1 = "NODI_SPAZIALE/nodo[@numero='" + xml_nodoFin + "']";
 
                 nodo = nodo1.SelectSingleNode(query1);
                 if (nodo == null)
@@ -544,7 +544,7 @@ namespace briraDor
 
                 YFin = func_converti_string_to_db(S1);
                 cordFin[1] = YFin;
-                cordFin[2] = func_converti_string_to_db(xml_sezioneQuotaINhue);
+                cordFin[2] = func_converti_string_to_db(xml_quotaFin);
 
                 if (tipo_input == "spaziale")
                 {
@@ -623,7 +623,7 @@ namespace briraDor
                     xml_pbtot = nodo0.Attributes.GetNamedItem("Tot").Value;
                 }
 
-                if (xml_sezioneQuotaINhue == "" | xml_filo_sezioneQuotaFINhue == "" | filoin == "" | filofin == "" | sez == "")
+                if (xml_quotaFin == "" | xml_quotaIn == "" | filoin == "" | filofin == "" | sez == "")
                 {
                     msg = "Impossibile determinare i carichi della trave. Verificare i dati di stampa";
                     MessageBox.Show(msg);
@@ -899,7 +899,7 @@ namespace briraDor
                 msg = trave_legno.AnalisiCarichi[3][0] + " : ";
                 S1 = trave_legno.AnalisiCarichi[3][1] + " " + UMpbKgCm;
             }
-            string[] items4 = new string[] { "quota in./fin:", xml_filo_sezioneQuotaFINhue + " / " + xml_sezioneQuotaINhue+" m", "", msg, S1 };
+            string[] items4 = new string[] { "quota in./fin:", xml_quotaIn + " / " + xml_quotaFin+" m", "", msg, S1 };
             foreach (string s in items4)
             {
                 tdNode = nodoDatiElem.OwnerDocument.CreateElement("td");
