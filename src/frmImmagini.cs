@@ -255,7 +255,7 @@ namespace briraDor
                 if (xn_par == null) return;
                 for (i = 0; i < 4; i++)
                 {
-                    str = "descendant::" + percorso + "testo" + "[@nome=" + XPathLiteral(nomet) + "]";
+                    str = "descendant::" + percorso + "testo" + "[@nome=" + frmMain.func_xpath_literal(nomet) + "]";
                     xn_test = xn_par.SelectSingleNode(str);
                     if (xn_test != null) break;
                     percorso += "*" + "/";
@@ -620,13 +620,6 @@ namespace briraDor
         private void aggiungiFileImmagineToolStripMenuItem_Click(object sender, EventArgs e)
         {
            add_file_img("");
-        }
-
-        private static string XPathLiteral(string s)
-        {
-            if (!s.Contains("'")) return "'" + s + "'";
-            if (!s.Contains("\"")) return "\"" + s + "\"";
-            return "concat('" + s.Replace("'", "',\"'\",'") + "')";
         }
 
         private static bool InDir(string file, string dir)

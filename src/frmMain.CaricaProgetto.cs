@@ -678,7 +678,7 @@ namespace briraDor
             }
             return xout;
         }
-        private static string func_xpath_literal(string s)
+        internal static string func_xpath_literal(string s)
         {
             if (!s.Contains("'")) return "'" + s + "'";
             if (!s.Contains("\"")) return "\"" + s + "\"";
