@@ -70,7 +70,7 @@ namespace briraDor
 
             if (img.filename == "prospettiva.bmp")
             {
-                aux_img = Progetto.Immagini.Find(m => m.nome == "prospettiva" && m.fullfilename != img.fullfilename);
+                aux_img = Progetto.Immagini.Find(m => m.nome == "prospettiva");
                 if (true)
                 {
                     img.nome = "prospettiva";
