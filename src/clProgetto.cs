@@ -70,16 +70,19 @@ namespace briraDor
             rel.titolo = "RELAZIONE TECNICA ILLUSTRATIVA";
             rel.numero = 1;
             rel.tipo = "RTI";
+            frmMain.Relazioni.Add(rel);
             // =========================
             rel = new clRelazione();
             rel.titolo = "RELAZIONE SUI MATERIALI";
             rel.tipo = "RM";
             rel.numero = 2;
+            frmMain.Relazioni.Add(rel);
             // =========================
             rel = new clRelazione();
             rel.titolo = "RELAZIONE 10.2";
             rel.tipo = "102";
             rel.numero = 3;
+            frmMain.Relazioni.Add(rel);
         }
     }
     public class clControlli

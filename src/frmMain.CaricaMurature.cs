@@ -865,8 +865,8 @@ namespace briraDor
                                 xnT_quota.AppendChild(xnT_quota_sez);
 
                                 log = "";
-                                c++;
                                 if (sa[c].Trim() != "") log = sa[c].Trim();
+                                c++;
                                 muro = "<numero>" + log + "</numero>";
 
                                 muro = muro + "<quota>" + sa[c++].Trim() + "</quota>";

@@ -253,13 +253,13 @@ namespace briraDor
                                                 text = text + "<Sd_SLD>" + fields[col++] + "</Sd_SLD>";
                                                 if (fields[col].Trim().Length > 1)
                                                 {
-                                                    DatiGenerali.Stati_Limite[1] = "SLV|";
+                                                    DatiGenerali.Stati_Limite[2] = "SLV|";
                                                 }
                                                 text = text + "<Sd_SLVx>" + fields[col++].Trim() + "</Sd_SLVx>";
                                                 text = text + "<Sd_SLVy>" + fields[col++].Trim() + "</Sd_SLVy>";
                                                 if (fields[col].Trim().Length > 1)
                                                 {
-                                                    DatiGenerali.Stati_Limite[1] = "SLC|";
+                                                    DatiGenerali.Stati_Limite[3] = "SLC|";
                                                 }
                                                 text = text + "<Sd_SLCx>" + fields[col++].Trim() + "</Sd_SLCx>";
                                                 text = text + "<Sd_SLCy>" + fields[col++].Trim() + "</Sd_SLCy>";

@@ -15,7 +15,7 @@ namespace briraDor
         void file_carica_dati_output_thread()
         {
             imposta_form("");
-            System.Threading.Thread t1 = new System.Threading.Thread(new System.Threading.ThreadStart(file_carica_dati_output_thread));
+            System.Threading.Thread t1 = new System.Threading.Thread(new System.Threading.ThreadStart(file_carica_dati_output));
             t1.Start();
             int time = 240000;
             if (!t1.Join(time))

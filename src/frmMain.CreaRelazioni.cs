@@ -631,6 +631,11 @@ namespace briraDor
                     xdb.InnerXml = sr.ReadToEnd(); sr.Close();
                 }
             }
+            else
+            {
+                MessageBox.Show("impossibile leggere il file base RB Lazio");
+                return;
+            }
             string xpath = "", xpath1 = "", tmp = "", tmp1;
             string strTipo = "\r";
             int i;

@@ -635,7 +635,7 @@ namespace briraDor
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             try
             {
-                string http_filepm = "http://www.download.example/sw/download/o2010pia.msi";
+                string http_filepm = "https://www.download.example/sw/download/o2010pia.msi";
                 downloadLibrerieOfficeWordToolStripMenuItem.Tag = "";
                 System.Net.WebClient wc = new WebClient();
                 SaveFileDialog SFD = new SaveFileDialog();

@@ -805,7 +805,7 @@ namespace briraDor
             else
             {
                 RTB1.LoadFile(sFilein);
-                sLavori = Progetto.nome_committente +" uyfby" ;
+                sLavori = Progetto.nome_committente ;
                 RTB1.Rtf = RTB1.Rtf.Replace("%%committente%%",sLavori) ;
 
                 string sFileout = DirDoc + "\\test.rtf";
@@ -838,7 +838,7 @@ namespace briraDor
                     a.Replace("%x11%", "bb");
                     bw = true;
                     r.Close();
-                    oStream.Write(a);
+                    oStream.Write(RTB1.Rtf);
                     oStream.Close();
                     Process.Start(sFileout);
 

@@ -503,13 +503,17 @@ namespace briraDor
                     }
                     if (xStampaTmp.Name == "paragrafo")
                     {
+                        xTitolo = xStampaTmp.SelectSingleNode("titolo");
+                        if (xTitolo != null)
+                        {
                         xTmpNode = xStampa.OwnerDocument.CreateElement("testo");
 
-                        xTmpNode.InnerText = xStampaTmp.InnerText;
+                        xTmpNode.InnerText = xTitolo.InnerText;
 
                         listaSommario.Add(xTmpNode);
 
-                        xTmpNode = stampa_xml_addText(xStampaTmp.InnerText, ref xNodeStampaTmp, "", "H2", 12, "b");
+                        xTmpNode = stampa_xml_addText(xTitolo.InnerText, ref xNodeStampaTmp, "", "H2", 12, "b");
+                        }
 
                         foreach (XmlNode nodefigp in xStampaTmp.ChildNodes)
                         {

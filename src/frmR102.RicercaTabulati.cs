@@ -879,7 +879,7 @@ namespace briraDor
 
             if (Rck == 370) Rck = 350;
 
-            epsilonSR_1 = new double[] { 0.033, 0.366, 0.399, 0.428, 0.455 };
+            epsilonSR_1 = new double[] { 0.333, 0.366, 0.399, 0.428, 0.455 };
             epsilonSR_450 = new double[] { 0.294, 0.329, 0.359, 0.388, 0.413 };
             epsilonSR_3 = new double[] { 0.306, 0.270, 0.243, 0.222, 0.206 };
             epsilonSR_9450 = new double[] { 0.322, 0.283, 0.255, 0.232, 0.214 };

@@ -126,6 +126,8 @@ namespace briraDor.Tests
                 "", "",
                 "\tSPOSTAMENTI SISMICI RELATIVI", "\tintestazione", "\th1", "\th2", "\th3",
                 "1\t0,00\t3,00\t1\t2\t1\t0,50\t1,00\t2\t0,80\t0,67\tNON VERIFICATO",   // SLD 0,50 <= 1,00; SLO 0,80 > 0,67
+                "",
+                "PULSAZIONI E MODI DI VIBRAZIONE", "Modo\tPulsaz.", "h1", "1\t10,5\t0,60\t5\t0,12\t0,15\t0,30\t0,31\t0,40\t0,41",
                 "");
             Programma.Call("file_carica_daCDS", "output", false);
 
@@ -137,6 +139,7 @@ namespace briraDor.Tests
             Assert.Equal(2, x.SelectNodes("ROOT/DUTTILITA_CA/riga").Count);
             Assert.Equal("VERIFICATO", Val(x, "ROOT/VERIFICHE/SPOSTAMENTI_RELATIVI/@SLD"));
             Assert.Equal("NON VERIFICATO", Val(x, "ROOT/VERIFICHE/SPOSTAMENTI_RELATIVI/@SLO"));
+            Assert.Equal(new[] { "SLO|", "SLD|", "SLV|", "SLC|" }, Programma.Get<clDatiGenerali>("DatiGenerali").Stati_Limite);   // spettri presenti nei modi
 
             Programma.Call("PG1_compila", "CDS_OUTPUT");
             Assert.Equal("NON VERIFICA (1 su 2)", PG1.FindItem("Ver. PILASTRI (SLU)").Value);
@@ -179,6 +182,9 @@ namespace briraDor.Tests
                 "\t12\tTaglio\t3\t1,85\t40\t12\t30\t-20\t6\t10\t0",
                 "\t13\tPressoflessione\t2\t0,92\t38\t11\t28\t-22\t7\t12\t0",
                 "\t14\tTaglio\t1\t2,10\t41\t13\t31\t-18\t5\t9\t0",
+                "",
+                "VERIFICA SISMA ORTOGONALE - TELAIO MURATURA: 2", "\tSezione\tQuota", "\th1", "\th2",
+                "\t7\t1,50\t0\t4\t0,3\t1\t2,0\t15\t4,0\t16\t1\t0,8\t15\t0,5\t1,0\tver.",
                 "");
             Programma.Call("file_carica_daCDS", "murature", false);
 
@@ -186,6 +192,7 @@ namespace briraDor.Tests
             Assert.Equal(3, x.SelectNodes("MURATURE/VERIFICA_SISMICA_SLU_aste/muro").Count);
             Assert.Equal("1", Val(x, "MURATURE/VERIFICA_SISMICA_SLU_aste/muro[numero='13']/quota"));
             Assert.Equal("1 su 3", Val(x, "MURATURE/MINIMI/VERIFICA_SISMICA_SLU_aste/num_muri_NO_VER"));
+            Assert.Equal("7", Val(x, "MURATURE/VERIFICA_SISMA_ORTOGONALE_shell/telaio[@numero='2']/sezione[quota='1,50']/numero"));
             Assert.StartsWith("NON Ver.", (string)PG1.FindItem("Ver. Sism. Globali SLU aste").Value);
 
             frmMain.fileCDS_murature = Stampa("altro.rtf", "COMBINAZIONI CARICHI S.L.U.", "Cmb\tDESCRIZIONI\t1", "1\tPeso\t1,30", "");

@@ -43,7 +43,8 @@ namespace briraDor.Tests
                 + "<capitolo nome='cap_02'><titolo>AZIONI SULLA COSTRUZIONE</titolo><paragrafi>"
                 + "<paragrafo nome='par_02'><titolo>Azione sismica</titolo><testo nome='t2'>Probabilita' di superamento.</testo>"
                 + "<tabella nome='tab1'><tr><td>Stato limite</td><td>Pvr</td></tr><tr><td>SLV</td><td>10%</td></tr><tr><td>SLC</td><td>5%</td></tr></tabella>"
-                + "<subparagrafi/></paragrafo></paragrafi></capitolo></" + rel + ">");
+                + "<subparagrafi/></paragrafo></paragrafi></capitolo>"
+                + "<paragrafo nome='par_03'><titolo>Conclusioni</titolo><testo nome='t3'>Struttura verificata.</testo></paragrafo></" + rel + ">");
             var relazioni0 = frmMain.Relazioni.ToList();
             frmMain.Relazioni.RemoveAll(r => r.nome == rel);
             frmMain.Relazioni.Add(new clRelazione { nome = rel, titolo = "RELAZIONE DI PROVA", XmlFile = f });
@@ -80,6 +81,7 @@ namespace briraDor.Tests
             Assert.Contains("Edificio in cemento armato di tre piani.", s);   // testo dentro subparagrafi
             Assert.Contains(@"\pict\jpegblip", s);
             Assert.Contains(@"\intbl\ql\f3\fs20 10%\cell", s);
+            Assert.Contains(@"Conclusioni\par", s);   // paragrafo fuori dai capitoli: per titolo il suo titolo, non tutto il testo
         }
 
         [Fact]
